@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DataController : MonoBehaviour {
+
+    public DataController()
+    {
+
+    }
+}

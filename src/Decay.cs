@@ -1,0 +1,45 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Decay : SuperAction
+{
+
+    #region GENERAL METHODS
+    public override void InitializeAction(CombatCharacter data, int? overrideTargetIndex = 0, ActionTarget? targetOverride = ActionTarget.DEFAULT, bool? isSureHit = false, params string[] param)
+    {
+        base.InitializeAction(data, overrideTargetIndex, targetOverride, isSureHit);
+        rawDamage = combatData.superValue;
+        StartCoroutine(EffectRoutine());
+    }
+
+    private IEnumerator EffectRoutine()
+    {
+        if (CompareTag("Player"))
+        {
+            transform.position = characterRef.center.position;
+            transform.rotation = Quaternion.identity;
+
+        }
+        else
+        {
+            transform.position = characterRef.center.position;
+            transform.rotation = Quaternion.identity;
+            transform.Rotate(Vector3.forward * 180);
+        }
+
+        OverrideTargetUsingTargeter();
+
+        transform.position = combatTarget[targetIndex].center.position;
+
+        yield return null;
+        ApplyHit(combatTarget[targetIndex].transform, Vector3.zero, hitSound);
+        Invoke("Despawn", 2f);
+    }
+    #endregion
+
+    private void OnDisable()
+    {
+        StopAllCoroutines();
+    }
+}

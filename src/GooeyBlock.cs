@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GooeyBlock : SpecialBlock {
+    public override void OnEnable() {
+        base.OnEnable();
+    }
+}

@@ -1,0 +1,48 @@
+/*
+ * Shows the push registration state on a label and lets the player turn notifications off. While
+ * enabled, it rebuilds the label each time PushNotificationManager raises OnRegistrationEvent.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class PushNotificationButton : ButtonBehaviour
+{
+	public Text label;
+
+	void OnEnable()
+	{
+		gameObject.SetActive(false);
+		SetupButtonLabel();
+		PushNotificationManager.OnRegistrationEvent += SetupButtonLabel;
+	}
+	void OnDisable()
+	{
+		PushNotificationManager.OnRegistrationEvent -= SetupButtonLabel;
+	}
+
+	void SetupButtonLabel()
+	{
+		// Unregistered matches neither branch, so the label keeps whatever text it had, such as
+		// the busy text.
+		if(PushNotificationManager.state == PushNotificationState.Registered)
+		{
+			label.text = "[✔]";
+		}
+		else if(PushNotificationManager.state == PushNotificationState.Unknown)
+		{
+			label.text = "[✖]";
+		}
+	}
+
+	public void TogglePushNotifications()
+	{
+		AudioManager.Instance.Play("event:/UI/Confirm");
+		// The busy text stays until a later registration event changes the label.
+		label.text = Google2u.UIDB.Instance.GetRow(Google2u.UIDB.rowIds.Busy).GetStringDataByIndex((int)GameManager.language).ToUpper();
+        if(PushNotificationManager.state == PushNotificationState.Registered)
+		{
+			PushNotificationManager.Instance.ReportState(PushNotificationState.Unregistered);
+        }
+	}
+}
