@@ -199,7 +199,7 @@ public class ArtifactInspector : MonoBehaviour
                                                                                               StopAllCoroutines();
                                                                                               StartCoroutine(UpgradeRoutine());
                                                                                           }
-                                                                                  }), yesNoOption: false);
+                                                                                  }), false);
     }
 
     IEnumerator UpgradeRoutine()
@@ -268,7 +268,7 @@ public class ArtifactInspector : MonoBehaviour
                                                                                   PromptsDB.Instance.GetRow(PromptsDB.rowIds.EquippedTech).GetStringDataByIndex(GameManager.language),
                                                                                   artifactBlock.nameLabel.text,
                                                                                   PopUpColor.TEAL, artifactBlock.icon.sprite),
-                                                                                  yesNoOption: false);
+                                                                                  false);
 
         HideArtifactInspectorManager();
     }

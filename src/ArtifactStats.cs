@@ -2,17 +2,9 @@
  * Serializable artifact data. ArtifactStats holds an unlock cost, a use limit, lists of power
  * values and of hex coin, medal and two loot costs, and base-plus-increment values for the same
  * quantities. ArtifactSaveData keeps transactions, levels and the selected artifact.
- * ArtifactRequirementType names the three kinds of payment.
  */
 using System;
 using System.Collections.Generic;
-
-public enum ArtifactRequirementType
-{
-    HEXCOIN,
-    MEDAL,
-    LOOT
-}
 
 [System.Serializable]
 public struct ArtifactSaveData

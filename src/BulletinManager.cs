@@ -320,11 +320,11 @@ public class BulletinManager : MonoBehaviour
                 GenericPromptManager.Instance.ShowGenericPromptMenu(
                     new GenericPromptData(string.Empty,
                         Google2u.UIDB.Instance.GetRow(Google2u.UIDB.rowIds.NoNews).GetStringDataByIndex(GameManager.language),
-                        textColor: PopUpColor.TEAL));
+                        _popUpColor: PopUpColor.TEAL));
             }
 
             BusyScreen.Instance.Hide();
-            MenuEventManager.Instance.HideMenu(nameof(BulletinMenu), isInstant: false);
+            MenuEventManager.Instance.HideMenu("BulletinMenu", false);
         }
     }
 
@@ -451,9 +451,9 @@ public class BulletinManager : MonoBehaviour
         }
 
         string bgName = string.Empty;
-        // Path backgrounds sit under a NewsBackgrounds folder in Resources; for other load types,
-        // bgName is used as the whole Resources path.
-        if(packet.bgLoadType == ImageLoadType.Path)
+        // NewsBackgrounds backgrounds sit under a NewsBackgrounds folder in Resources; for the other
+        // load type, bgName is used as the whole Resources path.
+        if(packet.bgLoadType == BGLoadType.NewsBackgrounds)
         {
             bgName = "NewsBackgrounds/";
         }
@@ -542,7 +542,7 @@ public class BulletinManager : MonoBehaviour
         Invoke("RebuildLayout", 0.01f);
 
         // Called for every page, including after each OK press.
-        MenuEventManager.Instance.ShowMenu(nameof(BulletinMenu));
+        MenuEventManager.Instance.ShowMenu("BulletinMenu");
     }
 
     /// <summary>
@@ -656,7 +656,7 @@ public class BulletinManager : MonoBehaviour
         currentPacketIndex++;
         if (currentPacketIndex >= newsPackets.Count) 
         { 
-            MenuEventManager.Instance.HideMenu(nameof(BulletinMenu), false);
+            MenuEventManager.Instance.HideMenu("BulletinMenu", false);
             return; 
         }
 
@@ -669,7 +669,7 @@ public class BulletinManager : MonoBehaviour
     private void OnSkipButtonPressed()
     {
         AudioManager.Instance.Play("event:/UI/Back");
-        MenuEventManager.Instance.HideMenu(nameof(BulletinMenu), isInstant: false);
+        MenuEventManager.Instance.HideMenu("BulletinMenu", false);
     }
 
     /// <summary>

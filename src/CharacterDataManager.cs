@@ -187,7 +187,7 @@ public class CharacterDataManager : MonoBehaviour
         PlayFabManager.Instance.ReportResolution();
     }
 
-    public Character GetCharacterData(string _entityName, int _entityLevel)
+    public Character GetCharacterData(string _entityName, int _entityLevel = 0)
     {
         if (_entityName == null)
         {

@@ -44,7 +44,7 @@ public class CombatCharacter : CombatObject
     public bool hookToHorcrux = false;
 
 
-    public virtual void InitializeStats(Character _warPodData, int _level)
+    public virtual void InitializeStats(Character _warPodData = null, int level = 0)
     {
 
     }
@@ -160,7 +160,7 @@ public class CombatCharacter : CombatObject
         }
 
         // while horcruxes are around, take minimal damage
-        if (blockType == BlockType.DEFAULT && HorcruxManager.Instance.HasHorcruxes && hookToHorcrux)
+        if (blockType == BlockType.ENEMY && HorcruxManager.Instance.HasHorcruxes && hookToHorcrux)
         {
             netHitValue = -1;
         }

@@ -70,7 +70,7 @@ public class CombatManager : MonoBehaviour {
 		isEndless = SpawnManager.Instance.levelData.gamePlayType == GamePlayType.DominationEndless || SpawnManager.Instance.levelData.gamePlayType == GamePlayType.MobBossEndless;
 
 		Invoke("InitializeCombat", 0.1f);
-		Invoke("PreloadEventInterstitial", 1f);
+		KTPlayManager.Instance.PreloadInterstitial("299");
 	}
 
 	void OnEnable () {
@@ -395,7 +395,7 @@ public class CombatManager : MonoBehaviour {
 	void TriggerSpecialEventDialog () {
 		if( SpawnManager.Instance.levelData.levelType == LevelType.Event &&
         PlayerDataManager.Instance.GetEventProgress() == SpawnManager.Instance.levelData.levelIndex && !GameEditorSettings.useFakeEventData) { 
-			if(GameManager.language != Language.English && !GameSettings.allowNonEnglishEventDialog)
+			if(GameManager.language != (int)Language.English && !GameSettings.allowNonEnglishEventDialog)
 				return;
 		   	
 			DialogMenu.Instance.StartDialog(SpecialEventManager.Instance.eventDialogDatas[SpawnManager.Instance.levelData.levelIndex], DialogLayout.Bottom, DialogInteractionMode.Clear, true);

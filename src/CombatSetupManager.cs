@@ -185,7 +185,7 @@ public class CombatSetupManager : MonoBehaviour
 			default:
 				normal_RewardIcon.gameObject.SetActive(true);
 				normal_heroRewardIcon.gameObject.SetActive(false);
-				if (finalReward.rewardType == RewardType.GOLD)
+				if (finalReward.rewardType == RewardType.COIN)
 				{
 					normal_RewardIcon.sprite = atlas.GetSprite("HexCoin");
 				}

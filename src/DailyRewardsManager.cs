@@ -258,7 +258,7 @@ public class DailyRewardsManager : MonoBehaviour
 
         // Claim
         RewardManager.Instance.InitializeAndSaveRewards(claimedReward, Rarity.COMMON);
-        RewardManager.Instance.ShowRewardMenu(playEffect: false);
+        RewardManager.Instance.ShowRewardMenu();
 
         // Increase and save
         claimed++;

@@ -80,7 +80,7 @@ public class DailyTaskCard : MonoBehaviour
         }
 
         // Set the reward for each task
-        if (task == DailyTask.Special)
+        if (task == DailyTask.CompleteAll)
         {
             rewardImage.sprite = LootDataUtility.Instance.GetCrystalIcon();
             rewardQuantityLabel.text = "x" + GameSettings.completeAllTaskCrystalReward;
@@ -149,8 +149,8 @@ public class DailyTaskCard : MonoBehaviour
     {
         AudioManager.Instance.Play("event:/UI/Confirm");
 
-        // Claiming the Special task is not reported as a completed-task action.
-        if (DailyTaskManager.Instance.taskList[taskIndex] != DailyTask.Special)
+        // Claiming the CompleteAll task is not reported as a completed-task action.
+        if (DailyTaskManager.Instance.taskList[taskIndex] != DailyTask.CompleteAll)
         {
             PlayerActionTracker.Instance.ReportAction(PlayerAction.OnCompleteTask);
         }
@@ -164,7 +164,7 @@ public class DailyTaskCard : MonoBehaviour
         Reward reward = new Reward();
         DailyTask task = DailyTaskManager.Instance.taskList[taskIndex];
 
-        if(task == DailyTask.Special)
+        if(task == DailyTask.CompleteAll)
         {
             reward.rewardType = RewardType.CRYSTAL;
             reward.quantity = GameSettings.completeAllTaskCrystalReward;

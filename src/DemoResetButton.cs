@@ -11,9 +11,9 @@ public class DemoResetButton : ButtonBehaviour
         button.interactable = false;
 
         // Clear save
-        PlayerDataManager.Instance.SavePlayerProgress(0);
-        PlayerDataManager.Instance.SavePlayerExp(0);
-        PlayerDataManager.Instance.SavePlayerLevel(1);
+        PlayerDataManager.Instance.SavePlayerProgress(0, false);
+        PlayerDataManager.Instance.SavePlayerExp(0, true);
+        PlayerDataManager.Instance.SavePlayerLevel(1, true);
         PlayerDataManager.Instance.ResetTrigger();
 
         // Assign Buddy

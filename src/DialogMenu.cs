@@ -349,16 +349,16 @@ public class DialogMenu : MonoBehaviour
 
 			switch (GameManager.language)
 			{
-				case (int)Language.ENGLISH:		langPath = "English"; break;
-				case (int)Language.JAPANESE:	langPath = "Japanese"; break;
-				case (int)Language.GERMAN:		langPath = "German"; break;
-				case (int)Language.SPANISH:		langPath = "Spanish"; break;
-				case (int)Language.CHINESE:		langPath = "Chinese"; break;
-				case (int)Language.ITALIAN:		langPath = "Italian"; break;
-				case (int)Language.FRENCH:		langPath = "French"; break;
-				case (int)Language.KOREAN:		langPath = "Korean"; break;
-				case (int)Language.BRPORTUGUESE:	langPath = "Portuguese"; break;
-				case (int)Language.RUSSIAN:		langPath = "Russian"; break;
+				case (int)Language.English:		langPath = "English"; break;
+				case (int)Language.Japanese:	langPath = "Japanese"; break;
+				case (int)Language.German:		langPath = "German"; break;
+				case (int)Language.Spanish:		langPath = "Spanish"; break;
+				case (int)Language.Chinese:		langPath = "Chinese"; break;
+				case (int)Language.Italian:		langPath = "Italian"; break;
+				case (int)Language.French:		langPath = "French"; break;
+				case (int)Language.Korean:		langPath = "Korean"; break;
+				case (int)Language.Portuguese:	langPath = "Portuguese"; break;
+				case (int)Language.Russian:		langPath = "Russian"; break;
 				default:						langPath = "English"; break;
 			}
 

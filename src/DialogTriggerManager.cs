@@ -59,7 +59,7 @@ public class DialogTriggerManager : MonoBehaviour
     private void CheckTrigger(PlayerAction action, int index)
     {
 
-        if (DialogMenu.Instance.dialogState == DialogMenu.DialogState.Active)
+        if (DialogMenu.Instance.dialogState == DialogState.Active)
         {
             if (showDebugs)
             {

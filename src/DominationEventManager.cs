@@ -7,16 +7,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using PlayFab.DataModels;
 
-public enum DominationStatus
-{
-    Active,
-    Outdated,
-    Inactive,
-    NotEligible,
-    PostGame,
-    NoInternet
-}
-
 [SerializeField]
 public struct DominationData
 {

@@ -25,7 +25,7 @@ public class Enemy : TileCharacter {
     }
     public override void SequenceAction() {
         anim.Play("Bounce");
-        if (turn % characterData.specialAttackTurn == 0 && characterData.super != SuperType.None && !HasStatusEffect(StatusEffect.HACK)) {
+        if (turn % characterData.specialAttackTurn == 0 && characterData.super != Google2u.SuperDB.rowIds.None && !HasStatusEffect(StatusEffect.HACK)) {
             SuperAttack();
         } else {
             Attack();
@@ -37,7 +37,7 @@ public class Enemy : TileCharacter {
         if (!attack) {
             yield return new WaitForSeconds(0.1f);
             DeductActionCount();
-        } else if (HasStatusEffect(StatusEffect.HACK) && combatData.super != SuperType.None && combatData.specialAttackTurn == 1) {
+        } else if (HasStatusEffect(StatusEffect.HACK) && combatData.super != Google2u.SuperDB.rowIds.None && combatData.specialAttackTurn == 1) {
             yield return null;
             DeductActionCount();
         } else {

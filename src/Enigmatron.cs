@@ -245,7 +245,7 @@ public class Enigmatron : MonoBehaviour
 
         for (int i = cardList.Count - 1; i >= 0; i--)
         {
-            EnigmaCardType type = (i == 2) ? EnigmaCardType.LEGENDARY : EnigmaCardType.COMMON;
+            EnigmaCardType type = (i == 2) ? EnigmaCardType.SPECIAL : EnigmaCardType.BASIC;
             float rngChance = 0;
             if (i >= 2)
             {

@@ -163,7 +163,7 @@ public class EpisodeSelectManager : MonoBehaviour
 
             rewards.Add(new Reward(heroReward, heroRewardCount, !CharacterDataManager.Instance.HasCharacter(heroReward.ToString())));
             RewardManager.Instance.InitializeAndSaveRewards(rewards, Rarity.EPIC, false);
-            RewardManager.Instance.ShowRewardMenu(isDungeon: true, showRarity: false, showTryLuck: false);
+            RewardManager.Instance.ShowRewardMenu(true, false, false);
             RenderStarRewardProgress();
         }
     }

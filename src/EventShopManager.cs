@@ -97,7 +97,7 @@ public class EventShopManager : MonoBehaviour
     private void UpdateLootCounter()
     {
         //check if loot is none
-        if (SpecialEventManager.Instance.eventData.eventLoot == Loot.none)
+        if (SpecialEventManager.Instance.eventData.eventLoot == Loot.None)
         {
             lootIcon.enabled = false;
             lootCountLabel.enabled = false;

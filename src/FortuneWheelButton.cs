@@ -60,7 +60,7 @@ public class FortuneWheelButton : MonoBehaviour {
         if (SeasonalEventManager.Instance)
         {
             Debug.Log("CheckEvent");
-            if (SeasonalEventManager.Instance.state == SeasonalEventManager.State.LIVE && SeasonalEventManager.Instance.eventData.eventMode == EventMode.FortuneWheel)
+            if (SeasonalEventManager.Instance.state == SeasonalEventStatus.Active && SeasonalEventManager.Instance.eventData.eventMode == EventMode.FortuneWheel)
                 InitializeFortuneWheelSetup();
             else
                 DisableFortuneWheel();

@@ -17,7 +17,7 @@ public struct GenericPromptData
     public ButtonOption buttonOption;
     public PromptDelegate PromptCallback;
 
-    public GenericPromptData(string _title, string _body, string _value, string _promptSpriteName, PopUpColor _popUpColor, ButtonOption _buttonOption, PromptDelegate _PromptCallback)
+    public GenericPromptData(string _title, string _body, string _value = null, string _promptSpriteName = null, PopUpColor _popUpColor = PopUpColor.RED, ButtonOption _buttonOption = ButtonOption.SINGLE, PromptDelegate _PromptCallback = null)
     {
         title = _title;
         body = _body;
@@ -32,7 +32,7 @@ public struct GenericPromptData
     /// <summary>
     /// Takes a Sprite instead of a sprite name, so the color argument comes fourth here.
     /// </summary>
-    public GenericPromptData(string _title, string _body, string _value, PopUpColor _popUpColor, Sprite _promptSprite, ButtonOption _buttonOption, PromptDelegate _PromptCallback)
+    public GenericPromptData(string _title, string _body, string _value, PopUpColor _popUpColor, Sprite _promptSprite = null, ButtonOption _buttonOption = ButtonOption.SINGLE, PromptDelegate _PromptCallback = null)
     {
         title = _title;
         body = _body;

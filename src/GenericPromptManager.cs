@@ -177,7 +177,7 @@ public class GenericPromptManager : MonoBehaviour {
             Debug.Log("Playing AdMob Ads");
             AdMobManager.Instance.ShowVideo((ret) => {HandleShowResult(ret);});
         }
-        else if ((AdMobManager.mediation == Mediation.Unity && Advertisement.IsReady()) || Application.isEditor)
+        else if ((AdMobManager.mediation == Mediation.UnityAds && Advertisement.IsReady()) || Application.isEditor)
         {
             Debug.Log("Falling back on Unity Ads");
             AudioManager.Instance.Play("event:/UI/Confirm");

@@ -128,8 +128,8 @@ public class HeroCard : MonoBehaviour, IComparable<HeroCard>{
 
 	}
 
-	public void SetOwnership(bool _owned){
-		owned = _owned;
+	public void SetOwnership(bool own){
+		owned = own;
 
 		if (!owned) {
 			SetDim ();
@@ -570,7 +570,7 @@ public class HeroCard : MonoBehaviour, IComparable<HeroCard>{
 
 	void SetDim () {
 		if (SceneManager.GetActiveScene().name == "Menu") {
-			if (HeroPanelManager.Instance.interactMode == InteractMode.NONE) {
+			if (HeroPanelManager.Instance.interactMode == InteractMode.EXAMINE) {
 				if (dim) {
 					dim.SetActive (false);
 				}
@@ -644,7 +644,7 @@ public class HeroCard : MonoBehaviour, IComparable<HeroCard>{
 			return;
 		}
 
-        if (DialogMenu.Instance.dialogState == DialogMenu.DialogState.FREEZE)
+        if (DialogMenu.Instance.dialogState == DialogState.Active)
         {
             return;
         }
@@ -696,7 +696,7 @@ public class HeroCard : MonoBehaviour, IComparable<HeroCard>{
 			return;
 		}
 
-		if (!owned && DialogMenu.Instance.dialogState == DialogMenu.DialogState.FREEZE) {
+		if (!owned && DialogMenu.Instance.dialogState == DialogState.Active) {
 			TryUnlock ();
 		} else {
 			if (SceneManager.GetActiveScene ().name == "Menu") {
@@ -732,7 +732,7 @@ public class HeroCard : MonoBehaviour, IComparable<HeroCard>{
 			assignButton.GetComponent<Button> ().interactable = false;
 		}
 
-		if (DialogMenu.Instance.dialogState == DialogMenu.DialogState.FREEZE) {
+		if (DialogMenu.Instance.dialogState == DialogState.Active) {
 			statButton.interactable = false;
 		} else {
 			statButton.interactable = true;

@@ -134,7 +134,7 @@ public class HeroPanelManager : CanvasRoot
 			{
 				heroCardList[i].SetOwnership(own: false);
 			}
-			heroCardList[i].SetCardDisplay(display: true);
+			heroCardList[i].SetCardDisplay(_showStatus: true);
 			heroCardList[i].SetCardListType(CardListType.Collection);
 		}
 		SortCollection(sortMode);
@@ -155,7 +155,7 @@ public class HeroPanelManager : CanvasRoot
 			{
 				teamCardList[i].SetCharacterData(CharacterDataManager.Instance.GetCharacterData(activePartyData.party0[i]).CloneCharacter());
 				teamCardList[i].SetOwnership(own: true);
-				teamCardList[i].SetCardDisplay(display: false);
+				teamCardList[i].SetCardDisplay(_showStatus: false);
 				teamCardList[i].SetCardListType(CardListType.Team);
 			}
 			else
@@ -182,7 +182,7 @@ public class HeroPanelManager : CanvasRoot
 			{
 				heroCardList[i].SetOwnership(own: false);
 			}
-			heroCardList[i].SetCardDisplay(display: true);
+			heroCardList[i].SetCardDisplay(_showStatus: true);
 			heroCardList[i].SetCardListType(CardListType.Collection);
 		}
 		SortCollection(sortMode);

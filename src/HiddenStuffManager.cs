@@ -72,7 +72,7 @@ public class HiddenStuffManager : MonoBehaviour
         if (SeasonalEventManager.Instance)
         {
             Debug.Log("CheckEvent");
-            if (SeasonalEventManager.Instance.state == SeasonalEventManager.State.LIVE && SeasonalEventManager.Instance.eventData.eventMode == EventMode.HiddenStuff)
+            if (SeasonalEventManager.Instance.state == SeasonalEventStatus.Active && SeasonalEventManager.Instance.eventData.eventMode == EventMode.HiddenStuff)
                 InitializeHiddenStuffs();
             else
                 DisableHiddenStuffs();

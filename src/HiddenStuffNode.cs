@@ -45,7 +45,7 @@ public class HiddenStuffNode : MonoBehaviour
     {
         if (SeasonalEventManager.Instance)
         {
-            if (SeasonalEventManager.Instance.state == SeasonalEventManager.State.LIVE || GameSettings.enableSeasonalPreview)
+            if (SeasonalEventManager.Instance.state == SeasonalEventStatus.Active || GameSettings.enableSeasonalPreview)
             {
                 if (PlayerDataManager.Instance.GetHiddenStuffFoundState(nodeID))
                 {

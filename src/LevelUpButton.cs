@@ -88,7 +88,7 @@ public class LevelUpButton : ButtonBehaviour
                     string.Empty, 
                     null, PopUpColor.VIOLET
                 ),
-                isSpecial: true
+                suggestCoinAd: true
             );
         }
         // Complete Level Up

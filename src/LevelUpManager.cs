@@ -59,7 +59,7 @@ public class LevelUpManager : MonoBehaviour
     public void ClaimReward()
     {
         MenuEventManager.Instance.HideMenu("LevelUpManager", false);
-        RewardManager.Instance.ShowRewardMenu(isDungeon: true, showRarity: false, showTryLuck: false);
+        RewardManager.Instance.ShowRewardMenu(true, false, false);
     }
     #endregion
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Google2u;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -205,7 +206,7 @@ public class LevelUpRankUpManager : MonoBehaviour
                         "HexCoin",
                         PopUpColor.VIOLET
                     ),
-                    isSpecial: true
+                    suggestCoinAd: true
                 );
             }
             else if (heroCard.characterData.quantity < quantityRequired)

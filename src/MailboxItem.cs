@@ -120,8 +120,8 @@ public class MailboxItem : MonoBehaviour
             temp.heroName = (Google2u.CharacterNameDB.rowIds)(Enum.Parse(typeof(Google2u.CharacterNameDB.rowIds), GetHeroName()));
         }
 
-        RewardManager.Instance.InitializeAndSaveRewards(new List<Reward>() { temp }, Rarity.COMMON, claimingMail: true);
-        RewardManager.Instance.ShowRewardMenu(claimingMail: true);
+        RewardManager.Instance.InitializeAndSaveRewards(new List<Reward>() { temp }, Rarity.COMMON, isParcel: true);
+        RewardManager.Instance.ShowRewardMenu(true);
     }
 
     private RewardType GetItemType()

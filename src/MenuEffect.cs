@@ -24,7 +24,7 @@ public class MenuEffect : MonoBehaviour
     }
 
     private void CheckEvent(){
-        if (SeasonalEventManager.Instance && SeasonalEventManager.Instance.state == EventState.RUNNING)
+        if (SeasonalEventManager.Instance && SeasonalEventManager.Instance.state == SeasonalEventStatus.Active)
         {
             if (SeasonalEventManager.Instance.eventData.eventFolder == effectName){
                 effectRoot.SetActive(true);

@@ -139,7 +139,7 @@ public class MissionDetailsManager : MonoBehaviour
 
         print(string.Format("Sorting by {0}", sortMode));
         // Due to dependency on button interactable, need to wait a frame for this to render
-        StartCoroutine(HeroPanelManager.Instance.ReparentMenuRoutine(heroRoot, sortMode, InteractMode.ASSIGN_MISSION));
+        StartCoroutine(HeroPanelManager.Instance.ReparentMenuRoutine(heroRoot, sortMode, InteractMode.ASSIGN_MISSION, false, true, true, false, HeroPanelMode.NORMAL));
 
         deployButton.interactable = false;
     }
@@ -204,7 +204,7 @@ public class MissionDetailsManager : MonoBehaviour
     /// </summary>
     public void AssignHero(HeroCard _heroCard)
     {
-        if (_heroCard.heroStatus == HeroStatus.AVAILABLE && CharacterDataManager.Instance.IsUnlocked(_heroCard.characterData.name))
+        if (_heroCard.heroStatus == HeroStatus.FREE && CharacterDataManager.Instance.IsUnlocked(_heroCard.characterData.name))
         {
             if (_heroCard.selectedIcon.activeSelf)
             {

@@ -136,7 +136,7 @@ public class MissionEntry : MonoBehaviour, IComparable<MissionEntry>
         }
 
         reward = data.lootReward;
-        if (reward.lootType != LootType.COIN)
+        if (reward.lootType != Loot.None)
         {
             rewardIcon.sprite = LootDataUtility.Instance.GetIcon(reward.lootType);
             rewardQuantityLabel.text = string.Format("X{0}", data.scaledLootQuantity);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Google2u;
 using UnityEngine;
 using UnityEngine.UI;
 

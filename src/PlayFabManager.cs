@@ -44,7 +44,7 @@ public class PlayFabManager : MonoBehaviour
 
     public CloudDataState cloudDataState;
 
-    static LoginState _loggedInState = LoginState.LOGGING;
+    static LoginState _loggedInState = LoginState.NotLoggedIn;
     public static LoginState loggedInState
     {
         get

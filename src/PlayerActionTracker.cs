@@ -28,7 +28,7 @@ public class PlayerActionTracker : MonoBehaviour
 
     public void ReportAction(PlayerAction action, params string[] param)
     {
-        if(action == PlayerAction.NONE)
+        if(action == PlayerAction.None)
             return;
 
         if (OnPlayerAction != null)

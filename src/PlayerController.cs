@@ -151,9 +151,9 @@ public class PlayerController : MonoBehaviour
 
     private void AimController()
     {
-        if(DialogMenu.Instance.dialogState == DialogState.Standby)
+        if(DialogMenu.Instance.dialogState == DialogState.Active)
         {
-            if (DialogMenu.Instance.interactionMode == DialogInteractionMode.Clear || DialogMenu.Instance.interactionMode == DialogInteractionMode.Dimmed || DialogMenu.Instance.interactionMode == DialogInteractionMode.MaskScreen || DialogMenu.Instance.interactionMode == DialogInteractionMode.MaskSpot || DialogMenu.Instance.interactionMode == DialogInteractionMode.MaskSpotless)
+            if (DialogMenu.Instance.interactionMode == DialogInteractionMode.Clear || DialogMenu.Instance.interactionMode == DialogInteractionMode.Dimmed || DialogMenu.Instance.interactionMode == DialogInteractionMode.MaskScreen || DialogMenu.Instance.interactionMode == DialogInteractionMode.MaskSpot)
             {
                 return;
             }

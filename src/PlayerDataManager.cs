@@ -151,8 +151,8 @@ public class PlayerDataManager : MonoBehaviour {
 					}
 
 					//Update Cloud Special Stamina Timer
-					if (SpecialEventManager.Instance.State == SpecialEventState.Active ||
-                        DominationEventManager.Instance.state == SpecialEventState.Active) {
+					if (SpecialEventManager.Instance.State == SpecialEventStatus.Active ||
+                        DominationEventManager.Instance.state == DominationStatus.Active) {
 
 						double elapsedSpecialTime = 0;
 						int specialStaminaGainCount = 0;
@@ -212,7 +212,7 @@ public class PlayerDataManager : MonoBehaviour {
 		return activePlayerData.playerLevel;
 	}
 
-	public void SavePlayerExp(int newExp, bool overwrite) {
+	public void SavePlayerExp(int newExp, bool overwrite = false) {
 		if (activePlayerData == null) LoadPlayerData();
 
 		if (overwrite) {
@@ -230,7 +230,7 @@ public class PlayerDataManager : MonoBehaviour {
 		return activePlayerData.playerExp;
 	}
 
-	public void SavePlayerGold(int newGold, bool overwrite) {
+	public void SavePlayerGold(int newGold, bool overwrite = false) {
 		if (activePlayerData == null) LoadPlayerData();
 
 		if (newGold < 0) PlayerActionTracker.Instance.ReportAction(PlayerAction.OnSpendCoin, Mathf.Abs(newGold).ToString());
@@ -246,7 +246,7 @@ public class PlayerDataManager : MonoBehaviour {
 		PlayerActionTracker.Instance.ReportAction(PlayerAction.OnUpdateGold);
 	}
 
-	public void SavePlayerCrystal(int newCrystal, bool overwrite) {
+	public void SavePlayerCrystal(int newCrystal, bool overwrite = false) {
 		if (activePlayerData == null) LoadPlayerData();
 
 		if (overwrite) {

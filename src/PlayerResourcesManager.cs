@@ -148,7 +148,7 @@ public class PlayerResourcesRenderer : MonoBehaviour
 
         if (SpecialEventManager.Instance)
         {
-            if (SpecialEventManager.Instance.State == EventState.ON || GameEditorSettings.forceEventInEditor)
+            if (SpecialEventManager.Instance.State == SpecialEventStatus.Active || GameEditorSettings.forceEventInEditor)
             {
                 specialStaminaText.text = string.Format("{0}/{1}", PlayerDataManager.Instance.GetPlayerSpecialStamina(), GameSettings.maxSpecialStamina);
             }
@@ -200,10 +200,10 @@ public class PlayerResourcesRenderer : MonoBehaviour
             levelDetails = Google2u.UIDB.Instance.GetRow(Google2u.UIDB.rowIds.LevelInfoDetailsMaxed).GetStringDataByIndex(GameManager.language);
             levelDetails = levelDetails.Replace("\\n", System.Environment.NewLine); // replaces /n with two chars thus cannot be used on json file, to solve this hack the /n before processing
 
-            GenericPromptData levelPromptData = new GenericPromptData(Google2u.UIDB.Instance.GetRow(Google2u.UIDB.rowIds.Level).GetStringDataByIndex(GameManager.language),
+            GenericPromptData maxLevelPromptData = new GenericPromptData(Google2u.UIDB.Instance.GetRow(Google2u.UIDB.rowIds.Level).GetStringDataByIndex(GameManager.language),
                 levelDetails, null, null, PopUpColor.YELLOW, ButtonOption.SINGLE, null);
 
-            GenericPromptManager.Instance.ShowGenericPromptMenu(levelPromptData);
+            GenericPromptManager.Instance.ShowGenericPromptMenu(maxLevelPromptData);
             return;
         }
 

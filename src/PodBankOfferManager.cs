@@ -1,3 +1,4 @@
+using Google2u;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,4 @@
 /// <summary>
-/// Whether the device is registered for push notifications.
+/// Whether the device is registered for push notifications; Unknown until a platform manager reports.
 /// </summary>
-public enum PushNotificationState { Unregistered, Registered }
+public enum PushNotificationState { Unknown, Unregistered, Registered }

@@ -44,7 +44,7 @@ public struct Reward
         }
     }
 
-    public Reward(CharacterNameDB.rowIds _heroName, int _quantity, bool _isNew)
+    public Reward(CharacterNameDB.rowIds _heroName, int _quantity, bool _isNew = false)
     {
         this.heroName = _heroName;
         this.quantity = _quantity;
@@ -57,7 +57,7 @@ public struct Reward
         chestRarity = Rarity.COMMON;
     }
 
-    public Reward(Loot _loot, int _quantity, bool _isNew)
+    public Reward(Loot _loot, int _quantity, bool _isNew = false)
     {
         this.loot = _loot;
         this.quantity = _quantity;

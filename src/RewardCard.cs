@@ -242,7 +242,7 @@ public class RewardCard : MonoBehaviour
 
         float time = 0;
 
-        if (RewardManager.Instance.rewardSpeed == RewardSpeedType.FAST)
+        if (RewardManager.Instance.rewardSpeed == RewardManager.RewardSpeed.SpeedUp)
             yield return new WaitForSeconds(0.03f);
         else
             yield return new WaitForSeconds(0.1f);
@@ -282,7 +282,7 @@ public class RewardCard : MonoBehaviour
 
         while (true)
         {
-            if (RewardManager.Instance.rewardSpeed == RewardSpeedType.SLOW)
+            if (RewardManager.Instance.rewardSpeed == RewardManager.RewardSpeed.Normal)
                 time = Mathf.Clamp(time + Time.deltaTime * 5, 0, 1);
             else
                 time = Mathf.Clamp(time + Time.deltaTime * 10, 0, 1);

@@ -239,9 +239,9 @@ public class RewardManager : CanvasRoot {
 			}
 		}
 
-		if (ArtifactDataManager.Instance.GetArtifactLevel (ArtifactPowerManager.Artifact.POD_POWERED) > 0) {
+		if (ArtifactDataManager.Instance.GetArtifactLevel ((int)Artifacts.PodBank) > 0) {
 			Debug.Log ("PodPowered");
-			float bonus = 1 + ArtifactDataManager.Instance.GetPowerValue (ArtifactPowerManager.Artifact.POD_POWERED) / 100;
+			float bonus = 1 + ArtifactDataManager.Instance.GetPowerValue ((int)Artifacts.PodBank) / 100;
 
 			// Increase coin portion of rewards
 			for (int i = 0; i < rewards.Count; i++) {
@@ -440,7 +440,7 @@ public class RewardManager : CanvasRoot {
                 PlayerDataManager.Instance.SetRewardDoublerRefreshDate(UnbiasedTime.Instance.Now());
                 ShowRewardDoubler();
             }
-            else if (PlayerDataManager.Instance.GetRewardDoublerUsed() < GameSettings.maxAdmaxRewardDoublerUsageDoublerUsage)
+            else if (PlayerDataManager.Instance.GetRewardDoublerUsed() < GameSettings.maxRewardDoublerUsage)
             {
                 ShowRewardDoubler();
             }
@@ -471,7 +471,7 @@ public class RewardManager : CanvasRoot {
         adDoublerWaitRoot.SetActive(false);
 
         string _doublerStr = Google2u.UIDB.Instance.GetRow (Google2u.UIDB.rowIds.AdsRemaining).GetStringDataByIndex (GameManager.language);
-        string _usageStr = string.Format("{0}/{1}", GameSettings.maxAdmaxRewardDoublerUsageDoublerUsage - PlayerDataManager.Instance.GetRewardDoublerUsed(), GameSettings.maxAdmaxRewardDoublerUsageDoublerUsage);
+        string _usageStr = string.Format("{0}/{1}", GameSettings.maxRewardDoublerUsage - PlayerDataManager.Instance.GetRewardDoublerUsed(), GameSettings.maxRewardDoublerUsage);
 
         adDoublerUsageLabel.text = string.Format(_doublerStr, _usageStr);
 
@@ -492,7 +492,7 @@ public class RewardManager : CanvasRoot {
 
     private void OnFinishedRewardDoublerAd(bool result) {
         if(result) {
-            if(PlayerDataManager.Instance.GetRewardDoublerUsed() + 1 >= GameSettings.maxAdmaxRewardDoublerUsageDoublerUsage)
+            if(PlayerDataManager.Instance.GetRewardDoublerUsed() + 1 >= GameSettings.maxRewardDoublerUsage)
                 PlayerDataManager.Instance.SetRewardDoublerRefreshDate(UnbiasedTime.Instance.Now());
 
             PlayerDataManager.Instance.SetRewardDoublerUsed(1, Operation.Addition);

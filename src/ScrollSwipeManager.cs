@@ -156,7 +156,7 @@ public class ScrollSwipeManager : MonoBehaviour,  IEndDragHandler,IDragHandler,I
         targetPanelPos.x = initPanel * -distanceBetweenPanels;
         targetPanelPos.x = ((float)initPanel - (float)curPanel) * distanceBetweenPanels;
 
-        if (DialogMenu.Instance.dialogState == DialogState.SpecificView)
+        if (DialogMenu.Instance.dialogState == DialogState.Active)
         {
             scrollRect.enabled = false;
         }

@@ -35,7 +35,7 @@ public class SeasonalEventDecoHandler : MonoBehaviour
     {
         if (SeasonalEventManager.Instance && !isDecoActive)
         {
-            if (SeasonalEventManager.Instance.state == SeasonalEventManager.State.LIVE)
+            if (SeasonalEventManager.Instance.state == SeasonalEventStatus.Active)
             {
                 if (SeasonalEventManager.Instance.eventData.eventFolder != null && SeasonalEventManager.Instance.eventData.eventFolder != "")
                 {

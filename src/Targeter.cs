@@ -61,7 +61,7 @@ public class Targeter : MonoBehaviour
 
     public void SetTarget(TileCharacter selectedTarget)
     {
-        if (PlayerController.Instance.isActiveAndReady || DialogMenu.Instance.dialogState == DialogState.Standby)
+        if (PlayerController.Instance.isActiveAndReady || DialogMenu.Instance.dialogState == DialogState.Active)
         {
             if (currentTarget == selectedTarget)
             {

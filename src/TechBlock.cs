@@ -157,7 +157,7 @@ public class TechBlock : MonoBehaviour
             if (PlayerDataManager.Instance.GetPlayerGold() >= TechDataManager.Instance.GetHexCost(tierIndex, techType, _currentLevel + 1) &&
             LootDataManager.Instance.GetLootQuantity(_loot0) >= TechDataManager.Instance.GetLootCost(tierIndex, techType, _currentLevel + 1, 0))
             {
-                if (_loot1 == Loot.NONE || (_loot1 != Loot.NONE && LootDataManager.Instance.GetLootQuantity(_loot1) >= TechDataManager.Instance.GetLootCost(tierIndex, techType, _currentLevel + 1, 1)))
+                if (_loot1 == Loot.None || (_loot1 != Loot.None && LootDataManager.Instance.GetLootQuantity(_loot1) >= TechDataManager.Instance.GetLootCost(tierIndex, techType, _currentLevel + 1, 1)))
                 {
                     _canLevelUp = true;
                 }

@@ -33,9 +33,9 @@ public class TileCharacter : CombatCharacter {
         HookToHorcrux();
         DisableGlows();
     }
-    public override void InitializeStats(Character _warPodData, int _level) {
-        int maxIndex = _level;
-        if (_level - 1 >= characterStats.statList.Count) {
+    public override void InitializeStats(Character _warPodData = null, int level = 0) {
+        int maxIndex = level;
+        if (level - 1 >= characterStats.statList.Count) {
             maxIndex = characterStats.statList.Count;
         }
         characterData = characterStats.statList[Mathf.Clamp(maxIndex - 1, 0, int.MaxValue)];

@@ -250,7 +250,7 @@ namespace Dominance
                 // Shield
                 case Bonus.Shield:
                     AnnounceSkill(SuperDB.rowIds.Shield);
-                    PoolManager.Pools["SpecialActions"].Spawn("ShieldBlockAction").GetComponent<CharacterAction>().InitializeAction(proxyCombatData, parameters: new string[1]{"100"});
+                    PoolManager.Pools["SpecialActions"].Spawn("ShieldBlockAction").GetComponent<CharacterAction>().InitializeAction(proxyCombatData, param: new string[1]{"100"});
                     break;
 
 
@@ -266,7 +266,7 @@ namespace Dominance
                     AnnounceSkill(SuperDB.rowIds.Hack1337);
                     WaitForSuper();
                     yield return executionDelay;
-                    PoolManager.Pools["Attacks"].Spawn("Hack1337").GetComponent<CharacterAction>().InitializeAction(proxyCombatData, isSuper: true);
+                    PoolManager.Pools["Attacks"].Spawn("Hack1337").GetComponent<CharacterAction>().InitializeAction(proxyCombatData, _isSureHit: true);
                     break;
 
 
@@ -275,7 +275,7 @@ namespace Dominance
                     AnnounceSkill(SuperDB.rowIds.TimeBreak);
                     WaitForSuper();
                     yield return executionDelay;
-                    PoolManager.Pools["Attacks"].Spawn("TimeBreak").GetComponent<CharacterAction>().InitializeAction(proxyCombatData, isSuper: true);
+                    PoolManager.Pools["Attacks"].Spawn("TimeBreak").GetComponent<CharacterAction>().InitializeAction(proxyCombatData, _isSureHit: true);
                     break;
 
 
@@ -284,7 +284,7 @@ namespace Dominance
                     AnnounceSkill(SuperDB.rowIds.Chaos);
                     WaitForSuper();
                     yield return executionDelay;
-                    PoolManager.Pools["Attacks"].Spawn("Chaos").GetComponent<CharacterAction>().InitializeAction(proxyCombatData, isSuper: true);
+                    PoolManager.Pools["Attacks"].Spawn("Chaos").GetComponent<CharacterAction>().InitializeAction(proxyCombatData, _isSureHit: true);
                     break;
 
 
@@ -295,7 +295,7 @@ namespace Dominance
                     yield return executionDelay;
                     Transform pandemic = PoolManager.Pools["Attacks"].Spawn("Pandemic");
                     Debug.Log("Passing true");
-                    pandemic.GetComponent<CharacterAction>().InitializeAction(proxyCombatData, isSuper: true);
+                    pandemic.GetComponent<CharacterAction>().InitializeAction(proxyCombatData, _isSureHit: true);
                     break;
 
 

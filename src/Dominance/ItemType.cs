@@ -1,0 +1,7 @@
+namespace Dominance
+{
+    /// <summary>
+    /// Whether a shop bonus needs enemies to act on (Offensive) or not (Normal).
+    /// </summary>
+    public enum ItemType { Normal, Offensive }
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// How a dialog line's text moves: still, or wobbling.
+/// </summary>
+public enum TextEffect { Normal, Wobbly }

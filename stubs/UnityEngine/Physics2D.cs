@@ -1,0 +1,152 @@
+// Stand-in for Unity's 2D physics queries: colliders (box, circle, polygon) and Physics2D.Raycast.
+namespace UnityEngine
+{
+    public class Collider2D : Behaviour
+    {
+        public Vector2 offset;
+
+        /// <summary>The shape's outline in world space (closed); none for a collider of no known shape.</summary>
+        internal virtual Vector2[] WorldOutline() { return new Vector2[0]; }
+    }
+
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size = new Vector2(1f, 1f);
+
+        internal override Vector2[] WorldOutline()
+        {
+            float hx = size.x / 2f, hy = size.y / 2f;
+            return new Vector2[]
+            {
+                transform.TransformPoint(offset + new Vector2(-hx, -hy)),
+                transform.TransformPoint(offset + new Vector2(hx, -hy)),
+                transform.TransformPoint(offset + new Vector2(hx, hy)),
+                transform.TransformPoint(offset + new Vector2(-hx, hy)),
+            };
+        }
+    }
+
+    public class CircleCollider2D : Collider2D
+    {
+        public float radius = 0.5f;
+    }
+
+    public class PolygonCollider2D : Collider2D
+    {
+        public Vector2[] points = new Vector2[0];
+
+        internal override Vector2[] WorldOutline()
+        {
+            Vector2[] world = new Vector2[points.Length];
+            for (int i = 0; i < points.Length; i++) world[i] = transform.TransformPoint(offset + points[i]);
+            return world;
+        }
+    }
+
+    public struct Ray2D
+    {
+        public Vector2 origin;
+        private Vector2 dir;
+
+        public Ray2D(Vector2 origin, Vector2 direction) { this.origin = origin; dir = direction.normalized; }
+
+        public Vector2 direction { get { return dir; } }
+    }
+
+    public struct RaycastHit2D
+    {
+        public Vector2 point;
+        public Vector2 normal;
+        public float distance;
+        public Collider2D collider;
+
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+
+        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
+    }
+
+    public static class Physics2D
+    {
+        public const int DefaultRaycastLayers = ~(1 << 2);
+
+        /// <summary>
+        /// The nearest enabled collider on an active object in the mask that the ray meets within the distance.
+        /// A ray starting inside a collider hits it at distance 0 with the normal against the ray, as Unity's default.
+        /// </summary>
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+        {
+            RaycastHit2D best = new RaycastHit2D();
+            Vector2 d = direction.normalized;
+            if (d == Vector2.zero) return best;
+            if (distance < 0f) distance = 0f;
+            foreach (Collider2D c in Object.FindObjectsOfType<Collider2D>())
+            {
+                if (!c.enabled || !c.gameObject.activeInHierarchy || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
+                float t;
+                Vector2 normal;
+                if (!Intersect(c, origin, d, out t, out normal) || t > distance) continue;
+                if (best.collider != null && t >= best.distance) continue;
+                best.collider = c;
+                best.distance = t;
+                best.point = origin + d * t;
+                best.normal = normal;
+            }
+            return best;
+        }
+
+        private static bool Intersect(Collider2D c, Vector2 o, Vector2 d, out float t, out Vector2 normal)
+        {
+            t = 0f;
+            normal = -d;
+            CircleCollider2D circle = c as CircleCollider2D;
+            if (circle != null)
+            {
+                Vector3 s = c.transform.lossyScale;
+                float r = circle.radius * System.Math.Max(System.Math.Abs(s.x), System.Math.Abs(s.y));
+                Vector2 centre = c.transform.TransformPoint(c.offset);
+                Vector2 m = o - centre;
+                float cc = Vector2.Dot(m, m) - r * r;
+                if (cc <= 0f) return true;
+                float b = Vector2.Dot(m, d);
+                float disc = b * b - cc;
+                if (b > 0f || disc < 0f) return false;
+                t = -b - (float)System.Math.Sqrt(disc);
+                normal = (o + d * t - centre).normalized;
+                return true;
+            }
+
+            Vector2[] poly = c.WorldOutline();
+            if (poly.Length < 3) return false;
+            if (Contains(poly, o)) return true;
+            bool found = false;
+            for (int i = 0; i < poly.Length; i++)
+            {
+                Vector2 a = poly[i], e = poly[(i + 1) % poly.Length] - a;
+                float den = Cross(d, e);
+                if (System.Math.Abs(den) < 1e-9f) continue;
+                Vector2 ao = a - o;
+                float ti = Cross(ao, e) / den, u = Cross(ao, d) / den;
+                if (ti < 0f || u < 0f || u > 1f || (found && ti >= t)) continue;
+                found = true;
+                t = ti;
+                Vector2 n = new Vector2(e.y, -e.x).normalized;
+                normal = Vector2.Dot(n, d) > 0f ? -n : n;
+            }
+            return found;
+        }
+
+        private static float Cross(Vector2 a, Vector2 b) { return a.x * b.y - a.y * b.x; }
+
+        private static bool Contains(Vector2[] poly, Vector2 p)
+        {
+            bool inside = false;
+            for (int i = 0, j = poly.Length - 1; i < poly.Length; j = i++)
+            {
+                if ((poly[i].y > p.y) != (poly[j].y > p.y)
+                    && p.x < (poly[j].x - poly[i].x) * (p.y - poly[i].y) / (poly[j].y - poly[i].y) + poly[i].x)
+                    inside = !inside;
+            }
+            return inside;
+        }
+    }
+}

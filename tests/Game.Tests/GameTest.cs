@@ -1,0 +1,30 @@
+using System;
+using System.IO;
+using PlayFab;
+using UnityEngine;
+
+/// <summary>Starts the game afresh for each test, as the host does: own save folder, empty server, the start-up methods, scene 0.</summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+
+    protected GameTest()
+    {
+        Directory.CreateDirectory(dataPath);
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        PlayFabServer.Reset();
+        Engine.Reset();
+    }
+
+    protected void Boot() { typeof(GameManager).Assembly.GetTypes(); Engine.Boot(); Engine.Step(Frame); }
+
+    protected const float Frame = 1f / 30f;
+    protected static void Wait(float seconds) { Engine.Run(seconds, Frame); }
+
+    public void Dispose()
+    {
+        Engine.Reset();
+        try { Directory.Delete(dataPath, true); } catch (IOException) { }
+    }
+}
