@@ -32,8 +32,16 @@ public static class Host
                     case "wait": Engine.Run(Number(words[1])); break;
                     case "call": Call(words[1], words.Skip(2).ToArray()); break;
                     case "touch":
-                    case "drag": Input.SetFinger(new Vector2(Number(words[1]), Number(words[2]))); Engine.Step(Step); break;
-                    case "release": Input.ReleaseFinger(); Engine.Step(Step); break;
+                    case "drag":
+                        Input.SetFinger(new Vector2(Number(words[1]), Number(words[2])));
+                        if (Input.GetTouch(0).phase == TouchPhase.Began) { Pointer<IPointerDownHandler>(h => h.OnPointerDown); pressed = ColliderUnderFinger(); }
+                        Engine.Step(Step); break;
+                    case "release":
+                        Input.ReleaseFinger(); Pointer<IPointerUpHandler>(h => h.OnPointerUp);
+                        if (pressed != null && pressed == ColliderUnderFinger())
+                            foreach (MonoBehaviour mb in pressed.GetComponents<MonoBehaviour>())
+                                mb.GetType().GetMethod("OnMouseUpAsButton", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(mb, null);
+                        pressed = null; Engine.Step(Step); break;
                     case "show": Show(); break;
                     case "quit": return;
                     default: Console.WriteLine("unknown command: " + words[0]); break;
@@ -69,6 +77,29 @@ public static class Host
         }
         object result = method.Invoke(target, values);
         if (method.ReturnType != typeof(void)) Console.WriteLine(result);
+    }
+
+    static Collider2D pressed;
+
+    /// <summary>The 2D collider under the finger, for the mouse messages Unity sends to a collider's scripts (OnMouseUpAsButton).</summary>
+    static Collider2D ColliderUnderFinger()
+    {
+        Vector3 p = Input.mousePosition;
+        return Physics2D.Raycast(Camera.main.ScreenToWorldPoint(new Vector3(p.x, p.y, 10f)), new Vector2(0f, 1f), 0f).collider;
+    }
+
+    /// <summary>Sends a pointer event to the live handlers under the finger (their rect holds the screen point).</summary>
+    static void Pointer<T>(Func<T, Action<PointerEventData>> send)
+    {
+        var corners = new Vector3[4];
+        foreach (Component c in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(c => c is T && c.gameObject.activeInHierarchy).ToList())
+        {
+            if (!(c.transform is RectTransform rt)) continue;
+            rt.GetWorldCorners(corners);
+            Vector3 p = Input.mousePosition;
+            if (p.x >= corners[0].x && p.x <= corners[2].x && p.y >= corners[0].y && p.y <= corners[2].y)
+                send((T)(object)c)(new PointerEventData(null) { position = p });
+        }
     }
 
     /// <summary>Prints the active scene and the text of each active Text, as the screen would show it.</summary>

@@ -1,6 +1,8 @@
 /*
- * The dominance shop's in-battle bonuses. DominanceShop parses DominanceItemDB row names into it, so the names and
- * their order follow DominanceItemDB.rowIds (ExtraShot = 1).
+ * The dominance shop's in-battle bonuses. Each name is a DominanceItemDB row id, which gives its
+ * description, and the value indexes the shop's icons and BonusData's base costs. ExtraShot must
+ * stay 1: the shop checks that index to offer it at most twice. Only the bonuses DominanceManager
+ * can activate are listed, so the GemCap and Randomize rows are not sold.
  */
 public enum Bonus
 {
@@ -8,12 +10,10 @@ public enum Bonus
     ExtraShot,
     SuperTeam,
     Shield,
-    GemCap,
     ClearBlocks,
     HackAll,
     StunAll,
     PanicAll,
     DecayAll,
-    MaxHpUp,
-    Randomize
+    MaxHpUp
 }

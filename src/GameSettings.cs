@@ -57,7 +57,7 @@ public class GameSettings : MonoBehaviour
     public static string unreleasedHeroName = "";
     public static DateTime heroReleaseDate = default(DateTime);
     // Cards of a hero at full progress that make one medal.
-    public static int cardsToMedalCost = 20;
+    public static int cardsToMedalCost = 10;
     public static int commonMedalClaim = 1;
     public static int rareMedalClaim = 2;
     public static int epicMedalClaim = 3;

@@ -13,7 +13,19 @@ public static class GameStart
     /// <summary>The managers that must outlive a scene, on the object GameManager keeps with DontDestroyOnLoad.</summary>
     static readonly Type[] systemsScripts =
     {
-        typeof(GameManager), typeof(GameSettings), typeof(AudioManager), typeof(PlayerDataManager),
+        typeof(GameManager), typeof(GameSettings), typeof(AudioManager), typeof(PlayerActionTracker),
+        typeof(PlayerResourcesRenderer), typeof(PlayerDataManager), typeof(CharacterDataUtility), typeof(LootDataUtility),
+        typeof(CharacterDataManager), typeof(PartyDataManager), typeof(LootDataManager), typeof(TechDataManager),
+        typeof(ArtifactDataManager), typeof(DailyTaskManager), typeof(QuickLootTimeDataManager), typeof(QuickLootRewardDataManager),
+        typeof(StaminaManager), typeof(PlayFabManager), typeof(ServerTime), typeof(GameConfig), typeof(GameParadigmManager),
+        typeof(MenuEventManager), typeof(AndroidBackButtonManager), typeof(TransitionManager), typeof(BusyScreen),
+        typeof(GenericPromptManager), typeof(PushNotificationRenderer), typeof(RippleEffect), typeof(AdMobManager),
+        typeof(GDPRConsentHandler), typeof(AnalyticsManager), typeof(PushNotificationManager), typeof(AndroidPushNotificationsManager),
+        typeof(KTPlayManager), typeof(GameServicesManager), typeof(FacebookManager), typeof(PurchaseValidator),
+        typeof(LeaderboardManager), typeof(SpecialEventManager), typeof(DominationEventManager), typeof(SeasonalEventManager),
+        typeof(MobBossManager), typeof(BulletinManager), typeof(MailboxManager),
+        typeof(DailyTaskObserver), typeof(GameEditorSettings), typeof(MissionManager),
+        typeof(DialogMenu), typeof(DialogTriggerManager),
     };
 
     [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]
@@ -67,6 +79,69 @@ public static class GameStart
     /// <summary>The data assets the Systems managers' inspector fields hold.</summary>
     static void HandSystemsData(GameObject systems)
     {
+        // Mail, news and live events: the news page's subcontent template, awake with its parts, kept with the Systems.
+        GameObject subcontent = new GameObject("SubContent", typeof(SubcontentRenderer));
+        subcontent.transform.SetParent(systems.transform, false);
+        systems.GetComponent<BulletinManager>().subcontentTemplate = subcontent;
+        GameObject infoButtonRoot = new GameObject("InfoButtonRoot");
+        infoButtonRoot.transform.SetParent(systems.transform, false);
+        GameObject infoButton = new GameObject("InfoButton", typeof(UnityEngine.UI.Button));
+        infoButton.transform.SetParent(infoButtonRoot.transform, false);
+        systems.GetComponent<BulletinManager>().infoButton = infoButton.GetComponent<UnityEngine.UI.Button>();
+        // progress
+        systems.GetComponent<CharacterDataUtility>().characterMetadata = Resources.Load<CharacterMetadataList>("CharacterData/CharacterMetadataList");
+        systems.GetComponent<CharacterDataManager>().initialEntityData = JsonUtility.FromJson<EntityDataList>(Resources.Load<TextAsset>("InitData/Characters").text).pList.ToArray();
+        systems.GetComponent<PartyDataManager>().initData = JsonUtility.FromJson<PartyData>(Resources.Load<TextAsset>("InitData/Party").text);
+        TechDataManager techs = systems.GetComponent<TechDataManager>();
+        techs.lifeTechData = Resources.Load<TechData>("TechData/LifeTechData");
+        techs.boomTechData = Resources.Load<TechData>("TechData/BoomTechData");
+        techs.plasmaTechData = Resources.Load<TechData>("TechData/PlasmaTechData");
+        techs.initData = JsonUtility.FromJson<TechSaveData>(Resources.Load<TextAsset>("InitData/Techs").text);
+        systems.GetComponent<ArtifactDataManager>().artifactData = Resources.Load<ArtifactData>("ArtifactData");
+        systems.GetComponent<ArtifactDataManager>().initData = JsonUtility.FromJson<ArtifactSaveData>(Resources.Load<TextAsset>("InitData/Artifacts").text);
+        systems.GetComponent<MissionManager>().missionDataList = Resources.Load<MissionDataList>("MissionDataList");
+        systems.GetComponent<PlayerDataManager>().playerLevelUpCurve = Resources.Load<PlayerLevelUpCurve>("PlayerLevelUpCurve");
+        // Start and account: player data, the resources bar the player and stamina managers draw to
+        PlayerDataManager playerData = systems.GetComponent<PlayerDataManager>();
+        playerData.initData = JsonUtility.FromJson<PlayerData>(Resources.Load<TextAsset>("InitData/Player").text);
+        playerData.playerResourcesRenderer = systems.GetComponent<PlayerResourcesRenderer>();
+        systems.GetComponent<StaminaManager>().playerResourcesRenderer = playerData.playerResourcesRenderer;
+        // Shop and rewards: the daily tasks' first save
+        systems.GetComponent<DailyTaskManager>().initData = JsonUtility.FromJson<DailyTaskData>(Resources.Load<TextAsset>("InitData/DailyTasks").text);
+        SetField(systems.GetComponent<GameEditorSettings>(), "data", Resources.Load<GameEditorSettingsData>("GameEditorSettingsData"));
+        // The prompt: one background a colour, its buttons wired as in the scene
+        GenericPromptManager prompt = systems.GetComponent<GenericPromptManager>();
+        prompt.backgrounds = new GameObject[Enum.GetValues(typeof(PopUpColor)).Length];
+        for (int i = 0; i < prompt.backgrounds.Length; i++)
+        {
+            prompt.backgrounds[i] = new GameObject(((PopUpColor)i).ToString());
+            prompt.backgrounds[i].transform.SetParent(systems.transform);
+        }
+        prompt.okButton = new GameObject("OkButton", typeof(UnityEngine.UI.Button));
+        prompt.yesButton = new GameObject("YesButton", typeof(UnityEngine.UI.Button));
+        prompt.noButton = new GameObject("NoButton", typeof(UnityEngine.UI.Button));
+        prompt.adButton = new GameObject("AdButton", typeof(UnityEngine.UI.Button));
+        foreach (GameObject button in new[] { prompt.okButton, prompt.yesButton, prompt.noButton, prompt.adButton })
+        {
+            button.transform.SetParent(systems.transform);
+        }
+        prompt.okButton.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(prompt.HideGenericPromptMenu);
+        prompt.yesButton.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(prompt.RespondYes);
+        prompt.noButton.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(prompt.RespondNo);
+        prompt.adButton.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(prompt.ShowRewardedVideo);
+        // The dialogs of the campaign, in the menu and in battle
+        DialogMenu dialogMenu = systems.GetComponent<DialogMenu>();
+        DialogTriggerManager dialogTriggers = systems.GetComponent<DialogTriggerManager>();
+        dialogMenu.dialogTriggerManager = dialogTriggers;
+        dialogTriggers.dialogMenu = dialogMenu;
+        dialogTriggers.mainCampaignTriggerData = Resources.Load<DialogTriggerData>("DialogTriggerData");
+        dialogMenu.dialogRendererPrefab = new GameObject("DialogRenderer", typeof(DialogRenderer));
+        dialogMenu.statementRendererPrefab = new GameObject("StatementRenderer", typeof(StatementRenderer));
+        dialogMenu.noticeRendererPrefab = new GameObject("NoticeRenderer", typeof(NoticeRenderer));
+        foreach (GameObject prefab in new[] { dialogMenu.dialogRendererPrefab, dialogMenu.statementRendererPrefab, dialogMenu.noticeRendererPrefab })
+        {
+            prefab.transform.SetParent(systems.transform);
+        }
     }
 
     static void BuildPreloader()
@@ -81,31 +156,594 @@ public static class GameStart
 
     static void BuildIntro()
     {
+        // The story pages, then the first level
+        Create("StoryController", go =>
+        {
+            GameObject[] pages = new GameObject[3];
+            for (int i = 0; i < pages.Length; i++)
+            {
+                pages[i] = new GameObject("Page" + i);
+                pages[i].transform.SetParent(go.transform);
+                pages[i].SetActive(false);
+            }
+            SetField(go.GetComponent<StoryController>(), "scenes", pages);
+            SetField(go.GetComponent<StoryController>(), "levelData", Resources.Load<LevelData>("LevelData/Level0"));
+        }, typeof(StoryController));
     }
 
     /// <summary>The Menu scene's frame: menus, settings, prompts, dialogs.</summary>
     static void BuildMenuCore()
     {
+        // A menu MenuEventManager shows and hides by its id, with the scripts of its page.
+        GameObject Menu(string id, params Type[] scripts)
+        {
+            Type[] types = new Type[scripts.Length + 1];
+            types[0] = typeof(MenuEventListener);
+            scripts.CopyTo(types, 1);
+            return Create(id, go => go.GetComponent<MenuEventListener>().menuID = id, types);
+        }
+
+        Menu("MainHubMenu");
+        Menu("NavigationMenu");
+        Menu("PlayerResourcesMenu");
+        Menu("DialogMenu");
+        Menu("SettingsMenu", typeof(SettingsManager), typeof(NicknameManager));
+        Create("MenuButton", typeof(MenuButton));
+        // The five panels the player swipes between; the main hub is the middle one.
+        Create("MainScroller", go =>
+        {
+            ScrollSwipeManager swipe = go.GetComponent<ScrollSwipeManager>();
+            UnityEngine.UI.ScrollRect scroll = go.GetComponent<UnityEngine.UI.ScrollRect>();
+            scroll.content = (RectTransform)new GameObject("Content").transform;
+            scroll.content.SetParent(go.transform, false);
+            swipe.playerActionsMenuView = new[] { PlayerAction.OnViewShopMenu, PlayerAction.OnViewPartyMenu, PlayerAction.OnViewMainHub,
+                PlayerAction.OnViewChapterSelectMenu, PlayerAction.OnViewMissionMenu };
+            for (int i = 0; i < swipe.playerActionsMenuView.Length; i++)
+            {
+                RectTransform panel = (RectTransform)new GameObject("Panel" + i).transform;
+                panel.SetParent(scroll.content, false);
+                panel.anchoredPosition = new Vector2(1080f * (i - 2), 0f);
+            }
+            swipe.scrollRect = scroll;
+            swipe.rect = (RectTransform)go.transform;
+            swipe.initPanel = 2;
+        }, typeof(UnityEngine.UI.ScrollRect), typeof(ScrollSwipeManager));
+        Create("QuickPrompter", typeof(QuickPrompter));
+        // The settings page's buttons, ads, push and social links
+        foreach (Type type in new[] { typeof(ResetGameButton), typeof(DemoResetButton), typeof(PushNotificationButton), typeof(PeriodicAdsManager),
+            typeof(KTPlayButton), typeof(KTPlayTopicLoader), typeof(FBLikeButton), typeof(AppReviewButton) })
+        {
+            Create(type.Name, type);
+        }
+        // The hidden stuff hunt: its counter and the places stuff can hide in
+        Create("HiddenStuffManager", typeof(HiddenStuffManager));
+        for (int i = 0; i < GameSettings.hiddenStuffLocationsCount; i++)
+        {
+            int nodeID = i;
+            Create("HiddenStuffNode" + i, go => go.GetComponent<HiddenStuffNode>().nodeID = nodeID, typeof(HiddenStuffNode));
+        }
     }
 
     /// <summary>The Menu scene's heroes, map, missions, techs, artifacts and loot.</summary>
     static void BuildMenuProgress()
     {
+        // Heroes: the collection and team, the hero page with its level and rank up buttons, the team's pods.
+        Create("HeroPodVisualizer", go => SetField(go.GetComponent<HeroPodVisualizer>(), "heroPoints",
+            new System.Collections.Generic.List<Transform>(Array.ConvertAll(Children(go, "HeroPoint", 3), point => point.transform))), typeof(HeroPodVisualizer));
+        // The hero card prefab (its hero data serialized empty), copied for the team, the collection and the dragged card.
+        HeroCard card = Template<HeroCard>("HeroCard");
+        card.characterData = new Character { name = "" };
+        card.gameObject.AddComponent<UnityEngine.UI.LayoutElement>();
+        card.statusLabels = Children(card.gameObject, "StatusLabel", Enum.GetValues(typeof(HeroStatus)).Length);
+        card.selectedIcon = Children(card.gameObject, "SelectedIcon", 1)[0];
+        card.selectedIcon.SetActive(false);
+        Create("HeroPanelManager", go =>
+        {
+            HeroPanelManager heroPanel = go.GetComponent<HeroPanelManager>();
+            heroPanel.scrollSwipeManager = ScrollSwipeManager.Instance;
+            heroPanel.originalCard = (RectTransform)card.transform;
+            heroPanel.assignmentCard = Create("AssignmentCard", a => a.GetComponent<AssignmentCard>().originalCard = card, typeof(AssignmentCard)).GetComponent<AssignmentCard>();
+        }, typeof(HeroPanelManager));
+        GameObject heroStats = new GameObject("HeroStatsManager");
+        heroStats.SetActive(false);
+        HeroStatsManager stats = heroStats.AddComponent<HeroStatsManager>();
+        LevelUpRankUpManager levelUpRankUp = Create("LevelUpRankUpManager", go =>
+        {
+            // The rank up page's four loot requirements: a panel each with its icon and count.
+            LevelUpRankUpManager manager = go.GetComponent<LevelUpRankUpManager>();
+            manager.heroStatsManager = stats;
+            manager.lootPanels = Children(go, "LootPanel", 4);
+            manager.lootIcons = new System.Collections.Generic.List<UnityEngine.UI.Image>(
+                Array.ConvertAll(manager.lootPanels, panel => Children(panel, "LootIcon", 1)[0].AddComponent<UnityEngine.UI.Image>()));
+            manager.lootQuantityLabel = new System.Collections.Generic.List<UnityEngine.UI.Text>(
+                Array.ConvertAll(manager.lootPanels, panel => Children(panel, "LootQuantity", 1)[0].AddComponent<UnityEngine.UI.Text>()));
+        }, typeof(LevelUpRankUpManager)).GetComponent<LevelUpRankUpManager>();
+        stats.levelUpButton = Create("LevelUpButton", go => SetField(go.GetComponent<LevelUpButton>(), "levelUpRankUpManager", levelUpRankUp),
+            typeof(LevelUpButton)).GetComponent<LevelUpButton>();
+        stats.rankUpButton = Create("RankUpButton", go => SetField(go.GetComponent<RankUpButton>(), "levelUpRankUpManager", levelUpRankUp),
+            typeof(RankUpButton)).GetComponent<RankUpButton>();
+        heroStats.SetActive(true);
+        Create("LevelUpManager", typeof(LevelUpManager));
+        // The map: chapters of ten a season, a chapter's episodes.
+        ChapterData chapterData = LoadChapterData();
+        Create("ChapterManager", go => SetField(go.GetComponent<ChapterManager>(), "chapterData", chapterData), typeof(ChapterManager));
+        EpisodeSelectManager episodes = Create("EpisodeSelectManager", go =>
+        {
+            EpisodeNode node = Template<EpisodeNode>("EpisodeNode");
+            node.episodeSelectManager = go.GetComponent<EpisodeSelectManager>();
+            node.stars = Children(node.gameObject, "Star", 3);
+            node.grayStars = Children(node.gameObject, "GrayStar", 3);
+            go.GetComponent<EpisodeSelectManager>().episodeNodeTemplate = node.gameObject;
+        }, typeof(EpisodeSelectManager)).GetComponent<EpisodeSelectManager>();
+        Create("LevelSelectManager", go =>
+        {
+            LevelSelectManager levelSelect = go.GetComponent<LevelSelectManager>();
+            levelSelect.chapterData = chapterData;
+            ChapterNode node = Template<ChapterNode>("ChapterNode");
+            node.levelSelectManager = levelSelect;
+            node.episodeSelectManager = episodes;
+            levelSelect.chapterNodeTemplate = node.gameObject;
+        }, typeof(LevelSelectManager));
+        // Missions: the list, a mission's team and deployment, its results.
+        Create("MissionListManager", go =>
+        {
+            MissionEntry entry = Template<MissionEntry>("MissionEntry");
+            entry.heroIcons = Array.ConvertAll(Children(entry.gameObject, "HeroIcon", 3), icon => icon.AddComponent<UnityEngine.UI.Image>());
+            go.GetComponent<MissionListManager>().entryTemplate = entry.gameObject;
+        }, typeof(MissionListManager));
+        Create("MissionDetailsManager", go =>
+        {
+            // One icon and one rating a skill: combat, intel, support, medic.
+            MissionDetailsManager details = go.GetComponent<MissionDetailsManager>();
+            details.skillIcons = Children(go, "SkillIcon", 4);
+            details.skillLabels = Array.ConvertAll(Children(go, "SkillLabel", 4), label => label.AddComponent<UnityEngine.UI.Text>());
+        }, typeof(MissionDetailsManager));
+        Create("MissionResultsManager", go =>
+        {
+            go.GetComponent<MissionResultsManager>().positiveLogSets = Resources.Load<MissionLogSets>("MissionLogSets/Positive");
+            go.GetComponent<MissionResultsManager>().negativeLogSets = Resources.Load<MissionLogSets>("MissionLogSets/Negative");
+        }, typeof(MissionResultsManager));
+        // Techs, artifacts and loot.
+        Create("TechPanelManager", typeof(TechPanelManager));
+        Create("TechInspectorManager", typeof(TechInspectorManager));
+        Create("TechInfoButton", typeof(TechInfoButton));
+        Create("ArtifactPanelManager", typeof(ArtifactPanelManager));
+        Create("ArtifactInspector", typeof(ArtifactInspector));
+        Create("LootPanelManager", typeof(LootPanelManager));
+        Create("LootTabManager", typeof(LootTabManager));
+        BuildCombatSetup();
+    }
+
+    /// <summary>The stage's set-up page the map's episodes open: stars, stamina cost, quick loot and deploy.</summary>
+    static void BuildCombatSetup()
+    {
+        Create("CombatSetupMenu", go =>
+        {
+            go.GetComponent<MenuEventListener>().menuID = "CombatSetupMenu";
+            SetField(go.GetComponent<CombatSetupManager>(), "stars", new[] { new GameObject("Star0"), new GameObject("Star1"), new GameObject("Star2") });
+        }, typeof(MenuEventListener), typeof(CombatSetupManager));
+    }
+
+    /// <summary>The chapters with their levels: a chapter's level j is LevelData/Level{minProgress[j]}.</summary>
+    static ChapterData LoadChapterData()
+    {
+        ChapterData chapterData = Resources.Load<ChapterData>("ChapterData");
+        for (int i = 0; i < chapterData.chapters.Count; i++)
+        {
+            Chapter chapter = chapterData.chapters[i];
+            chapter.levelDatas = chapter.minProgress.ConvertAll(progress => Resources.Load<LevelData>("LevelData/Level" + progress));
+            chapterData.chapters[i] = chapter;
+        }
+        return chapterData;
+    }
+
+    /// <summary>Children of an object, for an inspector array of scene objects.</summary>
+    static GameObject[] Children(GameObject parent, string name, int count)
+    {
+        GameObject[] children = new GameObject[count];
+        for (int i = 0; i < count; i++)
+        {
+            children[i] = new GameObject(name + i);
+            children[i].transform.SetParent(parent.transform, false);
+        }
+        return children;
+    }
+
+    /// <summary>A list entry's template: active under an inactive holder, as a scene keeps it, so that each copy wakes with the references handed here.</summary>
+    static T Template<T>(string name) where T : Component
+    {
+        GameObject holder = new GameObject(name + "s");
+        holder.SetActive(false);
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(holder.transform, false);
+        return go.AddComponent<T>();
     }
 
     /// <summary>The Menu scene's shop, rewards, daily cards, tasks and fortune wheel.</summary>
     static void BuildMenuShop()
     {
+        // Pictures a menu shows one of, by index (a chest by rarity, a coin or crystal pack by option).
+        Func<GameObject, string, int, System.Collections.Generic.List<GameObject>> children = (parent, name, count) =>
+        {
+            var list = new System.Collections.Generic.List<GameObject>();
+            for (int i = 0; i < count; i++)
+            {
+                GameObject child = new GameObject(name + i);
+                child.transform.SetParent(parent.transform, false);
+                list.Add(child);
+            }
+            return list;
+        };
+        // A store button: its click raises the busy screen and asks the store, whose answer goes to the purchaser.
+        Action<GameObject, string, Action, UnityEngine.Events.UnityAction<UnityEngine.Purchasing.Product>,
+            UnityEngine.Events.UnityAction<UnityEngine.Purchasing.Product, UnityEngine.Purchasing.PurchaseFailureReason>> store =
+            (go, productId, busy, complete, failed) =>
+        {
+            UnityEngine.Purchasing.IAPButton iap = go.GetComponent<UnityEngine.Purchasing.IAPButton>();
+            iap.productId = productId;
+            go.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => busy());
+            iap.onPurchaseComplete.AddListener(complete);
+            iap.onPurchaseFailed.AddListener(failed);
+        };
+        Type[] storeButton = { typeof(UnityEngine.UI.Button), typeof(UnityEngine.Purchasing.IAPButton) };
+
+        if (ResourcesManager.Instance == null)
+        {
+            Create("ResourcesManager", typeof(ResourcesManager));
+        }
+        Create("PurchaseMenu", go =>
+        {
+            SetField(go.GetComponent<PurchaseMenuManager>(), "chests", children(go, "Chest", 4));
+            SetField(go.GetComponent<PurchaseMenuManager>(), "coinOptions", children(go, "CoinOption", 3));
+            SetField(go.GetComponent<PurchaseMenuManager>(), "crystalOptions", children(go, "CrystalOption", 6));
+        }, typeof(PurchaseMenuManager));
+
+        // The shop page: coin packs for crystals, crystal packs from the store, chests (rare and up also free on a timer).
+        GameObject shop = Create("Shop", typeof(ShopScroller));
+        for (int i = 0; i < 13; i++)
+        {
+            PurchaseType type = i < 3 ? PurchaseType.Coin : i < 9 ? PurchaseType.Crystal : PurchaseType.Chest;
+            int option = i < 3 ? i : i < 9 ? i - 3 : i - 9;
+            GameObject item = Create(type + "Item" + option, go =>
+            {
+                Purchasable p = go.GetComponent<Purchasable>();
+                p.initializeOnStart = true;
+                p.purchaseType = type;
+                p.currency = type == PurchaseType.Crystal ? Currency.CASH : Currency.HEXCRYSTAL;
+                p.purchaseLimit = PurchaseLimit.Infinite;
+                p.rarity = type == PurchaseType.Chest ? (Rarity)option : Rarity.COMMON;
+                p.inAppItemIndex = type == PurchaseType.Chest ? 0 : option;
+                SetField(p, "hasFreeChest", type == PurchaseType.Chest && option > 0);
+                if (type == PurchaseType.Crystal)
+                {
+                    store(go, "crystal" + option, p.ShowBusyScreen, p.OnIAPPurchaseComplete, p.OnIAPPurchaseFailed);
+                }
+            }, type == PurchaseType.Crystal ? new[] { storeButton[0], storeButton[1], typeof(Purchasable) } : new[] { typeof(Purchasable) });
+            item.transform.SetParent(shop.transform, false);
+        }
+
+        // The daily hero and loot cards, bought with coins, a few a day.
+        foreach (DailyShopType shopType in new[] { DailyShopType.Hero, DailyShopType.Loot })
+        {
+            Purchasable[] cards = new Purchasable[3];
+            for (int i = 0; i < 3; i++)
+            {
+                cards[i] = Create("Daily" + shopType + "Card" + i, go =>
+                {
+                    Purchasable p = go.GetComponent<Purchasable>();
+                    p.purchaseType = shopType == DailyShopType.Hero ? PurchaseType.Hero : PurchaseType.Loot;
+                    p.currency = Currency.HEXCOIN;
+                    p.purchaseLimit = PurchaseLimit.Daily;
+                }, typeof(Purchasable)).GetComponent<Purchasable>();
+                cards[i].transform.SetParent(shop.transform, false);
+            }
+            Create("Daily" + shopType + "Shop", go =>
+            {
+                DailyCardsManager manager = go.GetComponent<DailyCardsManager>();
+                manager.shopType = shopType;
+                SetField(manager, "commonDailyCard", cards[0]);
+                SetField(manager, "rareDailyCard", cards[1]);
+                SetField(manager, "epicDailyCard", cards[2]);
+            }, typeof(DailyCardsManager)).transform.SetParent(shop.transform, false);
+        }
+
+        // Real-money offers: the hero bundles (shown as the special offer), the starter pack, the pod bank.
+        GameObject[] specialOffers = new GameObject[4];
+        foreach (BundlePurchaser.Bundle bundle in Enum.GetValues(typeof(BundlePurchaser.Bundle)))
+        {
+            specialOffers[(int)bundle + 1] = Create(bundle + "Bundle", go =>
+            {
+                BundlePurchaser purchaser = go.GetComponent<BundlePurchaser>();
+                purchaser.bundle = bundle;
+                purchaser.iapButton = go.GetComponent<UnityEngine.Purchasing.IAPButton>();
+                store(go, bundle.ToString().ToLowerInvariant() + "bundle", purchaser.ShowBusyScreen, purchaser.OnPurchaseSuccess, purchaser.OnPurchaseFailed);
+            }, storeButton[0], storeButton[1], typeof(BundlePurchaser));
+        }
+        Create("SpecialOffer", go => go.GetComponent<SpecialOfferManager>().specialOffers = specialOffers, typeof(SpecialOfferManager));
+        StarterPackButtonHandler starterPackButton = Create("StarterPackButton", typeof(StarterPackButtonHandler)).GetComponent<StarterPackButtonHandler>();
+        Create("StarterPack", go =>
+        {
+            StarterPackManager starterPack = go.GetComponent<StarterPackManager>();
+            starterPack.starterPackButtonHandler = starterPackButton;
+            starterPack.iapButton = go.GetComponent<UnityEngine.Purchasing.IAPButton>();
+            store(go, "starterpack", starterPack.ShowBusyScreen, starterPack.OnPurchaseStarterPackSuccess, starterPack.OnPurchaseStarterPackFailed);
+        }, storeButton[0], storeButton[1], typeof(StarterPackManager));
+        PodBankOfferManager podBankOffer = Create("PodBankOffer", typeof(PodBankOfferManager)).GetComponent<PodBankOfferManager>();
+        Create("PodBankPurchaser", go =>
+        {
+            PodBankPurchaser purchaser = go.GetComponent<PodBankPurchaser>();
+            purchaser.podBankOfferManager = podBankOffer;
+            purchaser.iapButton = go.GetComponent<UnityEngine.Purchasing.IAPButton>();
+            store(go, "podbank", purchaser.ShowBusyScreen, purchaser.OnPurchaseSuccess, purchaser.OnPurchaseFailed);
+        }, storeButton[0], storeButton[1], typeof(PodBankPurchaser));
+
+        // The reward menu: eight card slots, a chest per rarity, the chest button that opens it.
+        Create("RewardManager", go =>
+        {
+            RewardManager rewards = go.GetComponent<RewardManager>();
+            rewards.cardSlots = children(go, "CardSlot", 8).ConvertAll(slot => slot.transform).ToArray();
+            rewards.chests = children(go, "Chest", 4).ToArray();
+            rewards.chestBouncers = Array.ConvertAll(rewards.chests, chest => chest.AddComponent<Tweener>());
+            UnityEngine.UI.Button chestButton = new GameObject("ChestButton", typeof(UnityEngine.UI.Button)).GetComponent<UnityEngine.UI.Button>();
+            chestButton.transform.SetParent(go.transform, false);
+            chestButton.onClick.AddListener(rewards.OpenChest);
+            SetField(rewards, "chestButton", chestButton);
+        }, typeof(RewardManager));
+
+        // Daily login reward (its manifest), the three-hour gift, the daily tasks' menu with its four cards.
+        Create("DailyRewards", go =>
+        {
+            DailyRewardsManager dailyRewards = go.GetComponent<DailyRewardsManager>();
+            JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("DailyRewardsManifest").text, dailyRewards);
+            GameObject template = new GameObject("DailyRewardCard");
+            template.SetActive(false);
+            SetField(template.AddComponent<DailyRewardCard>(), "dailyRewardsManager", dailyRewards);
+            SetField(dailyRewards, "dailyRewardCardTemplate", template.GetComponent<DailyRewardCard>());
+        }, typeof(DailyRewardsManager));
+        Create("PeriodicRewards", typeof(PeriodicRewards));
+        Create("DailyTaskButton", typeof(DailyTaskButton));
+        Create("DailyTaskMenu", go => SetField(go.GetComponent<DailyTaskMenu>(), "taskCards",
+            children(go, "DailyTaskCard", 4).ConvertAll(card => card.AddComponent<DailyTaskCard>())), typeof(DailyTaskMenu));
+
+        // The fortune wheel: a Systems prefab the button loads during a fortune wheel event; its asset holds the reward
+        // packets and the links between its parts, as Unity's prefab would.
+        GameObject wheelPrefab = Resources.Load<GameObject>("Systems/FortuneWheel");
+        FortuneWheelManager wheelManager = wheelPrefab.GetComponent<FortuneWheelManager>();
+        wheelManager.rewardVariations = new System.Collections.Generic.List<RewardPacket>(Resources.LoadAll<RewardPacket>("FortuneWheel"));
+        wheelManager.fortuneWheel = wheelPrefab.GetComponentInChildren<FortuneWheel>(true);
+        wheelManager.fortuneWheel.itemRenderers = new System.Collections.Generic.List<FortuneWheelItemRenderer>(wheelPrefab.GetComponentsInChildren<FortuneWheelItemRenderer>(true));
+        wheelManager.adButton = wheelPrefab.transform.Find("AdButtonRoot/AdButton").GetComponent<UnityEngine.UI.Button>();
+        Create("FortuneWheelButton", typeof(FortuneWheelButton));
     }
 
     /// <summary>The Menu scene's mailbox, news and live events.</summary>
     static void BuildMenuEvents()
     {
+        // A menu MenuEventManager shows and hides by its id, with the scripts of its page.
+        GameObject Menu(string id, Action<GameObject> setup, params Type[] scripts)
+        {
+            Type[] types = new Type[scripts.Length + 1];
+            types[0] = typeof(MenuEventListener);
+            scripts.CopyTo(types, 1);
+            return Create(id, go =>
+            {
+                go.GetComponent<MenuEventListener>().menuID = id;
+                if (setup != null) setup(go);
+            }, types);
+        }
+
+        // Mail and news: their managers are Systems; the buttons and menus are here.
+        Menu("MailboxMenu", null);
+        Create("MailboxButton", typeof(MailboxButton));
+        Menu("BulletinMenu", null);
+        Create("BulletinButton", typeof(BulletinButton));
+
+        // The special event: its button, the menu of its levels, its shop. The shop's page is off until its menu
+        // shows, as the menu's show animation switches it on, so the shop builds its cards when it opens.
+        SpecialEventButton specialEventButton = Create("SpecialEventButton", typeof(SpecialEventButton)).GetComponent<SpecialEventButton>();
+        Create("SpecialEventAccess", go => SetField(go.GetComponent<SpecialEventAccessManager>(), "eventButton", specialEventButton), typeof(SpecialEventAccessManager));
+        Menu("EventMenu", null, typeof(SpecialEventMenuManager));
+        Menu("EventShopMenu", null);
+        GameObject eventShopPage = new GameObject("EventShop");
+        eventShopPage.SetActive(false);
+        eventShopPage.AddComponent<EventShopManager>();
+        MenuEventManager.DelShowMenu showShop = null;
+        MenuEventManager.DelHideMenu hideShop = null;
+        showShop = id =>
+        {
+            if (eventShopPage == null) { MenuEventManager.EventShowMenu -= showShop; MenuEventManager.EventHideMenu -= hideShop; }
+            else if (id == "EventShopMenu") eventShopPage.SetActive(true);
+        };
+        hideShop = (id, force) => { if (eventShopPage != null && (id == "EventShopMenu" || force == true)) eventShopPage.SetActive(false); };
+        MenuEventManager.EventShowMenu += showShop;
+        MenuEventManager.EventHideMenu += hideShop;
+
+        // Domination: its button, the leaderboard menu (LeaderboardManager is Systems). Mob boss: its button, its menu.
+        DominationButton dominationButton = Create("DominationButton", typeof(DominationButton)).GetComponent<DominationButton>();
+        Create("DominationAccess", go => SetField(go.GetComponent<DominationAccessManager>(), "dominationbutton", dominationButton), typeof(DominationAccessManager));
+        Menu("LeaderboardMenu", null);
+        Create("MobBossAccess", typeof(MobBossAccessManager));
+        Menu("MobBossMenu", go =>
+        {
+            GameObject playButton = new GameObject("PlayButton", typeof(UnityEngine.UI.Button));
+            playButton.transform.SetParent(new GameObject("PlayButtonRoot").transform, false);
+            playButton.transform.parent.SetParent(go.transform, false);
+            go.GetComponent<MobBossMenu>().playButton = playButton.GetComponent<UnityEngine.UI.Button>();
+        }, typeof(MobBossMenu));
+        // The event levels' combat setup, where no other part made it.
+        if (UnityEngine.Object.FindObjectOfType<EventCombatSetupManager>() == null)
+        {
+            Menu("EventCombatSetupMenu", null, typeof(EventCombatSetupManager));
+        }
+
+        // The seasonal event's decoration of the hub and its effect (snow for the "Winter" event folder).
+        Create("SeasonalDeco", go => go.GetComponent<SeasonalEventDecoHandler>().imageName = "MainHub", typeof(SeasonalEventDecoHandler));
+        Create("WinterEffect", go =>
+        {
+            GameObject snow = new GameObject("Snow");
+            snow.transform.SetParent(go.transform, false);
+            snow.SetActive(false);
+            go.GetComponent<MenuEffect>().effectName = "Winter";
+            go.GetComponent<MenuEffect>().effectRoot = snow;
+        }, typeof(MenuEffect));
+
+        // The enigmatron with its data, and the card odds. Their lists clone an entry template they switch off first,
+        // so the templates are awake with their parts, as a scene's are.
+        EnigmatronButton enigmatronButton = Create("EnigmatronButton", typeof(EnigmatronButton)).GetComponent<EnigmatronButton>();
+        GameObject enigmaCard = Create("EnigmaCard", typeof(EnigmaCard));
+        Menu("EnigmatronMenu", go =>
+        {
+            SetField(go.GetComponent<Enigmatron>(), "data", Resources.Load<EnigmatronData>("EnigmatronData"));
+            SetField(go.GetComponent<Enigmatron>(), "enigmatronButton", enigmatronButton);
+            SetField(go.GetComponent<Enigmatron>(), "enigmaCardsTemplate", enigmaCard);
+        }, typeof(Enigmatron));
+        GameObject oddsEntry = Create("ProbabilityEntry", typeof(ProbabilityEntry));
+        Menu("ProbabilityMenu", go => SetField(go.GetComponent<ProbabilityMenuManager>(), "entryTemplate", oddsEntry), typeof(ProbabilityMenuManager));
     }
 
     /// <summary>The battle scene: its scripts, the grid, the team's spawn points, the walls.</summary>
     static void BuildGame()
     {
+        // The camera rig: world y -1.5..10.5 on a portrait screen; the grid above the team.
+        GameObject rig = new GameObject("CameraRig");
+        rig.transform.position = new Vector3(0f, 4.5f, -10f);
+        GameObject camera = new GameObject("Main Camera", typeof(Camera));
+        camera.tag = "MainCamera";
+        camera.transform.SetParent(rig.transform, false);
+        camera.GetComponent<Camera>().orthographicSize = 6f;
+        // The walls the shots bounce on (layer 9); the bottom is open.
+        Wall("LeftWall", new Vector2(-2.75f, 5f), new Vector2(0.25f, 20f));
+        Wall("RightWall", new Vector2(2.75f, 5f), new Vector2(0.25f, 20f));
+        Wall("TopWall", new Vector2(0f, 9.75f), new Vector2(6f, 0.25f));
+        // The grid: 8 rows of 7 cells of 0.75, row 0 at the top.
+        GameObject gridRoot = new GameObject("Grid");
+        for (int row = 0; row < 8; row++)
+        {
+            Transform rowT = new GameObject("Row" + row).transform;
+            rowT.SetParent(gridRoot.transform, false);
+            for (int col = 0; col < 7; col++)
+            {
+                Transform cell = new GameObject("Cell" + col).transform;
+                cell.SetParent(rowT, false);
+                cell.position = new Vector3(-2.25f + 0.75f * col, 9.25f - 0.75f * row, 0f);
+            }
+        }
+        Transform[] spawnPoints = new Transform[3];
+        for (int i = 0; i < 3; i++)
+        {
+            spawnPoints[i] = new GameObject("SpawnPoint" + i).transform;
+            spawnPoints[i].position = new Vector3(-1.5f + 1.5f * i, 0f, 0f);
+        }
+        // The aiming handle rests under the middle pod (screen 540, 100) and follows the finger while held.
+        RectTransform restPoint = (RectTransform)new GameObject("CursorRestPoint").transform;
+        restPoint.position = new Vector3(540f, 100f, 0f);
+        PlayerCursor cursor = Create("PlayerCursor", go =>
+        {
+            go.GetComponent<PlayerCursor>().cursor = (RectTransform)go.transform;
+            go.GetComponent<PlayerCursor>().restPoint = restPoint;
+            ((RectTransform)go.transform).sizeDelta = new Vector2(300f, 300f);
+        }, typeof(PlayerCursor)).GetComponent<PlayerCursor>();
+        // An empty team slot's stand-in: no health, no turn (CombatManager skips the name).
+        GameObject dummyPod = Create("DummyPod", go =>
+        {
+            go.GetComponent<CharacterDimmer>().sprites = new[] { go.GetComponent<SpriteRenderer>() };
+            go.GetComponent<CombatCharacter>().dimmer = go.GetComponent<CharacterDimmer>();
+        }, typeof(SpriteRenderer), typeof(CharacterDimmer), typeof(CombatCharacter), typeof(UnityEngine.Rendering.SortingGroup));
+        Create("SpawnManager", go => go.GetComponent<SpawnManager>().gridRoot = gridRoot.transform, typeof(SpawnManager));
+        BattleTeamManager team = Create("BattleTeamManager", go =>
+        {
+            go.GetComponent<BattleTeamManager>().spawnPoints = spawnPoints;
+            go.GetComponent<BattleTeamManager>().dummyPod = dummyPod.GetComponent<CombatCharacter>();
+        }, typeof(BattleTeamManager)).GetComponent<BattleTeamManager>();
+        // No pod aims until a turn hands one over (the scene leaves the field empty).
+        // The aiming line: one gradient a ColorType; its ray meets the tiles and walls.
+        LineDotEmitter line = Create("LineDotEmitter", go =>
+        {
+            LineDotEmitter emitter = go.GetComponent<LineDotEmitter>();
+            emitter.gradients = new Gradient[7];
+            emitter.endGradients = new Gradient[7];
+            for (int i = 0; i < 7; i++)
+            {
+                emitter.gradients[i] = new Gradient();
+                emitter.endGradients[i] = new Gradient();
+            }
+            emitter.collisionMask = (1 << 8) | (1 << 9);
+        }, typeof(LineDotEmitter)).GetComponent<LineDotEmitter>();
+        PlayerController player = Create("PlayerController", go =>
+        {
+            SetField(go.GetComponent<PlayerController>(), "playerCursor", cursor);
+            go.GetComponent<PlayerController>().lineDotEmitter = line;
+        }, typeof(PlayerController)).GetComponent<PlayerController>();
+        UnityEngine.Object.Destroy(player.warPod.gameObject);
+        player.warPod = null;
+        Create("EndGameManager", go =>
+        {
+            EndGameManager endGame = go.GetComponent<EndGameManager>();
+            endGame.chapterData = LoadChapterData();
+            // The victory page's three stars, their grey backs and difficulty labels.
+            endGame.stars = new[] { new GameObject("Star0"), new GameObject("Star1"), new GameObject("Star2") };
+            endGame.grayStars = new[] { new GameObject("GrayStar0"), new GameObject("GrayStar1"), new GameObject("GrayStar2") };
+            endGame.difficultyLabels = new[] { new GameObject("Easy"), new GameObject("Medium"), new GameObject("Hard") };
+        }, typeof(EndGameManager));
+        // The stand-in character the abilities and dominance bonuses act as (a player's, with its own dimmer).
+        CombatCharacter proxy = Create("CombatProxy", go =>
+        {
+            go.tag = "Player";
+            go.GetComponent<CharacterDimmer>().sprites = new[] { go.GetComponent<SpriteRenderer>() };
+            go.GetComponent<CombatCharacter>().dimmer = go.GetComponent<CharacterDimmer>();
+            go.GetComponent<CombatCharacter>().blockType = BlockType.WARPOD;
+        }, typeof(SpriteRenderer), typeof(CharacterDimmer), typeof(CombatCharacter)).GetComponent<CombatCharacter>();
+        Create("DominanceManager", go => SetField(go.GetComponent<Dominance.DominanceManager>(), "proxyCombatData", proxy), typeof(Dominance.DominanceManager));
+        // The combat hero cards: copies of a template whose options panel stays hidden in battle.
+        Create("CombatHeroCardManager", go =>
+        {
+            HeroCard card = Template<HeroCard>("CombatHeroCard");
+            card.optionsPanel = new GameObject("HeroOptions");
+            card.optionsPanel.SetActive(false);
+            go.GetComponent<CombatHeroCardManager>().heroCardTemplate = card.gameObject;
+        }, typeof(CombatHeroCardManager));
+        foreach (Type type in new[] { typeof(WaveAnnouncerManager), typeof(LightSpeedManager), typeof(HealthMeterManager),
+            typeof(CharacterSuperManager), typeof(TurnAnnouncerManager), typeof(DamageTextPool),
+            typeof(CombatScreenEffect), typeof(ScreenFlashManager), typeof(CameraShakeManager), typeof(TimeDilationManager),
+            typeof(Targeter), typeof(ShotVaporizer), typeof(HorcruxManager), typeof(TotalDamageManager), typeof(SuperAnnouncementManager),
+            typeof(CombatInfoRenderer), typeof(Dominance.DominanceShop), typeof(CombatPauseMenu) })
+        {
+            Create(type.Name, type);
+        }
+        // Managers the battle shares with the menu, where no longer-lived one is there.
+        if (UnityEngine.Object.FindObjectOfType<AbilityManager>() == null)
+        {
+            Create("AbilityManager", go => SetField(go.GetComponent<AbilityManager>(), "proxyCombatData", proxy), typeof(AbilityManager));
+        }
+        foreach (Type type in new[] { typeof(DialogMenu), typeof(DialogTriggerManager), typeof(RewardManager) })
+        {
+            if (UnityEngine.Object.FindObjectOfType(type) == null) Create(type.Name, type);
+        }
+        if (UnityEngine.Object.FindObjectOfType<ChapterManager>() == null)
+        {
+            Create("ChapterManager", go => SetField(go.GetComponent<ChapterManager>(), "chapterData", LoadChapterData()), typeof(ChapterManager));
+        }
+        // The battle's end pages, shown by id through MenuEventManager.
+        foreach (string menuID in new[] { "VictoryMenu", "DefeatMenu", "EndlessResultsMenu", "MobBossResultsMenu" })
+        {
+            Create(menuID, go => go.GetComponent<MenuEventListener>().menuID = menuID, typeof(MenuEventListener));
+        }
+        Create("CombatManager", go => go.GetComponent<CombatManager>().battleTeamManager = team, typeof(CombatManager));
+    }
+
+    /// <summary>A wall of the battle field: a collider on layer 9, which the shots' masks hold.</summary>
+    static void Wall(string name, Vector2 position, Vector2 size)
+    {
+        GameObject wall = new GameObject(name, typeof(BoxCollider2D));
+        wall.layer = 9;
+        wall.transform.position = position;
+        wall.GetComponent<BoxCollider2D>().size = size;
+    }
+
+    /// <summary>Hands a private inspector field ([SerializeField]) its scene value.</summary>
+    static void SetField(object target, string field, object value)
+    {
+        target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(target, value);
     }
 
     static GameObject Create(string name, params Type[] scripts)

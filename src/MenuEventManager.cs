@@ -122,6 +122,11 @@ public class MenuEventManager : MonoBehaviour
         if (scene.buildIndex == 1)
         {
             Invoke("ShowAllMenusInStack", 0.1f);
+            PlayerActionTracker.Instance.ReportAction(PlayerAction.OnLoadedMenuScene);
+            if (menuStack.Count == 0)
+            {
+                PlayerActionTracker.Instance.ReportAction(PlayerAction.OnLoadedMainHubWithoutEvents);
+            }
         }
     }
 

@@ -162,7 +162,7 @@ public class PlayFabManager : MonoBehaviour
                 },
                 errorCallback =>
                 {
-                    HandleLoginError(errorCallback.ErrorMessage);
+                    HandleLoginError(errorCallback.ErrorMessage, LoginCallback);
                 });
             }
             else if (loginType == LoginType.KTPlay)
@@ -180,7 +180,7 @@ public class PlayFabManager : MonoBehaviour
                 },
                 errorCallback =>
                 {
-                    HandleLoginError(errorCallback.ErrorMessage);
+                    HandleLoginError(errorCallback.ErrorMessage, LoginCallback);
                 });
             }
             else if (loginType == LoginType.Device)
@@ -198,7 +198,7 @@ public class PlayFabManager : MonoBehaviour
                 },
                 errorCallback =>
                 {                        
-                    HandleLoginError(errorCallback.ErrorMessage);
+                    HandleLoginError(errorCallback.ErrorMessage, LoginCallback);
                 });
             }
         }
@@ -342,6 +342,11 @@ public class PlayFabManager : MonoBehaviour
                 {
                     UpdatePlayFabDisplayNameWithUniqueID();
                 }
+
+                if (Callback != null)
+                {
+                    Callback(false);
+                }
             }
         }
         else
@@ -351,6 +356,11 @@ public class PlayFabManager : MonoBehaviour
             if (!KTPlayManager.Instance.hasKTPlayIDOnDevice)
             {
                 UpdatePlayFabDisplayNameWithUniqueID();
+            }
+
+            if (Callback != null)
+            {
+                Callback(false);
             }
         }
     }

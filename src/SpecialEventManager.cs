@@ -291,7 +291,7 @@ public class SpecialEventManager : MonoBehaviour
                 Debug.Log("Retrieved all level data. Now retrieving item data.");
 
                 //purchasable data
-                JsonUtility.FromJsonOverwrite(resultCallback.Data["EventItemsList"], _eventItemsList);
+                _eventItemsList = JsonUtility.FromJson<PurchasableDataContainer>(resultCallback.Data["EventItemsList"]);
                 Debug.Log("Retrieved all item data.");
 
                 //paradigm

@@ -104,7 +104,38 @@ namespace UnityEngine
                 if (c["enabled"] != null && comp is Behaviour b) b.enabled = (bool)c["enabled"];
             }
             foreach (JObject child in json["children"] ?? new JArray()) Build(child, go.transform);
+            if (parent == null) Link(go, json);
             return go;
+        }
+
+        /// <summary>A component's "refs": {"field": "path"}, or a list of paths: "." is the prefab, "A/B" a child of it,
+        /// "@Dir/Name" an asset or prefab in Resources; the field gets the object, its Transform or the component of its type.</summary>
+        static void Link(GameObject root, JObject json, GameObject go = null)
+        {
+            go = go ?? root;
+            int i = 0;
+            foreach (JObject c in json["components"] ?? new JArray())
+            {
+                Component comp = go.components.Where(x => !(x is Transform)).ElementAtOrDefault(i++);
+                if (c["refs"] == null || comp == null) continue;
+                foreach (JProperty p in ((JObject)c["refs"]).Properties())
+                {
+                    System.Reflection.FieldInfo f = null;
+                    for (Type t = comp.GetType(); f == null && t != null; t = t.BaseType) f = t.GetField(p.Name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                    Type ft = f.FieldType, et = ft.IsArray ? ft.GetElementType() : ft.IsGenericType ? ft.GetGenericArguments()[0] : ft;
+                    var values = (p.Value is JArray a ? a.Select(v => (string)v) : new[] { (string)p.Value }).Select(path =>
+                    {
+                        if (path.StartsWith("@") && !typeof(Component).IsAssignableFrom(et) && et != typeof(GameObject)) return Resources.Load(path.Substring(1), et);
+                        GameObject target = path.StartsWith("@") ? Resources.Load<GameObject>(path.Substring(1)) : path == "." ? root : root.transform.Find(path).gameObject;
+                        return et == typeof(GameObject) ? (object)target : typeof(Transform).IsAssignableFrom(et) ? target.transform : target.GetComponent(et);
+                    }).ToList();
+                    if (ft.IsArray) { Array arr = Array.CreateInstance(et, values.Count); for (int k = 0; k < values.Count; k++) arr.SetValue(values[k], k); f.SetValue(comp, arr); }
+                    else if (ft != et) { var list = (System.Collections.IList)Activator.CreateInstance(ft); values.ForEach(v => list.Add(v)); f.SetValue(comp, list); }
+                    else f.SetValue(comp, values[0]);
+                }
+            }
+            int n = 0;
+            foreach (JObject child in json["children"] ?? new JArray()) Link(root, child, go.transform.GetChild(n++).gameObject);
         }
         static Type FindType(string name) { return Resources.FindType(name) ?? Resources.FindType("UnityEngine." + name) ?? Resources.FindType("UnityEngine.UI." + name); }
     }

@@ -25,8 +25,12 @@ public static class KTAccountManager
 	/// <summary>The signed-in account, or null.</summary>
 	public static KTUser CurrentAccount() { return KTAccountManagerAndroid.CurrentAccount(); }
 
+	/// <summary>When set, the login view closes with this error instead of signing in (e.g. "User cancelled"); set only by tests.</summary>
+	public static string loginViewError;
+
 	public static void ShowLoginView(bool closeable, KTLoginDelegate callback)
 	{
+		if (loginViewError != null) { if (callback != null) callback(null, new KTError(loginViewError)); return; }
 		KTUser user = KTAccountManagerAndroid.LogIn();
 		if (callback != null) callback(user, null);
 	}

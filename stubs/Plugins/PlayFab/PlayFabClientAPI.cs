@@ -56,6 +56,7 @@ namespace PlayFab
         {
             Call(api, false, () =>
             {
+                if (PlayFabServer.loginRefusal != null) throw new Refusal(PlayFabErrorCode.ConnectionError, PlayFabServer.loginRefusal);
                 if (string.IsNullOrEmpty(id)) throw new Refusal(PlayFabErrorCode.InvalidParams, "The login identifier is missing");
                 bool created = false;
                 if (!accounts.TryGetValue(id, out Player player))

@@ -14,7 +14,9 @@ namespace PlayFab
     public static class PlayFabServer
     {
         /// <summary>Environment variable holding the path of the title file:
-        /// {"TitleData":{"key":"value"}, "Catalog":[CatalogItem...], "News":[{"Title","Body","Timestamp"}...]}.
+        /// {"TitleData":{"key":"value"}, "Catalog":[CatalogItem...], "News":[{"Title","Body","Timestamp"}...],
+        /// "NewPlayerGrants":["itemId"...] (catalog items put into each new player's inventory, as a title's player-created rule does),
+        /// "Players":[{"DisplayName","Statistics":{"name":value}}...] (other players already on the service)}.
         /// A TitleData value or a news Body may also be written as a JSON object; it is kept as its JSON text.</summary>
         public const string TitleDataVariable = "PLAYFAB_TITLE_DATA";
 
@@ -41,6 +43,14 @@ namespace PlayFab
             public Dictionary<string, JToken> TitleData;
             public List<CatalogItem> Catalog;
             public List<NewsEntry> News;
+            public List<string> NewPlayerGrants;
+            public List<OtherPlayer> Players;
+        }
+
+        class OtherPlayer
+        {
+            public string DisplayName;
+            public Dictionary<string, int> Statistics;
         }
 
         class NewsEntry
@@ -49,6 +59,9 @@ namespace PlayFab
             public JToken Body;
             public DateTime Timestamp;
         }
+
+        /// <summary>When set, the service refuses every login with this message (an outage); set only by tests.</summary>
+        public static string loginRefusal;
 
         internal static readonly List<Player> players = new List<Player>();
         internal static readonly Dictionary<string, Player> customIds = new Dictionary<string, Player>();
@@ -62,11 +75,13 @@ namespace PlayFab
         static Dictionary<string, string> titleData;
         static List<CatalogItem> catalog;
         static List<TitleNewsItem> news;
+        static List<string> newPlayerGrants;
 
         /// <summary>Forgets every player and the client's session, drops the answers not yet delivered, and reads the
         /// title file again.</summary>
         public static void Reset()
         {
+            loginRefusal = null;
             players.Clear();
             customIds.Clear();
             androidDeviceIds.Clear();
@@ -107,6 +122,8 @@ namespace PlayFab
         {
             Player player = new Player { PlayFabId = NewId() };
             players.Add(player);
+            Load();
+            foreach (string itemId in newPlayerGrants) Grant(player, itemId);
             return player;
         }
 
@@ -145,6 +162,7 @@ namespace PlayFab
             titleData = new Dictionary<string, string>();
             catalog = new List<CatalogItem>();
             news = new List<TitleNewsItem>();
+            newPlayerGrants = new List<string>();
 
             string path = Environment.GetEnvironmentVariable(TitleDataVariable);
             if (string.IsNullOrEmpty(path)) return;
@@ -175,6 +193,16 @@ namespace PlayFab
                 foreach (KeyValuePair<string, JToken> pair in file.TitleData) titleData[pair.Key] = Text(pair.Value);
             }
             if (file.Catalog != null) catalog.AddRange(file.Catalog.Where(c => c != null));
+            if (file.NewPlayerGrants != null) newPlayerGrants.AddRange(file.NewPlayerGrants);
+            foreach (OtherPlayer other in file.Players ?? new List<OtherPlayer>())
+            {
+                Player player = new Player { PlayFabId = NewId(), DisplayName = other.DisplayName };
+                players.Add(player);
+                foreach (KeyValuePair<string, int> stat in other.Statistics ?? new Dictionary<string, int>())
+                {
+                    player.Statistics[stat.Key] = new KeyValuePair<int, long>(stat.Value, NextStatisticStamp());
+                }
+            }
             if (file.News != null)
             {
                 foreach (NewsEntry entry in file.News.Where(n => n != null))

@@ -1,0 +1,254 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using PlayFab;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>J10-J16: menus and back key, prompts, story and dialog, ads, analytics and push, social links, hidden stuff;
+/// played on the title data of AccountTitleData.json (beside this file).</summary>
+public class MenuFrameTests : GameTest, IDisposable
+{
+    static string TitleData([CallerFilePath] string here = "") { return Path.Combine(Path.GetDirectoryName(here), "AccountTitleData.json"); }
+
+    public MenuFrameTests()
+    {
+        Environment.SetEnvironmentVariable(PlayFabServer.TitleDataVariable, TitleData());
+        PlayFabServer.Reset();
+        // The ad network's video is one object for the whole process: drop the listeners of earlier tests' games.
+        foreach (var field in typeof(GoogleMobileAds.Api.RewardBasedVideoAd).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+            if (typeof(Delegate).IsAssignableFrom(field.FieldType)) field.SetValue(GoogleMobileAds.Api.RewardBasedVideoAd.Instance, null);
+    }
+
+    void IDisposable.Dispose()
+    {
+        Environment.SetEnvironmentVariable(PlayFabServer.TitleDataVariable, null);
+        base.Dispose();
+    }
+
+    static T Live<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+    static PlayerDataManager Player { get { return PlayerDataManager.Instance; } }
+    static GenericPromptManager Prompts { get { return GenericPromptManager.Instance; } }
+    static string UI(Google2u.UIDB.rowIds id) { return Google2u.UIDB.Instance.GetRow(id).GetStringDataByIndex(GameManager.language); }
+    static string Prompt(Google2u.PromptsDB.rowIds id) { return Google2u.PromptsDB.Instance.GetRow(id).GetStringDataByIndex(GameManager.language); }
+    static void Click(GameObject button) { button.GetComponent<Button>().onClick.Invoke(); }
+    static void PressBack() { Input.SetKeyDown(KeyCode.Escape); Engine.Step(Frame); }
+
+    /// <summary>Boots, lets the stores resolve and the ads ask for consent, runs before, then opens the Menu.</summary>
+    void ToMenu(Action before = null)
+    {
+        Boot();
+        Wait(1.2f);
+        if (before != null) before();
+        SceneManager.LoadScene("Menu");
+        Wait(0.5f);
+    }
+
+    // ---- The jobs
+
+    [Fact]
+    public void J10_MenuButtonsStackMenusAndTheBackKeyAsksToQuitAndSaves()
+    {
+        ToMenu();
+        MenuEventListener settings = GameObject.Find("SettingsMenu").GetComponent<MenuEventListener>();
+        Live<MenuButton>().ShowMenuAndStack("SettingsMenu");
+        Assert.Equal(1f, settings.canvasGroup.alpha);
+        Assert.Contains("SettingsMenu", MenuEventManager.Instance.menuStack);
+        Live<MenuButton>().HideMenu("SettingsMenu");
+        Assert.Equal(0f, settings.canvasGroup.alpha);
+        Assert.Empty(MenuEventManager.Instance.menuStack);
+
+        PressBack();
+        Assert.Equal(UI(Google2u.UIDB.rowIds.ExitGameDescription), Prompts.promptData.body);
+        Click(Prompts.yesButton);
+        Assert.Equal(UI(Google2u.UIDB.rowIds.SavingGame), Prompts.promptData.body);
+        Click(Prompts.okButton);
+        Wait(0.5f);
+        Assert.True(Application.quitRequested);
+    }
+
+    [Fact]
+    public void J11_PromptAnswersReachTheirCallbacksAndTheAdPromptPaysCoins()
+    {
+        ToMenu();
+        Click(Prompts.yesButton);   // the ads' consent
+        Wait(0.1f);
+        var answers = new List<bool>();
+        GenericPromptData question = new GenericPromptData("Q", "Sure?", null, null, PopUpColor.BLUE, ButtonOption.DOUBLE, answers.Add);
+        Prompts.ShowGenericPromptMenu(question);
+        Assert.True(Prompts.yesButton.activeSelf && Prompts.noButton.activeSelf && !Prompts.okButton.activeSelf);
+        Assert.True(Prompts.backgrounds[(int)PopUpColor.BLUE].activeSelf);
+        Click(Prompts.yesButton);
+        Prompts.ShowGenericPromptMenu(question);
+        Click(Prompts.noButton);
+        Assert.Equal(new List<bool> { true, false }, answers);
+
+        int gold = Player.GetPlayerGold();
+        Prompts.ShowGenericPromptMenu(new GenericPromptData("", "Out of coins"), true);
+        Assert.True(Prompts.adButton.activeSelf);
+        Click(Prompts.adButton);
+        Wait(0.5f);
+        Assert.Contains(Player.GetPlayerGold() - gold, GameSettings.adCoinRewards);
+    }
+
+    [Fact]
+    public void J12_StoryPagesThroughToTheFirstLevel()
+    {
+        Boot();
+        Wait(1.2f);
+        SceneManager.LoadScene("Intro");
+        Wait(0.1f);
+        StoryController story = Live<StoryController>();
+        story.OnAnimPlayCurrentScene();
+        Assert.True(story.transform.GetChild(0).gameObject.activeSelf);
+        for (int page = 1; page <= 3; page++)
+        {
+            story.LoadNextScene();
+            story.OnAnimPlayCurrentScene();
+        }
+        Wait(1f);
+        Assert.Equal("Game", SceneManager.GetActiveScene().name);
+        Assert.Equal("Level0", GameManager.Instance.GetCurrentLevelData().name);
+    }
+
+    [Fact]
+    public void J12_MenuDialogRunsItsScriptWithCommandsAndTutorialSteps()
+    {
+        ToMenu(() => Player.SavePlayerProgress(4, false));
+        DialogMenu dialog = DialogMenu.Instance;
+        Assert.Equal(DialogState.Active, dialog.dialogState);
+        int gold = Player.GetPlayerGold();
+        Wait(3f);
+        dialog.NextResponse();      // Chloe's welcome
+        Wait(3f);
+        dialog.NextResponse();      // Buddy's coins
+        Assert.Equal(gold + 100, Player.GetPlayerGold());
+        Wait(1f);
+        dialog.NextResponse();      // the notice; then the tutorial step and the two answers
+        Assert.Equal(1, TutorialManager.currentStep);
+        Assert.Equal("Show me around", dialog.firstResponseLabel.text);
+        dialog.FirstResponse();
+        Wait(3f);
+        dialog.NextResponse();
+        Assert.Equal(DialogState.Inactive, dialog.dialogState);
+        Assert.False(TutorialManager.ShowTutorial());
+        Assert.True(Player.GetMainTriggerProgress(4));
+    }
+
+    [Fact]
+    public void J13_AdsAskForConsentAndThePeriodicAdPaysCoins()
+    {
+        ToMenu();
+        Assert.Equal(PopUpColor.TEAL, Prompts.promptData.popUpColor);
+        Click(Prompts.yesButton);
+        Wait(0.1f);
+        Assert.True(Player.hasAskedForConsent);
+        Assert.True(Player.hasPersonalizedAds);
+        Assert.True(AdMobManager.Instance.isAdReady);
+
+        int gold = Player.GetPlayerGold();
+        Live<PeriodicAdsManager>().ShowRewardedVideo();
+        Wait(1.1f);
+        Assert.Contains(Player.GetPlayerGold() - gold, GameSettings.adCoinRewards);
+        Live<PeriodicAdsManager>().ShowRewardedVideo();
+        Assert.Equal(Prompt(Google2u.PromptsDB.rowIds.AdNotAvailable), Prompts.promptData.body);
+    }
+
+    [Fact]
+    public void J14_AnalyticsReportsDailyAndPushRegistersWithAToken()
+    {
+        ToMenu();
+        Assert.InRange((DateTime.Now - Player.GetLastDailyAnalyticsEvent()).TotalMinutes, 0, 1);
+        Assert.Equal(PushNotificationState.Unregistered, PushNotificationManager.state);
+        AndroidPushNotificationsManager.Instance.pushToken = "device-token";
+        AndroidPushNotificationsManager.Instance.RegisterPushNotifications();
+        Wait(0.1f);
+        Assert.Equal(PushNotificationState.Registered, PushNotificationManager.state);
+    }
+
+    [Fact]
+    public void J15_CommunityTopicAndFacebookVisitReward()
+    {
+        ToMenu();
+        KTPlayAndroid.shownViews.Clear();
+        Live<KTPlayButton>().ShowKTPlayCommunityMenu();
+        Live<KTPlayTopicLoader>().LoadTopic("42");
+        Assert.Equal(new List<string> { "community", "deeplink:ktplay://topic?topic_id=42" }, KTPlayAndroid.shownViews);
+
+        int crystals = Player.GetPlayerCrystal();
+        Live<FBLikeButton>().GoToWebURL("https://facebook.example/page");
+        Assert.Equal("https://facebook.example/page", Application.openedURLs.Last());
+        Engine.SendApplicationEvent("OnApplicationFocus", true);
+        Wait(0.5f);
+        Assert.True(Player.hasVisitedFacebook);
+        Assert.Equal(crystals + GameSettings.facebookVisitCrystals, Player.GetPlayerCrystal());
+    }
+
+    [Fact]
+    public void J16_HiddenStuffIsFoundOneLootEachWithABonusOncePerSet()
+    {
+        ToMenu();
+        Wait(1f);
+        List<HiddenStuffNode> hidden = UnityEngine.Object.FindObjectsOfType<HiddenStuffNode>().Where(n => n.button.interactable).ToList();
+        Assert.Equal(10, hidden.Count);
+        Loot loot = HiddenStuffManager.loot;
+        int before = LootDataManager.Instance.GetLootQuantity(loot);
+        foreach (HiddenStuffNode node in hidden) node.GetStuff();
+        Wait(0.2f);
+        Assert.Equal(before + 10, LootDataManager.Instance.GetLootQuantity(loot));
+        int crystals = Player.GetPlayerCrystal();
+        Live<HiddenStuffManager>().OnButtonClick();
+        Live<HiddenStuffManager>().OnButtonClick();
+        Wait(0.5f);
+        Assert.Equal(crystals + 50, Player.GetPlayerCrystal());
+        Assert.True(Player.hasClaimedHiddenStuffHuntBonus);
+    }
+
+    // ---- The rules they rest on
+
+    [Fact]
+    public void BackKeyPopsTheLatestHandlerThenReturnsToTheMainHub()
+    {
+        ToMenu();
+        int closed = 0;
+        GameObject popupClose = new GameObject("PopupClose", typeof(Button));
+        popupClose.GetComponent<Button>().onClick.AddListener(() => { closed++; popupClose.SetActive(false); });
+        popupClose.AddComponent<AndroidBackButtonHandler>();
+        PressBack();
+        Assert.Equal(1, closed);
+        Assert.Empty(AndroidBackButtonManager.Instance.handlerList);
+
+        ScrollSwipeManager.Instance.FocusPanel(0);
+        PressBack();
+        Assert.Equal(2, ScrollSwipeManager.Instance.GetCurrentPanel());
+        Assert.Equal("event:/UI/Back", AudioManager.Instance.playedSFX.Last());
+    }
+
+    [Fact]
+    public void BackKeyDuringADialogOnlyWarns()
+    {
+        ToMenu(() => Player.SavePlayerProgress(4, false));
+        PressBack();
+        Assert.Equal(UI(Google2u.UIDB.rowIds.CannotGoBackTutorial).ToUpper(), QuickPrompter.Instance.label.text);
+        Assert.Equal(DialogState.Active, DialogMenu.Instance.dialogState);
+    }
+
+    [Fact]
+    public void HiddenStuffGrowsBackAfterADay()
+    {
+        ToMenu();
+        Wait(1f);
+        List<HiddenStuff> first = Player.GetHiddenStuffList();
+        foreach (HiddenStuffNode node in UnityEngine.Object.FindObjectsOfType<HiddenStuffNode>().Where(n => n.button.interactable)) node.GetStuff();
+        Player.SetHiddenStuffHuntBonusClaimedState(true);
+        Player.SaveHiddenStuffEvent(ServerTime.Instance.now.AddHours(-30));
+        SceneManager.LoadScene("Menu");
+        Wait(1f);
+        Assert.Equal(10, Player.GetHiddenStuffList().Count(s => !s.isFound));
+        Assert.False(Player.hasClaimedHiddenStuffHuntBonus);
+    }
+}
