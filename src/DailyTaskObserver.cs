@@ -7,6 +7,11 @@ public class DailyTaskObserver : MonoBehaviour
         Invoke("SubscribeToEvents", 1f);
     }
 
+    private void OnDisable()
+    {
+        UnsubscribeToEvents();
+    }
+
     void SubscribeToEvents()
     {
         PlayerActionTracker.OnPlayerAction += PlayerEvent;

@@ -24,8 +24,9 @@ public static class GameStart
         typeof(KTPlayManager), typeof(GameServicesManager), typeof(FacebookManager), typeof(PurchaseValidator),
         typeof(LeaderboardManager), typeof(SpecialEventManager), typeof(DominationEventManager), typeof(SeasonalEventManager),
         typeof(MobBossManager), typeof(BulletinManager), typeof(MailboxManager),
-        typeof(DailyTaskObserver), typeof(GameEditorSettings), typeof(MissionManager),
-        typeof(DialogMenu), typeof(DialogTriggerManager),
+        typeof(DailyTaskObserver), typeof(ApplePushNotificationsManager), typeof(GameEditorSettings), typeof(MissionManager),
+        typeof(DialogMenu), typeof(DialogTriggerManager), typeof(BGMController),
+        typeof(RealTime),
     };
 
     [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]
@@ -391,6 +392,10 @@ public static class GameStart
         {
             Create("ResourcesManager", typeof(ResourcesManager));
         }
+        if (ScreenFlashManager.Instance == null)
+        {
+            Create("ScreenFlashManager", typeof(ScreenFlashManager));
+        }
         Create("PurchaseMenu", go =>
         {
             SetField(go.GetComponent<PurchaseMenuManager>(), "chests", children(go, "Chest", 4));
@@ -482,7 +487,7 @@ public static class GameStart
         {
             RewardManager rewards = go.GetComponent<RewardManager>();
             rewards.cardSlots = children(go, "CardSlot", 8).ConvertAll(slot => slot.transform).ToArray();
-            rewards.chests = children(go, "Chest", 4).ToArray();
+            rewards.chests = children(go, "Chest", 4).ConvertAll(chest => chest.AddComponent<Animator>().gameObject).ToArray();
             rewards.chestBouncers = Array.ConvertAll(rewards.chests, chest => chest.AddComponent<Tweener>());
             UnityEngine.UI.Button chestButton = new GameObject("ChestButton", typeof(UnityEngine.UI.Button)).GetComponent<UnityEngine.UI.Button>();
             chestButton.transform.SetParent(go.transform, false);
@@ -507,7 +512,7 @@ public static class GameStart
 
         // The fortune wheel: a Systems prefab the button loads during a fortune wheel event; its asset holds the reward
         // packets and the links between its parts, as Unity's prefab would.
-        GameObject wheelPrefab = Resources.Load<GameObject>("Systems/FortuneWheel");
+        GameObject wheelPrefab = Resources.Load("Systems/FortuneWheel") as GameObject;
         FortuneWheelManager wheelManager = wheelPrefab.GetComponent<FortuneWheelManager>();
         wheelManager.rewardVariations = new System.Collections.Generic.List<RewardPacket>(Resources.LoadAll<RewardPacket>("FortuneWheel"));
         wheelManager.fortuneWheel = wheelPrefab.GetComponentInChildren<FortuneWheel>(true);
@@ -634,9 +639,9 @@ public static class GameStart
             spawnPoints[i] = new GameObject("SpawnPoint" + i).transform;
             spawnPoints[i].position = new Vector3(-1.5f + 1.5f * i, 0f, 0f);
         }
-        // The aiming handle rests under the middle pod (screen 540, 100) and follows the finger while held.
+        // The aiming handle rests above the middle pod (screen 540, 400) and follows the finger while held.
         RectTransform restPoint = (RectTransform)new GameObject("CursorRestPoint").transform;
-        restPoint.position = new Vector3(540f, 100f, 0f);
+        restPoint.position = new Vector3(540f, 400f, 0f);
         PlayerCursor cursor = Create("PlayerCursor", go =>
         {
             go.GetComponent<PlayerCursor>().cursor = (RectTransform)go.transform;
@@ -674,7 +679,7 @@ public static class GameStart
             SetField(go.GetComponent<PlayerController>(), "playerCursor", cursor);
             go.GetComponent<PlayerController>().lineDotEmitter = line;
         }, typeof(PlayerController)).GetComponent<PlayerController>();
-        UnityEngine.Object.Destroy(player.warPod.gameObject);
+        UnityEngine.Object.DestroyImmediate(player.warPod.gameObject);
         player.warPod = null;
         Create("EndGameManager", go =>
         {
@@ -694,6 +699,15 @@ public static class GameStart
             go.GetComponent<CombatCharacter>().blockType = BlockType.WARPOD;
         }, typeof(SpriteRenderer), typeof(CharacterDimmer), typeof(CombatCharacter)).GetComponent<CombatCharacter>();
         Create("DominanceManager", go => SetField(go.GetComponent<Dominance.DominanceManager>(), "proxyCombatData", proxy), typeof(Dominance.DominanceManager));
+        Create("ShotVaporizer", go => go.GetComponent<ShotVaporizer>().ringPopEffect = Resources.Load<GameObject>("Effects/RingPop").transform, typeof(ShotVaporizer));
+        // The endless runs' bonus shop: three offers a round, priced from BonusData.
+        Create("DominanceShop", go =>
+        {
+            go.GetComponent<Dominance.DominanceShop>().bonusData = Resources.Load<Dominance.BonusData>("BonusData");
+            go.GetComponent<Dominance.DominanceShop>().bonusIcons = new Sprite[Enum.GetNames(typeof(Bonus)).Length];
+            SetField(go.GetComponent<Dominance.DominanceShop>(), "items", Array.ConvertAll(new[] { 0, 1, 2 }, i =>
+                Create("DominanceShopItem" + i, typeof(Dominance.DominanceShopItem)).GetComponent<Dominance.DominanceShopItem>()));
+        }, typeof(Dominance.DominanceShop));
         // The combat hero cards: copies of a template whose options panel stays hidden in battle.
         Create("CombatHeroCardManager", go =>
         {
@@ -705,15 +719,35 @@ public static class GameStart
         foreach (Type type in new[] { typeof(WaveAnnouncerManager), typeof(LightSpeedManager), typeof(HealthMeterManager),
             typeof(CharacterSuperManager), typeof(TurnAnnouncerManager), typeof(DamageTextPool),
             typeof(CombatScreenEffect), typeof(ScreenFlashManager), typeof(CameraShakeManager), typeof(TimeDilationManager),
-            typeof(Targeter), typeof(ShotVaporizer), typeof(HorcruxManager), typeof(TotalDamageManager), typeof(SuperAnnouncementManager),
-            typeof(CombatInfoRenderer), typeof(Dominance.DominanceShop), typeof(CombatPauseMenu) })
+            typeof(Targeter), typeof(HorcruxManager), typeof(TotalDamageManager), typeof(SuperAnnouncementManager),
+            typeof(CombatInfoRenderer), typeof(CombatPauseMenu), typeof(PauseManager), typeof(HeroStatsManager) })
         {
             Create(type.Name, type);
         }
         // Managers the battle shares with the menu, where no longer-lived one is there.
         if (UnityEngine.Object.FindObjectOfType<AbilityManager>() == null)
         {
-            Create("AbilityManager", go => SetField(go.GetComponent<AbilityManager>(), "proxyCombatData", proxy), typeof(AbilityManager));
+            Create("AbilityManager", go =>
+            {
+                AbilityManager abilities = go.GetComponent<AbilityManager>();
+                SetField(abilities, "proxyCombatData", proxy);
+                // The ability, tech and artifact node templates wait hidden; their copies wake when the panel shows them.
+                Func<string, AbilityNode> template = name =>
+                {
+                    GameObject node = new GameObject(name);
+                    node.SetActive(false);
+                    AbilityNode ability = node.AddComponent<AbilityNode>();
+                    ability.portrait = new GameObject("Portrait", typeof(UnityEngine.UI.Image)).GetComponent<UnityEngine.UI.Image>();
+                    ability.label = new GameObject("Label", typeof(UnityEngine.UI.Text)).GetComponent<UnityEngine.UI.Text>();
+                    ability.portrait.transform.SetParent(node.transform, false);
+                    ability.label.transform.SetParent(node.transform, false);
+                    ability.portraitAtlas = Resources.Load<UnityEngine.U2D.SpriteAtlas>("AbilityPortraits");
+                    return ability;
+                };
+                abilities.templateAbilityNode = template("AbilityNode");
+                abilities.templateTechNode = template("TechNode");
+                abilities.templateArtifactNode = template("ArtifactNode");
+            }, typeof(AbilityManager));
         }
         foreach (Type type in new[] { typeof(DialogMenu), typeof(DialogTriggerManager), typeof(RewardManager) })
         {
@@ -724,7 +758,7 @@ public static class GameStart
             Create("ChapterManager", go => SetField(go.GetComponent<ChapterManager>(), "chapterData", LoadChapterData()), typeof(ChapterManager));
         }
         // The battle's end pages, shown by id through MenuEventManager.
-        foreach (string menuID in new[] { "VictoryMenu", "DefeatMenu", "EndlessResultsMenu", "MobBossResultsMenu" })
+        foreach (string menuID in new[] { "VictoryMenu", "DefeatMenu", "EndlessResultsMenu", "MobBossResultsMenu", "HeroStatsMenu" })
         {
             Create(menuID, go => go.GetComponent<MenuEventListener>().menuID = menuID, typeof(MenuEventListener));
         }

@@ -266,6 +266,12 @@ public class StaminaManager : MonoBehaviour
 		{
 			if(isEvent == false)
 			{
+				// Spending from a full pool starts the clock now, as SaveSpecialStamina does for the event pool.
+				if (stamina >= PlayerDataManager.Instance.GetPlayerMaxStamina())
+				{
+					lastEvent = UnbiasedTime.Instance.Now();
+					PlayerDataManager.Instance.SaveStaminaEvent(lastEvent);
+				}
 				PlayerDataManager.Instance.SaveStamina(cost, Operation.Subtract);
 			}
 			else if(isEvent == true)

@@ -15,6 +15,7 @@ public class StarterPackButtonHandler : MonoBehaviour
     public void Initialize()
     {
         gameObject.SetActive(true);
+        StartCoroutine(TimerRoutine());
     }
 
     public void DisableAndHideButton()

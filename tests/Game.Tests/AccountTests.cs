@@ -23,7 +23,7 @@ public class AccountTests : GameTest
     void OnSceneLoaded(Scene scene, LoadSceneMode mode) { loadedScenes.Add(scene.name); }
 
     /// <summary>Boots and waits in the Preloader until the background login has resolved the stores.</summary>
-    void ToPreloader() { Boot(); Wait(1.2f); }
+    void ToPreloader() { Boot(); Wait(1.2f); loadedScenes.Clear(); }
 
     /// <summary>Boots, lets the stores resolve, runs before, then opens the Menu.</summary>
     void ToMenu(Action before = null)
@@ -38,7 +38,6 @@ public class AccountTests : GameTest
     void Relaunch()
     {
         Engine.Reset();
-        loadedScenes.Clear();
         ToPreloader();
     }
 
@@ -135,7 +134,9 @@ public class AccountTests : GameTest
     {
         ToMenu();
         SettingsManager settings = Live<SettingsManager>();
+        Assert.Equal("event:/BGM/ThemeBGM", AudioManager.Instance.currentBGM);
         settings.ToggleMusic();
+        Assert.False(AudioManager.Instance.isBGMPlaying);
         settings.ToggleSound();
         settings.TogglePowerSave();
         Assert.Equal(0, PlayerPrefs.GetInt("BGM"));

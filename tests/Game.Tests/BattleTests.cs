@@ -1,10 +1,13 @@
 using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using PlayFab;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class BattleTests : GameTest
+public class BattleTests : GameTest, IDisposable
 {
     // ---- helpers: into a battle from a fresh install, and the finger as the host moves it ----
 
@@ -27,7 +30,7 @@ public class BattleTests : GameTest
     /// <summary>Touch the aiming handle, drag up to the screen point, release: the pod fires.</summary>
     static void Shoot(float x = 560f, float y = 1200f)
     {
-        Input.SetFinger(new Vector2(540f, 100f));
+        Input.SetFinger(new Vector2(540f, 400f));
         UnityEngine.Object.FindObjectOfType<PlayerCursor>().OnPointerDown(new PointerEventData(null));
         Wait(Frame);
         for (int i = 0; i < 3; i++) { Input.SetFinger(new Vector2(x, y)); Wait(Frame); }
@@ -90,20 +93,28 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void J26_EmptyHealthPoolOffersReviveForCrystals()
+    public void J26_EmptyHealthPoolOffersReviveForCrystalsThenTheDefeatPage()
     {
-        StartBattle(progress: 1);
+        LoseTheTeam();
         int crystals = PlayerDataManager.Instance.GetPlayerCrystal();
-        Shoot();
-        WaitForTurn();
-        Shoot();
-        for (int i = 0; i < 40 && !EndGameManager.Instance.endGameMenuActive; i++) Wait(0.25f);
-        Wait(1f);
-        Assert.Equal(0, HealthMeterManager.Instance.GetCurrentHealth());
         GenericPromptManager.Instance.RespondYes();
         Wait(1f);
         Assert.Equal(crystals - GameSettings.reviveCrystalCost, PlayerDataManager.Instance.GetPlayerCrystal());
         Assert.Equal(HealthMeterManager.Instance.GetTotalHealth(), HealthMeterManager.Instance.GetCurrentHealth());
+        // The revived team loses again; this time the revive is declined: the defeat page, then Retry.
+        for (int i = 0; i < 60 && HealthMeterManager.Instance.GetCurrentHealth() > 0; i++)
+        {
+            if (PlayerController.Instance.isActiveAndReady) Shoot();
+            Wait(0.25f);
+        }
+        Wait(1.5f);
+        GenericPromptManager.Instance.RespondNo();
+        Assert.Equal(1f, Menu("DefeatMenu").canvasGroup.alpha);
+        int stamina = PlayerDataManager.Instance.GetPlayerStamina();
+        EndGameManager.Instance.RetryLevel();
+        Assert.Equal(stamina - 5, PlayerDataManager.Instance.GetPlayerStamina());
+        Wait(4f);
+        Assert.Equal("Game", SceneManager.GetActiveScene().name);
     }
 
     /// <summary>Wins the tutorial's first level and goes to the menu, as the victory page's menu button does.</summary>
@@ -140,15 +151,35 @@ public class BattleTests : GameTest
     }
 
     /// <summary>A returning player past the tutorial: the guest start goes to the menu.</summary>
-    void GoToMenu()
+    void GoToMenu(int playerLevel = 1)
     {
         Boot();
         Wait(1f);
         PlayerDataManager.Instance.SavePlayerProgress(3, false);
+        PlayerDataManager.Instance.SavePlayerLevel(playerLevel, true);
         UnityEngine.Object.FindObjectOfType<Preloader>().PlayAsGuest();
         for (int i = 0; i < 40 && SceneManager.GetActiveScene().name != "Menu"; i++) Wait(0.25f);
         Wait(1f);
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+    }
+
+    /// <summary>From the menu into Level5, whose boss empties the team's health pool on its first turn: the revive prompt.</summary>
+    void LoseTheTeam()
+    {
+        GoToMenu();
+        UnityEngine.Object.FindObjectsOfType<ChapterNode>()[1].OnSelectChapter();
+        UnityEngine.Object.FindObjectsOfType<EpisodeNode>()[2].SelectLevel();
+        CombatSetupManager.Instance.LoadLevel();
+        Wait(4f);
+        Assert.Equal("Level5", SpawnManager.Instance.levelData.name);
+        WaitForTurn();
+        for (int i = 0; i < 60 && !EndGameManager.Instance.endGameMenuActive; i++)
+        {
+            if (PlayerController.Instance.isActiveAndReady) Shoot();
+            Wait(0.25f);
+        }
+        Wait(1f);
+        Assert.Equal(0, HealthMeterManager.Instance.GetCurrentHealth());
     }
 
     [Fact]
@@ -159,13 +190,246 @@ public class BattleTests : GameTest
         LevelData level = Resources.Load<LevelData>("LevelData/Level0");
         CombatSetupManager.Instance.InitializeCombatSetup(level);
         Assert.True(CombatSetupManager.Instance.isLootable);
-        int gold = PlayerDataManager.Instance.GetPlayerGold(), stamina = PlayerDataManager.Instance.GetPlayerStamina();
+        int stamina = PlayerDataManager.Instance.GetPlayerStamina(), exp = PlayerDataManager.Instance.GetPlayerExp();
         CombatSetupManager.Instance.QuickLoot();
         Assert.Equal(stamina - level.staminaCost, PlayerDataManager.Instance.GetPlayerStamina());
-        Assert.True(PlayerDataManager.Instance.GetPlayerGold() > gold || PlayerDataManager.Instance.GetPlayerExp() > 0);
+        Wait(1f);
+        Assert.Equal(exp + GameSettings.quickLootExpPerStamina * 2, PlayerDataManager.Instance.GetPlayerExp());
         Assert.False(CombatSetupManager.Instance.isLootable);
         Assert.True((System.DateTime.Now - QuickLootTimeDataManager.Instance.GetQuickLootCooldownForLevel(0, 0)).TotalMinutes < 1);
+        stamina = PlayerDataManager.Instance.GetPlayerStamina();
         CombatSetupManager.Instance.QuickLoot();
-        Assert.Equal(stamina - level.staminaCost, PlayerDataManager.Instance.GetPlayerStamina());
+        Assert.Equal(stamina, PlayerDataManager.Instance.GetPlayerStamina());
+    }
+
+    [Fact]
+    public void J21_TappingAnEnemyTargetsItAndVaporizeEndsLingeringShots()
+    {
+        StartBattle();
+        TileCharacter boss = (TileCharacter)SpawnManager.Instance.enemyList[0];
+        boss.SendMessage("OnMouseUpAsButton");
+        Assert.Same(boss, Targeter.Instance.GetTarget());
+        Shoot();
+        Wait(0.2f);
+        Assert.NotEmpty(Array.FindAll(UnityEngine.Object.FindObjectsOfType<RicochetShot>(), shot => shot.gameObject.activeInHierarchy));
+        ShotVaporizer.Instance.VaporizeShots();
+        Assert.Empty(Array.FindAll(UnityEngine.Object.FindObjectsOfType<RicochetShot>(), shot => shot.gameObject.activeInHierarchy));
+        WaitForTurn();
+        Assert.Equal(2, CombatManager.Instance.totalPlayerTurnsTakenThisLevel);
+    }
+
+    [Fact]
+    public void J22_AFullSuperFiresTheHerosSuperAtTheEnemy()
+    {
+        StartBattle();
+        CombatCharacter pod = PlayerController.Instance.warPod;
+        CombatCharacter boss = SpawnManager.Instance.enemyList[0];
+        CharacterSuperManager.Instance.ActivateSuper(0);
+        Assert.True(PlayerController.Instance.isActiveAndReady, "an empty super must not fire");
+        pod.AddEnergy(100f);
+        CharacterSuperManager.Instance.ActivateSuper(0);
+        Assert.Equal(0f, pod.combatData.energy);
+        Wait(2.5f);
+        Assert.Equal(boss.GetMaxHP() - 10, boss.combatData.hp);
+        WaitForTurn();
+        Assert.Same(pod, PlayerController.Instance.warPod);
+    }
+
+    [Fact]
+    public void J23_EnemyTurnsHitTheHealthPoolAndEverySecondIsASuper()
+    {
+        StartBattle(progress: 1);
+        for (int turn = 0; turn < 2; turn++) { WaitForTurn(); Shoot(); }
+        WaitForTurn();
+        int afterFirstEnemyTurn = HealthMeterManager.Instance.GetCurrentHealth();
+        Assert.True(afterFirstEnemyTurn < HealthMeterManager.Instance.GetTotalHealth());
+        Assert.Equal("", SuperAnnouncementManager.Instance.announcementText.text);
+        for (int turn = 0; turn < 2; turn++) { WaitForTurn(); Shoot(); }
+        WaitForTurn();
+        Assert.NotEqual("", SuperAnnouncementManager.Instance.announcementText.text);
+        // The super (15) less a pod's defence (1 at level 1).
+        Assert.True(HealthMeterManager.Instance.GetCurrentHealth() <= afterFirstEnemyTurn - 14);
+    }
+
+    /// <summary>From the map into a level (chapter node, episode node, deploy), until the first pod may aim.</summary>
+    void BattleFromMenu(int chapter, int episode)
+    {
+        GoToMenu();
+        UnityEngine.Object.FindObjectsOfType<ChapterNode>()[chapter].OnSelectChapter();
+        UnityEngine.Object.FindObjectsOfType<EpisodeNode>()[episode].SelectLevel();
+        CombatSetupManager.Instance.LoadLevel();
+        WaitForTurn();
+    }
+
+    [Fact]
+    public void J27_PauseInspectAHeroAndQuitTheBattle()
+    {
+        BattleFromMenu(1, 0);
+        CombatPauseMenu.Instance.TogglePauseMenu();
+        Assert.Equal(0f, Time.timeScale);
+        CombatPauseMenu.Instance.TogglePauseMenu();
+        Assert.Equal(1f, Time.timeScale);
+        CombatCharacter pod = BattleTeamManager.Instance.warPods[0];
+        pod.SendMessage("OnMouseUpAsButton");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(1f, Menu("HeroStatsMenu").canvasGroup.alpha);
+        PauseManager.Instance.Unpause();
+        CombatPauseMenu.Instance.TogglePauseMenu();
+        CombatPauseMenu.Instance.QuitCombat();
+        Wait(3f);
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+    }
+
+    static SpecialBlock LiveSpecialBlock(string name)
+    {
+        return Array.Find(UnityEngine.Object.FindObjectsOfType<SpecialBlock>(), b => b.gameObject.activeInHierarchy && b.name == name);
+    }
+
+    static void Break(CombatCharacter block)
+    {
+        block.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 1000 });
+    }
+
+    [Fact]
+    public void J24_SpecialBlocksBoomHealAndChargeWhenBroken()
+    {
+        BattleFromMenu(1, 1);
+        CombatCharacter boss = SpawnManager.Instance.enemyList[0];
+        Break(LiveSpecialBlock("BoomBlock"));
+        Assert.Equal(boss.GetMaxHP() - (int)TechDataManager.Instance.GetSelectedTechTotalPower(TechType.BOOM), boss.combatData.hp);
+        HealthMeterManager.Instance.UpdateHealth(-50);
+        Break(LiveSpecialBlock("HealthBlock"));
+        Assert.Equal(HealthMeterManager.Instance.GetTotalHealth() - 50 + (int)TechDataManager.Instance.GetSelectedTechTotalPower(TechType.LIFE),
+            HealthMeterManager.Instance.GetCurrentHealth());
+        Break(LiveSpecialBlock("EnergyBlock"));
+        Assert.Equal(100f, CombatManager.Instance.GetLastActiveWarPod().combatData.energy);
+    }
+
+    [Fact]
+    public void StasisSkipsTheEnemyTurnAndDecayEatsAFifthOfTheHealthPool()
+    {
+        StartBattle(progress: 1);
+        CombatCharacter boss = SpawnManager.Instance.enemyList[0];
+        boss.SetStatusEffect(StatusEffect.STASIS, true);
+        PlayerController.Instance.warPod.SetStatusEffect(StatusEffect.DECAY, true);
+        int health = HealthMeterManager.Instance.GetCurrentHealth();
+        Shoot();
+        WaitForTurn();
+        int afterDecay = health - health / 5;
+        Assert.Equal(afterDecay, HealthMeterManager.Instance.GetCurrentHealth());
+        Shoot();
+        WaitForTurn();
+        Assert.False(boss.HasStatusEffect(StatusEffect.STASIS));
+        // The boss lost its turn: the pool is as the decay left it.
+        Assert.Equal(afterDecay, HealthMeterManager.Instance.GetCurrentHealth());
+    }
+
+    /// <summary>The endless runs' title data: an endless and a mob boss level of three waves of a row-wide boss.</summary>
+    static string TitleData([CallerFilePath] string here = "") { return Path.Combine(Path.GetDirectoryName(here), "BattleTitleData.json"); }
+
+    /// <summary>An endless level from the event's setup page into the battle; the team plays until the danger level rises, then falls.</summary>
+    void PlayEndlessRunToTheEnd(Func<LevelData> level)
+    {
+        Environment.SetEnvironmentVariable(PlayFabServer.TitleDataVariable, TitleData());
+        GoToMenu(playerLevel: GameSettings.allowDominationAtLevel);
+        EventCombatSetupManager.Instance.InitializeCombatSetup(level());
+        int specialStamina = PlayerDataManager.Instance.GetPlayerSpecialStamina();
+        EventCombatSetupManager.Instance.LoadLevel();
+        Assert.Equal(specialStamina - 1, PlayerDataManager.Instance.GetPlayerSpecialStamina());
+        WaitForTurn();
+        for (int turn = 0; turn < 30 && (CombatManager.Instance.currentDangerLevel < 1 || SpawnManager.Instance.enemyList.Count == 0); turn++) { WaitForTurn(); Shoot(); }
+        Assert.Equal(1, CombatManager.Instance.currentDangerLevel);
+        // Endless scaling: the new wave's enemies are at danger level x enemyLevelScaling (1) for a team of level 1.
+        Assert.Equal(1, SpawnManager.Instance.enemyList[0].GetCharacterLevel());
+        Assert.True(CombatManager.Instance.score > 0);
+        HealthMeterManager.Instance.UpdateHealth(-HealthMeterManager.Instance.GetTotalHealth());
+        Wait(2f);
+    }
+
+    [Fact]
+    public void J29_DominationEndlessRunScoresAndShowsTheResults()
+    {
+        PlayEndlessRunToTheEnd(() =>
+        {
+            DominationEventManager.Instance.GetAllEventContent(ok => { });
+            Wait(0.5f);
+            return DominationEventManager.Instance.endlessLevelData;
+        });
+        Assert.Equal(1f, Menu("EndlessResultsMenu").canvasGroup.alpha);
+        Assert.Equal(CombatManager.Instance.score.ToString(), EndGameManager.Instance.currentScoreLabel.text);
+    }
+
+    [Fact]
+    public void J29_MobBossRunSubmitsItsScore()
+    {
+        PlayEndlessRunToTheEnd(() =>
+        {
+            UnityEngine.Object.FindObjectOfType<MobBossAccessManager>().GetMobBossLevel();
+            Wait(0.5f);
+            return MobBossManager.Instance.levelData;
+        });
+        Assert.Equal(1f, Menu("MobBossResultsMenu").canvasGroup.alpha);
+        Assert.Equal(CombatManager.Instance.score.ToString(), EndGameManager.Instance.mobBossCurrentScoreLabel.text);
+        Assert.Contains(Debug.messages, m => m.Contains("Score Submitted"));
+    }
+
+    [Fact]
+    public void J28_EventSetupBansARedTeamFromANoRedDomination()
+    {
+        Newtonsoft.Json.Linq.JObject data = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(TitleData()));
+        data["TitleData"]["DominationData"] = data["TitleData"]["DominationData"].ToString().Replace("\"dominationRule\": 0", "\"dominationRule\": 1");
+        string path = Path.Combine(dataPath, "TitleData.json");
+        File.WriteAllText(path, data.ToString());
+        Environment.SetEnvironmentVariable(PlayFabServer.TitleDataVariable, path);
+        GoToMenu(playerLevel: GameSettings.allowDominationAtLevel);
+        DominationEventManager.Instance.GetAllEventContent(ok => { });
+        Wait(0.5f);
+        Assert.Equal(LevelRule.NoRed, DominationEventManager.Instance.eventData.dominationRule);
+        EventCombatSetupManager.Instance.InitializeCombatSetup(DominationEventManager.Instance.endlessLevelData);
+        Wait(0.5f);
+        // Chloe (red) is in the party: the play button is off.
+        var playButton = (UnityEngine.UI.Button)typeof(EventCombatSetupManager).GetField("playButton",
+            System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(EventCombatSetupManager.Instance);
+        Assert.False(playButton.interactable);
+    }
+
+    void IDisposable.Dispose()
+    {
+        Dispose();
+        Environment.SetEnvironmentVariable(PlayFabServer.TitleDataVariable, null);
+    }
+
+    [Fact]
+    public void DamageTakesTheColourBonusLessDefenceAndHitsFillThePodsSuper()
+    {
+        StartBattle();
+        CombatCharacter boss = SpawnManager.Instance.enemyList[0];
+        // Same colour as the boss (red): 10 x 1.3 rounded up, less its defence (0).
+        boss.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 10, colorType = ColorType.Red });
+        Assert.Equal(boss.GetMaxHP() - 13, boss.combatData.hp);
+        // Raised defence halves the hit (rounded down).
+        boss.SetStatusEffect(StatusEffect.DEFENSE_UP, true);
+        boss.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 5, colorType = ColorType.Blue });
+        Assert.Equal(boss.GetMaxHP() - 15, boss.combatData.hp);
+        // A pod's damage goes to the shared pool, less the pod's defence, and charges its super.
+        CombatCharacter pod = BattleTeamManager.Instance.warPods[0];
+        int health = HealthMeterManager.Instance.GetCurrentHealth();
+        pod.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 20, colorType = ColorType.Red });
+        Assert.Equal(health - (20 - pod.combatData.defense), HealthMeterManager.Instance.GetCurrentHealth());
+        Assert.Equal(GameSettings.energyGainPerDamage, pod.combatData.energy);
+    }
+
+    [Fact]
+    public void HealSuperRefillsThePoolAndPassesTheTurn()
+    {
+        StartBattle(progress: 1);
+        CombatCharacter chloe = PlayerController.Instance.warPod;
+        HealthMeterManager.Instance.UpdateHealth(-50);
+        chloe.AddEnergy(100f);
+        CharacterSuperManager.Instance.ActivateSuper(0);
+        Wait(1.5f);
+        Assert.Equal(HealthMeterManager.Instance.GetTotalHealth() - 50 + (int)chloe.combatData.superValue, HealthMeterManager.Instance.GetCurrentHealth());
+        WaitForTurn();
+        Assert.Same(chloe, PlayerController.Instance.warPod);
     }
 }

@@ -191,6 +191,12 @@ public class ProgressTests : GameTest
         Assert.True(GameObject.Find("Chapter1").GetComponent<ChapterNode>().button.interactable);
         Assert.False(GameObject.Find("Chapter2").GetComponent<ChapterNode>().button.interactable);
 
+        LevelSelectManager map = UnityEngine.Object.FindObjectOfType<LevelSelectManager>();
+        map.NextSeason();
+        Assert.Equal("Chapter 11", first.chapterCountLabel.text);
+        map.NextSeason();
+        Assert.Equal("Chapter 1", first.chapterCountLabel.text);
+
         first.OnSelectChapter();
         EpisodeSelectManager episodes = EpisodeSelectManager.Instance;
         Assert.Equal("9/9", episodes.starCountLabel.text);
@@ -397,6 +403,20 @@ public class ProgressTests : GameTest
         StaminaManager.Instance.StartStaminaTimer();
         Wait(1.1f);
         Assert.Equal(GameSettings.maxStamina, PlayerDataManager.Instance.GetPlayerStamina());
+    }
+
+    [Fact]
+    public void StaminaSpentFromAFullPoolStartsItsClockThen()
+    {
+        Boot();
+        Wait(0.5f);
+        PlayerDataManager.Instance.SaveStamina(GameSettings.maxStamina, Operation.Overwrite);
+        PlayerDataManager.Instance.SaveStaminaEvent(UnbiasedTime.Instance.Now().AddSeconds(-10 * GameSettings.secondsPerStaminaGain));
+        StaminaManager.Instance.StartStaminaTimer();
+        Wait(1.1f);
+        Assert.True(StaminaManager.Instance.UseStamina(5));
+        Wait(1.1f);
+        Assert.Equal(GameSettings.maxStamina - 5, PlayerDataManager.Instance.GetPlayerStamina());
     }
 
     [Fact]

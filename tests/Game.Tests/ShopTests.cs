@@ -13,17 +13,28 @@ public class ShopTests : GameTest
 {
     // ---- Getting there
 
-    /// <summary>Boots, lets the Systems load the save, runs before (saved state the menu reads when it opens), enters the Menu.</summary>
+    /// <summary>A returning player past the tutorial: boots, runs before (saved state the menu reads when it opens), plays
+    /// as guest from the Preloader and waits in the Menu until its scripts have started.</summary>
     void EnterMenu(Action before = null)
     {
         Boot();
         Wait(0.5f);
+        Player.SavePlayerProgress(GameSettings.dailyRewardsCheckAtProgress, false);
         if (before != null) before();
-        SceneManager.LoadScene("Menu");
+        UnityEngine.Object.FindObjectOfType<Preloader>().PlayAsGuest();
+        for (int i = 0; i < 300 && SceneManager.GetActiveScene().name != "Menu"; i++) Engine.Step(Frame);
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
         Wait(1.2f);
     }
 
     static PlayerDataManager Player { get { return PlayerDataManager.Instance; } }
+
+    /// <summary>Today's hero cards, drawn already: Buddy, Hurg and Scorch.</summary>
+    static void DrawnDailyHeroes()
+    {
+        Player.SetDailyCards(new List<string> { "Buddy", "Hurg", "Scorch" }, DailyShopType.Hero);
+        Player.SaveDailyShopEvent(DateTime.Now, DailyShopType.Hero);
+    }
 
     static T Field<T>(object target, string name)
     {
@@ -53,7 +64,7 @@ public class ShopTests : GameTest
     [Fact]
     public void J43_BulkCounterBuysSeveralDailyCardsAtTheirRisingCosts()
     {
-        EnterMenu();
+        EnterMenu(DrawnDailyHeroes);
         Purchasable card = Find<Purchasable>("DailyHeroCard0");
         string hero = card.heroName;
         int gold = Player.GetPlayerGold(), cards = CharacterDataManager.Instance.GetCharacterQuantity(hero);
@@ -91,12 +102,13 @@ public class ShopTests : GameTest
 
         GameObject.Find("CrystalItem5").GetComponent<Button>().onClick.Invoke();
         GameObject.Find("StarterPack").GetComponent<Button>().onClick.Invoke();
+        GameObject.Find("PodBankPurchaser").GetComponent<Button>().onClick.Invoke();
         Wait(0.5f);
 
         Assert.Equal(crystals, Player.GetPlayerCrystal());
         Assert.Equal(gold, Player.GetPlayerGold());
         Assert.True(Player.GetPromoBegan());
-        Assert.Contains(Debug.messages, m => m.Contains("PurchasingUnavailable") || m.Contains(GenericPromptManager.Instance.bodyText.text));
+        Assert.Equal("PurchasingUnavailable", GenericPromptManager.Instance.bodyText.text);
     }
 
     [Fact]
@@ -116,7 +128,7 @@ public class ShopTests : GameTest
         Assert.True(offer.specialOfferGroup.activeSelf);
         Assert.True(offer.specialOffers[2].activeSelf);
         Assert.False(offer.specialOffers[1].activeSelf);
-        Assert.StartsWith("2", offer.timerLabel.text.Trim());
+        Assert.Contains(" 2d ", offer.timerLabel.text);
     }
 
     [Fact]
@@ -142,8 +154,7 @@ public class ShopTests : GameTest
     [Fact]
     public void J48_DailyLoginRewardClaimedOnceADay()
     {
-        EnterMenu(() => Player.SavePlayerProgress(GameSettings.dailyRewardsCheckAtProgress, false));
-        Wait(1f);
+        EnterMenu();
         DailyRewardsManager daily = UnityEngine.Object.FindObjectOfType<DailyRewardsManager>();
         Assert.True(daily.isClaimable);
         Reward first = Player.GetDailyRewardsData()[0];
@@ -196,19 +207,17 @@ public class ShopTests : GameTest
         Assert.Equal(1, Player.GetRewardDoublerUsed());
 
         bool claimed = false;
-        PlayerActionTracker.OnPlayerAction += (action, param) => claimed |= action == PlayerAction.OnClaimRewards;
+        PlayerActionTracker.PlayerActionDel onAction = (action, param) => claimed |= action == PlayerAction.OnClaimRewards;
+        PlayerActionTracker.OnPlayerAction += onAction;
         menu.CloseMenu();
+        PlayerActionTracker.OnPlayerAction -= onAction;
         Assert.True(claimed);
     }
 
     [Fact]
     public void J51_DailyTaskProgressesFromPlayAndIsClaimed()
     {
-        Boot();
-        Wait(0.5f);
-        DailyTaskManager.Instance.SaveDailyTaskEvent(DateTime.Now);
-        SceneManager.LoadScene("Menu");
-        Wait(1.2f);
+        EnterMenu(() => DailyTaskManager.Instance.SaveDailyTaskEvent(DateTime.Now));
         int kill = DailyTaskManager.Instance.taskList.IndexOf(DailyTask.KillEnemies);
         int required = DailyTaskManager.Instance.GetDailyTaskRequirements()[kill];
         int gold = Player.GetPlayerGold();
@@ -259,7 +268,7 @@ public class ShopTests : GameTest
     [Fact]
     public void PurchaseRefusedWhenShortOfCoinsSpendsNothing()
     {
-        EnterMenu(() => Player.SavePlayerGold(150, true));
+        EnterMenu(() => { DrawnDailyHeroes(); Player.SavePlayerGold(150, true); });
         Purchasable card = Find<Purchasable>("DailyHeroCard0");
         int cards = CharacterDataManager.Instance.GetCharacterQuantity(card.heroName);
 
@@ -302,9 +311,9 @@ public class ShopTests : GameTest
     public void DailyCardsSellOutThenRefreshAfterADay()
     {
         EnterMenu();
-        Purchasable card = Find<Purchasable>("DailyHeroCard2");
+        Purchasable card = Find<Purchasable>("DailyLootCard2");
         Player.SavePlayerGold(100000, true);
-        for (int i = 0; i < GameSettings.epicCardCostList.Count; i++)
+        for (int i = 0; i < GameSettings.epicLootCostList.Count; i++)
         {
             card.TryToBuy();
             PurchaseMenuManager.Instance.Purchase();
@@ -315,13 +324,13 @@ public class ShopTests : GameTest
         Assert.Equal(Google2u.PromptsDB.Instance.GetRow(Google2u.PromptsDB.rowIds.NoItems).GetStringDataByIndex(GameManager.language), GenericPromptManager.Instance.bodyText.text);
         Assert.Equal(gold, Player.GetPlayerGold());
 
-        Player.SaveDailyShopEvent(DateTime.Now.AddHours(-25), DailyShopType.Hero);
-        Player.SetDailyCardRefreshes(1, Operation.Overwrite, DailyShopType.Hero);
-        UnityEngine.Object.FindObjectsOfType<DailyCardsManager>().First(m => m.shopType == DailyShopType.Hero).enabled = false;
-        Find<DailyCardsManager>("DailyHeroShop").enabled = true;
-        Wait(0.2f);
-        Assert.Equal(0, Player.GetDailyCardsPurchased(Rarity.EPIC, DailyShopType.Hero));
-        Assert.Equal(0, Player.GetDailyCardRefreshes(DailyShopType.Hero));
+        Player.SaveDailyShopEvent(DateTime.Now.AddHours(-25), DailyShopType.Loot);
+        Player.SetDailyCardRefreshes(1, Operation.Overwrite, DailyShopType.Loot);
+        SceneManager.LoadScene("Menu");
+        Wait(0.5f);
+        Assert.Equal(0, Player.GetDailyCardsPurchased(Rarity.EPIC, DailyShopType.Loot));
+        Assert.Equal(0, Player.GetDailyCardRefreshes(DailyShopType.Loot));
+        Assert.Equal(DateTime.Today, Player.GetLastDailyCardsEvent(DailyShopType.Loot).Date);
     }
 
     [Fact]
@@ -336,7 +345,7 @@ public class ShopTests : GameTest
         Assert.Equal(cards, HeroCards());
         Assert.StartsWith(string.Format(Google2u.UIDB.Instance.GetRow(Google2u.UIDB.rowIds.FreeChestTimer).GetStringDataByIndex(GameManager.language), "").Substring(0, 3),
             Field<Text>(Find<Purchasable>("ChestItem1"), "freeChestLabel").text);
-        Assert.Contains("PurchaseMenu", MenuEventManager.Instance.menuStack.Concat(Debug.messages).ToList().Select(s => s).Where(s => s.Contains("PurchaseMenu")));
+        Assert.Same(Find<Purchasable>("ChestItem1"), Field<Purchasable>(PurchaseMenuManager.Instance, "p"));
     }
 
     [Fact]
@@ -349,7 +358,8 @@ public class ShopTests : GameTest
         {
             GameObject.Find("CrystalItem0").GetComponent<Button>().onClick.Invoke();
             GameObject.Find("StarterPack").GetComponent<Button>().onClick.Invoke();
-            GameObject.Find("ZiggeeBundle").GetComponent<Button>().onClick.Invoke();
+            GameObject.Find("PodBankPurchaser").GetComponent<Button>().onClick.Invoke();
+            UnityEngine.Object.FindObjectOfType<SpecialOfferManager>().specialOffers[1].GetComponent<Button>().onClick.Invoke();
             Wait(0.5f);
         }
         finally { UnityEngine.Purchasing.Store.Pay = null; }
@@ -357,6 +367,7 @@ public class ShopTests : GameTest
         Assert.Equal(crystals, Player.GetPlayerCrystal());
         Assert.Equal(gold, Player.GetPlayerGold());
         Assert.True(Player.GetPromoBegan());
+        Assert.Equal(0, ArtifactDataManager.Instance.GetArtifactLevel((int)Artifacts.PodBank));
         Assert.Equal(Google2u.PromptsDB.Instance.GetRow(Google2u.PromptsDB.rowIds.SomethingWrong).GetStringDataByIndex(GameManager.language), GenericPromptManager.Instance.bodyText.text);
     }
 

@@ -16,6 +16,7 @@ namespace PlayFab
         /// <summary>Environment variable holding the path of the title file:
         /// {"TitleData":{"key":"value"}, "Catalog":[CatalogItem...], "News":[{"Title","Body","Timestamp"}...],
         /// "NewPlayerGrants":["itemId"...] (catalog items put into each new player's inventory, as a title's player-created rule does),
+        /// "NewPlayerReadOnlyData":{"key":"value"} (each new player's read-only data, as such a rule sets it),
         /// "Players":[{"DisplayName","Statistics":{"name":value}}...] (other players already on the service)}.
         /// A TitleData value or a news Body may also be written as a JSON object; it is kept as its JSON text.</summary>
         public const string TitleDataVariable = "PLAYFAB_TITLE_DATA";
@@ -44,6 +45,7 @@ namespace PlayFab
             public List<CatalogItem> Catalog;
             public List<NewsEntry> News;
             public List<string> NewPlayerGrants;
+            public Dictionary<string, string> NewPlayerReadOnlyData;
             public List<OtherPlayer> Players;
         }
 
@@ -76,6 +78,7 @@ namespace PlayFab
         static List<CatalogItem> catalog;
         static List<TitleNewsItem> news;
         static List<string> newPlayerGrants;
+        static Dictionary<string, string> newPlayerReadOnlyData;
 
         /// <summary>Forgets every player and the client's session, drops the answers not yet delivered, and reads the
         /// title file again.</summary>
@@ -124,6 +127,7 @@ namespace PlayFab
             players.Add(player);
             Load();
             foreach (string itemId in newPlayerGrants) Grant(player, itemId);
+            foreach (KeyValuePair<string, string> pair in newPlayerReadOnlyData) player.ReadOnlyData[pair.Key] = pair.Value;
             return player;
         }
 
@@ -163,6 +167,7 @@ namespace PlayFab
             catalog = new List<CatalogItem>();
             news = new List<TitleNewsItem>();
             newPlayerGrants = new List<string>();
+            newPlayerReadOnlyData = new Dictionary<string, string>();
 
             string path = Environment.GetEnvironmentVariable(TitleDataVariable);
             if (string.IsNullOrEmpty(path)) return;
@@ -194,6 +199,7 @@ namespace PlayFab
             }
             if (file.Catalog != null) catalog.AddRange(file.Catalog.Where(c => c != null));
             if (file.NewPlayerGrants != null) newPlayerGrants.AddRange(file.NewPlayerGrants);
+            if (file.NewPlayerReadOnlyData != null) newPlayerReadOnlyData = file.NewPlayerReadOnlyData;
             foreach (OtherPlayer other in file.Players ?? new List<OtherPlayer>())
             {
                 Player player = new Player { PlayFabId = NewId(), DisplayName = other.DisplayName };

@@ -17,9 +17,12 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Button : Selectable
+    public class Button : Selectable, EventSystems.IPointerClickHandler
     {
         public UnityEvent onClick { get; set; } = new UnityEvent();
+
+        /// <summary>A click: the listeners run when the button is active and can be pressed.</summary>
+        public void OnPointerClick(EventSystems.PointerEventData eventData) { if (isActiveAndEnabled && IsInteractable()) onClick.Invoke(); }
     }
 
     public class InputField : Selectable
