@@ -48,7 +48,7 @@ public class PurchaseValidator : MonoBehaviour
         if (!product.hasReceipt || !TryReadReceipt(product.receipt, out store, out payload))
         {
             Debug.LogWarning(string.Format("Purchase not validated: {0} has no store receipt", productId));
-            Answer(true, OnValidated);
+            Answer(false, OnValidated);
             return;
         }
 
