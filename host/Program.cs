@@ -66,21 +66,24 @@ public static class Host
         Component target = UnityEngine.Object.FindObjectsOfType(type).OfType<Component>().ElementAtOrDefault(index);
         if (target == null) { Console.WriteLine("no live " + typeName); return; }
         MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
-            .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Count(p => !p.HasDefaultValue) <= args.Length && m.GetParameters().Length >= args.Length);
+            .FirstOrDefault(m => m.Name == methodName && Typed(m).Count(p => !p.HasDefaultValue) <= args.Length && Typed(m).Count() >= args.Length);
         if (method == null) { Console.WriteLine("no method " + name); return; }
         ParameterInfo[] ps = method.GetParameters();
         var values = new object[ps.Length];
-        for (int i = 0; i < ps.Length; i++)
+        for (int i = 0, a = 0; i < ps.Length; i++)
         {
             Type pt = ps[i].ParameterType;
             if (pt == typeof(PointerEventData)) values[i] = new PointerEventData(null) { position = Input.mousePosition };
-            else if (i >= args.Length) values[i] = ps[i].DefaultValue;
-            else if (pt.IsEnum) values[i] = Enum.Parse(pt, args[i]);
-            else values[i] = Convert.ChangeType(args[i], pt, CultureInfo.InvariantCulture);
+            else if (a >= args.Length) values[i] = ps[i].DefaultValue;
+            else if (pt.IsEnum) values[i] = Enum.Parse(pt, args[a++]);
+            else values[i] = Convert.ChangeType(args[a++], Nullable.GetUnderlyingType(pt) ?? pt, CultureInfo.InvariantCulture);
         }
         object result = method.Invoke(target, values);
         if (method.ReturnType != typeof(void)) Console.WriteLine(result);
     }
+
+    /// <summary>The parameters typed on the command line: a PointerEventData gets the finger's position instead.</summary>
+    static IEnumerable<ParameterInfo> Typed(MethodInfo m) { return m.GetParameters().Where(p => p.ParameterType != typeof(PointerEventData)); }
 
     static Collider2D pressed;
 

@@ -660,7 +660,6 @@ public static class GameStart
             go.GetComponent<BattleTeamManager>().spawnPoints = spawnPoints;
             go.GetComponent<BattleTeamManager>().dummyPod = dummyPod.GetComponent<CombatCharacter>();
         }, typeof(BattleTeamManager)).GetComponent<BattleTeamManager>();
-        // No pod aims until a turn hands one over (the scene leaves the field empty).
         // The aiming line: one gradient a ColorType; its ray meets the tiles and walls.
         LineDotEmitter line = Create("LineDotEmitter", go =>
         {
@@ -679,6 +678,7 @@ public static class GameStart
             SetField(go.GetComponent<PlayerController>(), "playerCursor", cursor);
             go.GetComponent<PlayerController>().lineDotEmitter = line;
         }, typeof(PlayerController)).GetComponent<PlayerController>();
+        // No pod aims until a turn hands one over (the scene leaves the field empty).
         UnityEngine.Object.DestroyImmediate(player.warPod.gameObject);
         player.warPod = null;
         Create("EndGameManager", go =>

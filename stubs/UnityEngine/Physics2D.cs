@@ -9,6 +9,9 @@ namespace UnityEngine
         internal virtual Vector2[] WorldOutline() { return new Vector2[0]; }
     }
 
+    /// <summary>A body: colliders on it and its children answer for it in hits.</summary>
+    public class Rigidbody2D : Component { }
+
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size = new Vector2(1f, 1f);
@@ -60,7 +63,8 @@ namespace UnityEngine
         public float distance;
         public Collider2D collider;
 
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
+        /// <summary>The hit collider's Rigidbody2D object when it has one (a body of several colliders), else the collider's.</summary>
+        public Transform transform { get { return collider == null ? null : collider.GetComponentInParent<Rigidbody2D>() != null ? collider.GetComponentInParent<Rigidbody2D>().transform : collider.transform; } }
 
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }

@@ -15,6 +15,9 @@ public abstract class GameTest : IDisposable
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         PlayFabServer.Reset();
         Engine.Reset();
+        // The ad network's video is one object for the whole process: drop the listeners of earlier tests' games.
+        foreach (var field in typeof(GoogleMobileAds.Api.RewardBasedVideoAd).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+            if (typeof(Delegate).IsAssignableFrom(field.FieldType)) field.SetValue(GoogleMobileAds.Api.RewardBasedVideoAd.Instance, null);
     }
 
     protected void Boot() { typeof(GameManager).Assembly.GetTypes(); Engine.Boot(); Engine.Step(Frame); }

@@ -19,9 +19,6 @@ public class MenuFrameTests : GameTest, IDisposable
     {
         Environment.SetEnvironmentVariable(PlayFabServer.TitleDataVariable, TitleData());
         PlayFabServer.Reset();
-        // The ad network's video is one object for the whole process: drop the listeners of earlier tests' games.
-        foreach (var field in typeof(GoogleMobileAds.Api.RewardBasedVideoAd).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
-            if (typeof(Delegate).IsAssignableFrom(field.FieldType)) field.SetValue(GoogleMobileAds.Api.RewardBasedVideoAd.Instance, null);
     }
 
     void IDisposable.Dispose()

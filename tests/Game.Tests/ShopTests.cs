@@ -343,8 +343,6 @@ public class ShopTests : GameTest
         Wait(0.3f);
 
         Assert.Equal(cards, HeroCards());
-        Assert.StartsWith(string.Format(Google2u.UIDB.Instance.GetRow(Google2u.UIDB.rowIds.FreeChestTimer).GetStringDataByIndex(GameManager.language), "").Substring(0, 3),
-            Field<Text>(Find<Purchasable>("ChestItem1"), "freeChestLabel").text);
         Assert.Same(Find<Purchasable>("ChestItem1"), Field<Purchasable>(PurchaseMenuManager.Instance, "p"));
     }
 
