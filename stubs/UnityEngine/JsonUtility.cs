@@ -31,12 +31,38 @@ namespace UnityEngine
         {
             if (string.IsNullOrEmpty(json)) return type.IsValueType ? Activator.CreateInstance(type) : null;
             if (typeof(Object).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
-            return JsonConvert.DeserializeObject(json, type, settings);
+            object result = JsonConvert.DeserializeObject(json, type, settings);
+            FillNulls(result, 0);
+            return result;
         }
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {
             if (string.IsNullOrEmpty(json)) return;
             JsonConvert.PopulateObject(json, objectToOverwrite, settings);
+            FillNulls(objectToOverwrite, 0);
+        }
+
+        /// <summary>As Unity's loader: a serialized string left out is "", a list or array empty, a serializable class a new one.</summary>
+        static void FillNulls(object obj, int depth)
+        {
+            if (obj == null || depth > 7 || obj is string || obj.GetType().IsPrimitive) return;
+            if (obj is System.Collections.IList list) { foreach (object e in list) FillNulls(e, depth + 1); return; }
+            for (Type t = obj.GetType(); t != null && t != typeof(object) && t != typeof(Object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!IsSerialized(f) || typeof(Object).IsAssignableFrom(f.FieldType) || f.FieldType.IsValueType) continue;
+                    object v = f.GetValue(obj);
+                    if (v == null)
+                    {
+                        Type ft = f.FieldType;
+                        if (ft == typeof(string)) v = "";
+                        else if (ft.IsArray) v = Array.CreateInstance(ft.GetElementType(), 0);
+                        else if (ft.GetConstructor(Type.EmptyTypes) != null) v = Activator.CreateInstance(ft);
+                        if (v == null) continue;
+                        f.SetValue(obj, v);
+                    }
+                    FillNulls(v, depth + 1);
+                }
         }
 
         /// <summary>Whether Unity's serializer would keep this field.</summary>

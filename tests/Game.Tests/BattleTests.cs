@@ -432,4 +432,107 @@ public class BattleTests : GameTest, IDisposable
         WaitForTurn();
         Assert.Same(chloe, PlayerController.Instance.warPod);
     }
+
+    // ---- special blocks, status effects and Sparky's super (J22, J24) ----
+
+    [Fact]
+    public void BeamBlockBreaksTheOtherTilesOfItsRow()
+    {
+        BattleFromMenu(1, 1);
+        SpecialBlock beam = LiveSpecialBlock("BeamBlock");
+        System.Collections.Generic.List<Transform> row = SpawnManager.Instance.GetBlocksFromSameRow(beam.transform);
+        Assert.NotEmpty(row);
+        int[] before = row.ConvertAll(t => t.GetComponent<CombatCharacter>().combatData.hp).ToArray();
+        Break(beam);
+        Wait(0.1f);
+        int boom = (int)TechDataManager.Instance.GetSelectedTechTotalPower(TechType.BOOM);
+        for (int i = 0; i < row.Count; i++)
+            Assert.True(!row[i].gameObject.activeInHierarchy || row[i].GetComponent<CombatCharacter>().combatData.hp == before[i] - boom, row[i].name);
+        Assert.False(beam.gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void PrismBlockTakesOneOfFourSlopesThatShotsHit()
+    {
+        BattleFromMenu(1, 1);
+        PrismBlock prism = (PrismBlock)LiveSpecialBlock("PrismBlock");
+        Assert.Single(Array.FindAll(prism.prismType, p => p.activeSelf));
+        Assert.Single(Array.FindAll(prism.prismColliderType, c => c.enabled));
+        prism.transform.position = new Vector3(50f, 50f, 0f);
+        RaycastHit2D hit = Physics2D.Raycast(new Vector2(50f, 48f), new Vector2(0f, 1f), 3f, 1 << 8);
+        Assert.Same(prism.transform, hit.transform);
+    }
+
+    [Fact]
+    public void HorcruxBlocksShieldHookedEnemiesUntilBroken()
+    {
+        BattleFromMenu(1, 1);
+        CombatCharacter boss = SpawnManager.Instance.enemyList[0];
+        boss.hookToHorcrux = true;
+        boss.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 5 });
+        Assert.Equal(boss.GetMaxHP() - 1, boss.combatData.hp);
+        Break(Array.Find(UnityEngine.Object.FindObjectsOfType<HorcruxBlock>(), b => b.gameObject.activeInHierarchy));
+        Assert.False(HorcruxManager.Instance.HasHorcruxes);
+        boss.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 5 });
+        Assert.Equal(boss.GetMaxHP() - 6, boss.combatData.hp);
+    }
+
+    [Fact]
+    public void ShieldActionShieldsEveryPodAndSoaksTheirDamage()
+    {
+        StartBattle();
+        CombatCharacter pod = BattleTeamManager.Instance.warPods[0];
+        // As the domination shop's Shield bonus casts it.
+        PathologicalGames.PoolManager.Pools["SpecialActions"].Spawn("ShieldBlockAction").GetComponent<CharacterAction>().InitializeAction(pod, param: new string[1] { "100" });
+        Assert.All(BattleTeamManager.Instance.warPods, p => Assert.Equal(100, p.combatData.shieldPower));
+        int health = HealthMeterManager.Instance.GetCurrentHealth();
+        pod.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 30 });
+        Assert.Equal(health, HealthMeterManager.Instance.GetCurrentHealth());
+        Assert.True(pod.combatData.shieldPower < 100);
+    }
+
+    [Fact]
+    public void HackedPodsCannotUseTheirSuperAndHackedBlocksBreakAtOneHit()
+    {
+        StartBattle();
+        CombatCharacter pod = PlayerController.Instance.warPod;
+        pod.SetStatusEffect(StatusEffect.HACK, true);
+        pod.AddEnergy(100f);
+        CharacterSuperManager.Instance.ActivateSuper(BattleTeamManager.Instance.GetPodID(pod));
+        Assert.Equal(100f, pod.combatData.energy);
+        Assert.True(PlayerController.Instance.isActiveAndReady);
+        CombatCharacter block = SpawnManager.Instance.GetBlockList()[0].GetComponent<CombatCharacter>();
+        block.SetStatusEffect(StatusEffect.HACK, true);
+        block.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 1 });
+        Assert.False(block.gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void APanickedEnemyShootsItsOwnSideForOneTurn()
+    {
+        StartBattle(progress: 1);
+        CombatCharacter boss = SpawnManager.Instance.enemyList[0];
+        boss.SetStatusEffect(StatusEffect.PANIC, true);
+        int health = HealthMeterManager.Instance.GetCurrentHealth();
+        for (int turn = 0; turn < 2; turn++) { WaitForTurn(); Shoot(); ShotVaporizer.Instance.VaporizeShots(); }
+        int bossHp = boss.combatData.hp;
+        WaitForTurn();
+        Assert.Equal(health, HealthMeterManager.Instance.GetCurrentHealth());
+        Assert.True(boss.combatData.hp < bossHp, "the panicked boss's shot turns on the only enemy, itself");
+        Assert.False(boss.HasStatusEffect(StatusEffect.PANIC));
+    }
+
+    [Fact]
+    public void J22_SparkysExtraShotFiresAFanOfShotsThenPassesTheTurn()
+    {
+        StartBattle(progress: 2);
+        CombatCharacter sparky = BattleTeamManager.Instance.warPods.Find(p => p.combatData.super == Google2u.SuperDB.rowIds.ExtraShot);
+        int turns = CombatManager.Instance.totalPlayerTurnsTakenThisLevel;
+        sparky.AddEnergy(100f);
+        CharacterSuperManager.Instance.ActivateSuper(BattleTeamManager.Instance.GetPodID(sparky));
+        Wait(1.2f);
+        Assert.Equal((int)sparky.combatData.superValue, Array.FindAll(UnityEngine.Object.FindObjectsOfType<RicochetShot>(), s => s.gameObject.activeInHierarchy).Length);
+        WaitForTurn(30f);
+        Assert.True(CombatManager.Instance.totalPlayerTurnsTakenThisLevel > turns);
+    }
 }

@@ -134,18 +134,18 @@ public class EventTests : GameTest, IDisposable
         Wait(0.5f);
         Assert.True(Shown("BulletinMenu"));
         Assert.Equal("HARVEST EVENT", news.titleLabel.text);
-        news.infoButton.onClick.Invoke();
+        news.infoButton.OnPointerClick(null);
         Assert.Equal("https://example.com/harvest", Application.openedURLs.Last());
-        news.okButton.onClick.Invoke();
+        news.okButton.OnPointerClick(null);
         Assert.Equal("WELCOME COMMANDER", news.titleLabel.text);
         Assert.False(news.infoButton.transform.parent.gameObject.activeSelf);
-        news.okButton.onClick.Invoke();
+        news.okButton.OnPointerClick(null);
         Assert.False(Shown("BulletinMenu"));
 
         news.RequestNews(true);
         Wait(0.5f);
         Assert.True(Shown("BulletinMenu"));
-        news.skipButton.onClick.Invoke();
+        news.skipButton.OnPointerClick(null);
         Assert.False(Shown("BulletinMenu"));
         Assert.Equal("HARVEST EVENT", news.titleLabel.text);
     }
@@ -247,7 +247,8 @@ public class EventTests : GameTest, IDisposable
         Assert.Equal(SeasonalEventStatus.Active, SeasonalEventManager.Instance.state);
         Assert.Equal("MainHub", Find<SeasonalEventDecoHandler>().decoImage.sprite.name);
         Assert.True(Find<MenuEffect>().effectRoot.activeSelf);
-        Assert.Equal(Loot.LuckyStuff, SeasonalEventManager.Instance.eventData.loot);
+        Assert.Equal(Loot.LuckyStuff, HiddenStuffManager.loot);
+        Assert.True(HiddenStuffManager.Instance.root.activeSelf);
     }
 
     [Fact]
@@ -258,6 +259,7 @@ public class EventTests : GameTest, IDisposable
         Assert.Equal(SeasonalEventStatus.Inactive, SeasonalEventManager.Instance.state);
         Assert.NotEqual("MainHub", Find<SeasonalEventDecoHandler>().decoImage.sprite?.name);
         Assert.False(Find<MenuEffect>().effectRoot.activeSelf);
+        Assert.False(HiddenStuffManager.Instance.root.activeSelf);
     }
 
     // ---- J57 mob boss event
@@ -272,7 +274,7 @@ public class EventTests : GameTest, IDisposable
         Assert.True(Shown("MobBossMenu"));
         Assert.Equal("6,000", menu.totalDamageLabel.text);
         Assert.Equal(new[] { "1,000", "5,000", "20,000" }, menu.prizeTiers.Select(t => t.milestoneLabel.text));
-        menu.playButton.onClick.Invoke();
+        menu.playButton.OnPointerClick(null);
         Assert.Equal(GamePlayType.MobBossEndless, EventCombatSetupManager.Instance.currentLevelData.gamePlayType);
         Assert.False(Shown("MobBossMenu"));
     }
@@ -285,11 +287,16 @@ public class EventTests : GameTest, IDisposable
         Wait(0.5f);
         List<PrizeTier> tiers = MobBossMenu.Instance.prizeTiers;
         Assert.Equal(new[] { true, true, false }, tiers.Select(t => t.claimButton.interactable));
-        tiers[0].claimButton.onClick.Invoke();
+        tiers[0].claimButton.OnPointerClick(null);
         Wait(0.5f);
         Assert.Equal(600, PlayerDataManager.Instance.GetPlayerGold());
         Assert.Equal(new[] { true, false, false }, PlayerDataManager.Instance.GetClaimedPrizeTiers());
         Assert.False(tiers[0].claimButton.gameObject.activeSelf);
+        tiers[0].claimButton.OnPointerClick(null);
+        tiers[2].claimButton.OnPointerClick(null);
+        Wait(0.5f);
+        Assert.Equal(600, PlayerDataManager.Instance.GetPlayerGold());
+        Assert.Equal(new[] { true, false, false }, PlayerDataManager.Instance.GetClaimedPrizeTiers());
 
         TransitionManager.Instance.TransitionOut("Menu");
         Wait(3f);

@@ -183,6 +183,10 @@ public class MenuFrameTests : GameTest, IDisposable
         Wait(0.5f);
         Assert.True(Player.hasVisitedFacebook);
         Assert.Equal(crystals + GameSettings.facebookVisitCrystals, Player.GetPlayerCrystal());
+
+        Live<AppReviewButton>().RequestReview();
+        GenericPromptManager.Instance.RespondYes();
+        Assert.Equal(GameSettings.googleStorePage, Application.openedURLs.Last());
     }
 
     [Fact]

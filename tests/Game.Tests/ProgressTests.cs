@@ -49,7 +49,7 @@ public class ProgressTests : GameTest
         panel.sortingDropdown.value = (int)SortMode.SUPPORT;
         panel.OnSortSelect();
         Assert.Equal(new[] { "Sparky", "Chloe", "Buddy" }, panel.heroCardList.Take(3).Select(c => c.characterData.name));
-        Assert.Equal(6, panel.heroCardList.Count);
+        Assert.Equal(23, panel.heroCardList.Count);
 
         Card("Buddy").ShowStats();
         HeroStatsManager stats = HeroStatsManager.Instance;
