@@ -440,8 +440,17 @@ public class BattleTests : GameTest, IDisposable
     {
         BattleFromMenu(1, 1);
         SpecialBlock beam = LiveSpecialBlock("BeamBlock");
+        if (SpawnManager.Instance.GetBlocksFromSameRow(beam.transform).Count == 0)
+        {
+            // The layout is random: a block moves beside the beam, as the grid moves its tiles.
+            Transform block = SpawnManager.Instance.GetBlockList()[0];
+            CellCoordinates cell = beam.coordinates;
+            cell.col = cell.col == 0 ? 1 : cell.col - 1;
+            SpawnManager.Instance.RemoveCellOccupant(block, BlockType.BLOCK, false);
+            SpawnManager.Instance.AddCellOccupant(block, cell, block.GetComponent<CombatObject>().GetGridSize(), BlockType.BLOCK, false);
+            block.position = SpawnManager.Instance.GetCellPosition(cell);
+        }
         System.Collections.Generic.List<Transform> row = SpawnManager.Instance.GetBlocksFromSameRow(beam.transform);
-        Assert.NotEmpty(row);
         int[] before = row.ConvertAll(t => t.GetComponent<CombatCharacter>().combatData.hp).ToArray();
         Break(beam);
         Wait(0.1f);
