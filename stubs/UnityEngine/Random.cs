@@ -3,7 +3,9 @@ namespace UnityEngine
 {
     public static class Random
     {
-        private static readonly System.Random rng = new System.Random();
+        private static System.Random rng = new System.Random();
+
+        public static void InitState(int seed) { rng = new System.Random(seed); }
 
         /// <summary>0 to 1, both ends included.</summary>
         public static float value { get { return rng.Next(0x1000001) / (float)0x1000000; } }

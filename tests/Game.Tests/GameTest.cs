@@ -15,6 +15,7 @@ public abstract class GameTest : IDisposable
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         PlayFabServer.Reset();
         Engine.Reset();
+        UnityEngine.Random.InitState(1);
         // The ad network's video is one object for the whole process: drop the listeners of earlier tests' games.
         foreach (var field in typeof(GoogleMobileAds.Api.RewardBasedVideoAd).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
             if (typeof(Delegate).IsAssignableFrom(field.FieldType)) field.SetValue(GoogleMobileAds.Api.RewardBasedVideoAd.Instance, null);
