@@ -1,5 +1,5 @@
 // The player: does Unity's part and nothing else. It runs the start-up methods, loads scene 0, runs frames, and
-// reads commands from standard input, one a line: wait S | call Type[#n].Method [args] | touch X Y | drag X Y |
+// reads commands from standard input, one a line: wait S | call Type[#n or #name].Method [args] | touch X Y | drag X Y |
 // release | show | quit. It stops where standard input ends.
 using System;
 using System.Collections.Generic;
@@ -58,12 +58,13 @@ public static class Host
     {
         int dot = name.LastIndexOf('.');
         string typeName = name.Substring(0, dot), methodName = name.Substring(dot + 1);
-        // Type#n picks the n-th live one (from 0), e.g. one episode of the map's list.
-        int index = typeName.Contains('#') ? int.Parse(typeName.Substring(typeName.IndexOf('#') + 1)) : 0;
+        // Type#n picks the n-th live one (from 0), e.g. one episode of the map's list; Type#name the one on that object.
+        string pick = typeName.Contains('#') ? typeName.Substring(typeName.IndexOf('#') + 1) : "0";
         typeName = typeName.Split('#')[0];
         Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName)).FirstOrDefault(t => t != null);
         if (type == null) { Console.WriteLine("no type " + typeName); return; }
-        Component target = UnityEngine.Object.FindObjectsOfType(type).OfType<Component>().ElementAtOrDefault(index);
+        Component[] live = UnityEngine.Object.FindObjectsOfType(type).OfType<Component>().ToArray();
+        Component target = int.TryParse(pick, out int index) ? live.ElementAtOrDefault(index) : live.FirstOrDefault(c => c.name == pick);
         if (target == null) { Console.WriteLine("no live " + typeName); return; }
         MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
             .FirstOrDefault(m => m.Name == methodName && Typed(m).Count(p => !p.HasDefaultValue) <= args.Length && Typed(m).Count() >= args.Length);
