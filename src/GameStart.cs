@@ -365,16 +365,7 @@ public static class GameStart
     {
         // Pictures a menu shows one of, by index (a chest by rarity, a coin or crystal pack by option).
         Func<GameObject, string, int, System.Collections.Generic.List<GameObject>> children = (parent, name, count) =>
-        {
-            var list = new System.Collections.Generic.List<GameObject>();
-            for (int i = 0; i < count; i++)
-            {
-                GameObject child = new GameObject(name + i);
-                child.transform.SetParent(parent.transform, false);
-                list.Add(child);
-            }
-            return list;
-        };
+            new System.Collections.Generic.List<GameObject>(Children(parent, name, count));
         // A store button: its click raises the busy screen and asks the store, whose answer goes to the purchaser.
         Action<GameObject, string, Action, UnityEngine.Events.UnityAction<UnityEngine.Purchasing.Product>,
             UnityEngine.Events.UnityAction<UnityEngine.Purchasing.Product, UnityEngine.Purchasing.PurchaseFailureReason>> store =
