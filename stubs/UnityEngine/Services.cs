@@ -7,13 +7,14 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine
 {
-    /// <summary>Runs the services' answers on the next frame, as a store, an ad or a sign-in would answer later.</summary>
-    sealed class ServiceAnswers : MonoBehaviour
+    /// <summary>Runs the services' answers on the next frame, as a store, an ad or a sign-in would answer later
+    /// (the stand-in's own, also used by the other services' stand-ins).</summary>
+    public sealed class ServiceAnswers : MonoBehaviour
     {
         static ServiceAnswers runner;
         readonly List<Action> due = new List<Action>();
 
-        internal static void Later(Action answer)
+        public static void Later(Action answer)
         {
             if (runner == null)
             {

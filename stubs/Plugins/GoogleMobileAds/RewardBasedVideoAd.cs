@@ -59,7 +59,7 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
-			AdFrames.Later(() =>
+			ServiceAnswers.Later(() =>
 			{
 				loaded = true;
 				OnAdLoaded?.Invoke(this, EventArgs.Empty);
@@ -73,38 +73,13 @@ namespace GoogleMobileAds.Api
 		{
 			if (!loaded) return;
 			loaded = false;
-			AdFrames.Later(() =>
+			ServiceAnswers.Later(() =>
 			{
 				OnAdOpening?.Invoke(this, EventArgs.Empty);
 				OnAdStarted?.Invoke(this, EventArgs.Empty);
 				OnAdRewarded?.Invoke(this, new Reward { Type = "Reward", Amount = 1 });
 				OnAdClosed?.Invoke(this, EventArgs.Empty);
 			});
-		}
-	}
-
-	/// <summary>Runs the ad's answers on the next frame, as the ad network would answer later.</summary>
-	sealed class AdFrames : MonoBehaviour
-	{
-		static AdFrames runner;
-		readonly List<Action> due = new List<Action>();
-
-		internal static void Later(Action answer)
-		{
-			if (runner == null)
-			{
-				GameObject go = new GameObject("AdFrames");
-				DontDestroyOnLoad(go);
-				runner = go.AddComponent<AdFrames>();
-			}
-			runner.due.Add(answer);
-		}
-
-		void Update()
-		{
-			Action[] now = due.ToArray();
-			due.Clear();
-			foreach (Action answer in now) answer();
 		}
 	}
 }
