@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using PlayFab;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using Object = UnityEngine.Object;
 
 /// <summary>Starts the game afresh for each test, as the host does: own save folder, empty server, the start-up methods, scene 0.</summary>
 public abstract class GameTest : IDisposable
@@ -25,6 +27,20 @@ public abstract class GameTest : IDisposable
 
     protected const float Frame = 1f / 30f;
     protected static void Wait(float seconds) { Engine.Run(seconds, Frame); }
+
+    /// <summary>A returning player past the tutorial: boots, runs before (saved state the menu reads when it opens), plays
+    /// as guest from the Preloader and waits in the Menu until its scripts have started.</summary>
+    protected void EnterMenu(Action before = null)
+    {
+        Boot();
+        Wait(0.5f);
+        PlayerDataManager.Instance.SavePlayerProgress(GameSettings.dailyRewardsCheckAtProgress, false);
+        if (before != null) before();
+        Object.FindObjectOfType<Preloader>().PlayAsGuest();
+        for (int i = 0; i < 300 && SceneManager.GetActiveScene().name != "Menu"; i++) Engine.Step(Frame);
+        Xunit.Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Wait(1.2f);
+    }
 
     public void Dispose()
     {

@@ -13,20 +13,6 @@ public class ShopTests : GameTest
 {
     // ---- Getting there
 
-    /// <summary>A returning player past the tutorial: boots, runs before (saved state the menu reads when it opens), plays
-    /// as guest from the Preloader and waits in the Menu until its scripts have started.</summary>
-    void EnterMenu(Action before = null)
-    {
-        Boot();
-        Wait(0.5f);
-        Player.SavePlayerProgress(GameSettings.dailyRewardsCheckAtProgress, false);
-        if (before != null) before();
-        UnityEngine.Object.FindObjectOfType<Preloader>().PlayAsGuest();
-        for (int i = 0; i < 300 && SceneManager.GetActiveScene().name != "Menu"; i++) Engine.Step(Frame);
-        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
-        Wait(1.2f);
-    }
-
     static PlayerDataManager Player { get { return PlayerDataManager.Instance; } }
 
     /// <summary>Today's hero cards, drawn already: Buddy, Hurg and Scorch.</summary>
