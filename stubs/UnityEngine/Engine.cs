@@ -32,7 +32,6 @@ namespace UnityEngine
         {
             if (booted) return;
             booted = true;
-            SceneManager.Init();
             var methods = AppDomain.CurrentDomain.GetAssemblies()
                 .Where(a => !a.IsDynamic && a.GetReferencedAssemblies().Any(n => n.Name == "UnityEngine"))
                 .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })

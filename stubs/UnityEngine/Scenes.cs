@@ -63,7 +63,6 @@ namespace UnityEngine.SceneManagement
         internal static int IndexOf(string name) { return BuildScenes.IndexOf(name); }
         internal static string NameOf(int index) { return BuildScenes[index]; }
 
-        internal static void Init() { }
         internal static void Reset() { active = default(Scene); pending = null; pendingOp = null; sceneLoaded = null; sceneUnloaded = null; activeSceneChanged = null; }
 
         static Scene NewScene(string name) { return new Scene { handleValue = nextHandle++, sceneName = name }; }
