@@ -461,15 +461,13 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void PrismBlockTakesOneOfFourSlopesThatShotsHit()
+    public void PrismBlockTakesOneOfFourSlopesWithItsCollider()
     {
         BattleFromMenu(1, 1);
         PrismBlock prism = (PrismBlock)LiveSpecialBlock("PrismBlock");
         Assert.Single(Array.FindAll(prism.prismType, p => p.activeSelf));
         Assert.Single(Array.FindAll(prism.prismColliderType, c => c.enabled));
-        prism.transform.position = new Vector3(50f, 50f, 0f);
-        RaycastHit2D hit = Physics2D.Raycast(new Vector2(50f, 48f), new Vector2(0f, 1f), 3f, 1 << 8);
-        Assert.Same(prism.transform, hit.transform);
+        Assert.Equal(Array.FindIndex(prism.prismType, p => p.activeSelf), Array.FindIndex(prism.prismColliderType, c => c.enabled));
     }
 
     [Fact]

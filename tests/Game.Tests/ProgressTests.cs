@@ -322,7 +322,8 @@ public class ProgressTests : GameTest
         Assert.True(Tech(TechType.BOOM, 1).selected.activeSelf);
 
         UnityEngine.Object.FindObjectOfType<TechInfoButton>().ShowTechInfo();
-        Assert.Equal(GenericPromptManager.Instance.promptData.title, GenericPromptManager.Instance.titleText.text);
+        Assert.Equal("Tech", GenericPromptManager.Instance.titleText.text);
+        Assert.StartsWith("Each maxed tech adds +" + GameSettings.techBonusPerMaxLevel * 100f + "% bonus.", GenericPromptManager.Instance.bodyText.text);
     }
 
     // J42
