@@ -188,7 +188,11 @@ public static class GameStart
         Menu("NavigationMenu");
         Menu("PlayerResourcesMenu");
         Menu("DialogMenu");
-        Menu("SettingsMenu", typeof(SettingsManager), typeof(NicknameManager));
+        BackButton(Menu("SettingsMenu", typeof(SettingsManager), typeof(NicknameManager)), "SettingsMenu");
+        BackButton(Menu("MissionMenu"), "MissionMenu");
+        BackButton(Menu("LevelSelectMenu"), "LevelSelectMenu");
+        Menu("TechMaxLevelFeedback");
+        Menu("GameModeSelectionMenu");
         Create("MenuButton", typeof(MenuButton));
         // The five panels the player swipes between; the main hub is the middle one.
         Create("MainScroller", go =>
@@ -234,21 +238,41 @@ public static class GameStart
         // The hero card prefab (its hero data serialized empty), copied for the team, the collection and the dragged card.
         HeroCard card = Template<HeroCard>("HeroCard");
         card.characterData = new Character { name = "" };
-        card.gameObject.AddComponent<UnityEngine.UI.LayoutElement>();
+        UnityEngine.UI.LayoutElement cardSize = card.gameObject.AddComponent<UnityEngine.UI.LayoutElement>();
+        cardSize.preferredWidth = 260f;
+        cardSize.preferredHeight = 360f;
         card.statusLabels = Children(card.gameObject, "StatusLabel", Enum.GetValues(typeof(HeroStatus)).Length);
         card.selectedIcon = Children(card.gameObject, "SelectedIcon", 1)[0];
         card.selectedIcon.SetActive(false);
-        Create("HeroPanelManager", go =>
+        HeroPanelManager heroes = Create("HeroPanelManager", go =>
         {
             HeroPanelManager heroPanel = go.GetComponent<HeroPanelManager>();
             heroPanel.scrollSwipeManager = ScrollSwipeManager.Instance;
             heroPanel.originalCard = (RectTransform)card.transform;
             heroPanel.assignmentCard = Create("AssignmentCard", a => a.GetComponent<AssignmentCard>().originalCard = card, typeof(AssignmentCard)).GetComponent<AssignmentCard>();
-        }, typeof(HeroPanelManager));
+        }, typeof(HeroPanelManager)).GetComponent<HeroPanelManager>();
+        // The team's three slots side by side, as the team block's row lays them out.
+        heroes.teamRoot.gameObject.AddComponent<UnityEngine.UI.HorizontalLayoutGroup>().spacing = 40f;
         GameObject heroStats = new GameObject("HeroStatsManager");
         heroStats.SetActive(false);
         HeroStatsManager stats = heroStats.AddComponent<HeroStatsManager>();
-        LevelUpRankUpManager levelUpRankUp = Create("LevelUpRankUpManager", go =>
+        Listen(heroStats, "HeroStatsMenu");
+        // The page swipes to the next or previous hero: its content moves with the finger from its origin and fades.
+        Create("HeroStatsScroller", go =>
+        {
+            HeroStatsScroller scroller = go.GetComponent<HeroStatsScroller>();
+            UnityEngine.UI.ScrollRect scroll = go.GetComponent<UnityEngine.UI.ScrollRect>();
+            scroll.content = (RectTransform)new GameObject("Content", typeof(CanvasGroup)).transform;
+            scroll.content.SetParent(go.transform, false);
+            RectTransform origin = (RectTransform)new GameObject("ScrollOrigin").transform;
+            origin.SetParent(go.transform, false);
+            SetField(scroller, "hsm", stats);
+            SetField(scroller, "scrollRect", scroll);
+            SetField(scroller, "contentRoot", scroll.content);
+            SetField(scroller, "scrollOrigin", origin);
+            SetField(scroller, "canvasGroup", scroll.content.GetComponent<CanvasGroup>());
+        }, typeof(UnityEngine.UI.ScrollRect), typeof(HeroStatsScroller));
+        LevelUpRankUpManager levelUpRankUp = Listen(Create("LevelUpRankUpManager", go =>
         {
             // The rank up page's four loot requirements: a panel each with its icon and count.
             LevelUpRankUpManager manager = go.GetComponent<LevelUpRankUpManager>();
@@ -258,24 +282,37 @@ public static class GameStart
                 Array.ConvertAll(manager.lootPanels, panel => Children(panel, "LootIcon", 1)[0].AddComponent<UnityEngine.UI.Image>()));
             manager.lootQuantityLabel = new System.Collections.Generic.List<UnityEngine.UI.Text>(
                 Array.ConvertAll(manager.lootPanels, panel => Children(panel, "LootQuantity", 1)[0].AddComponent<UnityEngine.UI.Text>()));
-        }, typeof(LevelUpRankUpManager)).GetComponent<LevelUpRankUpManager>();
+        }, typeof(LevelUpRankUpManager)), "RankUpDialogMenu").GetComponent<LevelUpRankUpManager>();
         stats.levelUpButton = Create("LevelUpButton", go => SetField(go.GetComponent<LevelUpButton>(), "levelUpRankUpManager", levelUpRankUp),
             typeof(LevelUpButton)).GetComponent<LevelUpButton>();
         stats.rankUpButton = Create("RankUpButton", go => SetField(go.GetComponent<RankUpButton>(), "levelUpRankUpManager", levelUpRankUp),
             typeof(RankUpButton)).GetComponent<RankUpButton>();
         heroStats.SetActive(true);
-        Create("LevelUpManager", typeof(LevelUpManager));
+        // Its tabs switch panels: the numbers on the stats tab, the super and ability on the profile tab.
+        foreach (UnityEngine.UI.Text label in new[] { stats.hpLabel, stats.powerHeaderLabel, stats.powerLabel, stats.elementalBonusLabel, stats.shotsLabel,
+            stats.defenseLabel, stats.burnPowerLabel, stats.acidPowerLabel, stats.cryoPowerLabel, stats.shockPowerLabel, stats.burnResistLabel,
+            stats.acidResistLabel, stats.cryoResistLabel, stats.shockResistLabel, stats.stasisResistLabel, stats.overloadResistLabel,
+            stats.decayResistLabel, stats.panicResistLabel, stats.combatSkillLabel, stats.intelSkillLabel, stats.supportSkillLabel, stats.medicSkillLabel })
+        {
+            label.transform.SetParent(stats.statsTabPanel.transform, false);
+        }
+        foreach (UnityEngine.UI.Text label in new[] { stats.superNameLabel, stats.superDescriptionLabel, stats.superPowerLabel,
+            stats.abilityNameLabel, stats.abilityDescriptionLabel, stats.abilityPowerLabel })
+        {
+            label.transform.SetParent(stats.profileTabPanel.transform, false);
+        }
+        Listen(Create("LevelUpManager", typeof(LevelUpManager)), "LevelUpManager");
         // The map: chapters of ten a season, a chapter's episodes.
         ChapterData chapterData = LoadChapterData();
         Create("ChapterManager", go => SetField(go.GetComponent<ChapterManager>(), "chapterData", chapterData), typeof(ChapterManager));
-        EpisodeSelectManager episodes = Create("EpisodeSelectManager", go =>
+        EpisodeSelectManager episodes = Listen(Create("EpisodeSelectManager", go =>
         {
             EpisodeNode node = Template<EpisodeNode>("EpisodeNode");
             node.episodeSelectManager = go.GetComponent<EpisodeSelectManager>();
             node.stars = Children(node.gameObject, "Star", 3);
             node.grayStars = Children(node.gameObject, "GrayStar", 3);
             go.GetComponent<EpisodeSelectManager>().episodeNodeTemplate = node.gameObject;
-        }, typeof(EpisodeSelectManager)).GetComponent<EpisodeSelectManager>();
+        }, typeof(EpisodeSelectManager)), "EpisodeSelectMenu").GetComponent<EpisodeSelectManager>();
         Create("LevelSelectManager", go =>
         {
             LevelSelectManager levelSelect = go.GetComponent<LevelSelectManager>();
@@ -292,26 +329,37 @@ public static class GameStart
             entry.heroIcons = Array.ConvertAll(Children(entry.gameObject, "HeroIcon", 3), icon => icon.AddComponent<UnityEngine.UI.Image>());
             go.GetComponent<MissionListManager>().entryTemplate = entry.gameObject;
         }, typeof(MissionListManager));
-        Create("MissionDetailsManager", go =>
+        Listen(Create("MissionDetailsManager", go =>
         {
             // One icon and one rating a skill: combat, intel, support, medic.
             MissionDetailsManager details = go.GetComponent<MissionDetailsManager>();
             details.skillIcons = Children(go, "SkillIcon", 4);
             details.skillLabels = Array.ConvertAll(Children(go, "SkillLabel", 4), label => label.AddComponent<UnityEngine.UI.Text>());
-        }, typeof(MissionDetailsManager));
-        Create("MissionResultsManager", go =>
+        }, typeof(MissionDetailsManager)), "MissionDetailsMenu");
+        Listen(Create("MissionResultsManager", go =>
         {
             go.GetComponent<MissionResultsManager>().positiveLogSets = Resources.Load<MissionLogSets>("MissionLogSets/Positive");
             go.GetComponent<MissionResultsManager>().negativeLogSets = Resources.Load<MissionLogSets>("MissionLogSets/Negative");
-        }, typeof(MissionResultsManager));
+        }, typeof(MissionResultsManager)), "MissionResultsMenu");
         // Techs, artifacts and loot.
         Create("TechPanelManager", typeof(TechPanelManager));
-        Create("TechInspectorManager", typeof(TechInspectorManager));
+        Listen(Create("TechInspectorManager", typeof(TechInspectorManager)), "TechInspectorMenu");
         Create("TechInfoButton", typeof(TechInfoButton));
-        Create("ArtifactPanelManager", typeof(ArtifactPanelManager));
-        Create("ArtifactInspector", typeof(ArtifactInspector));
-        Create("LootPanelManager", typeof(LootPanelManager));
-        Create("LootTabManager", typeof(LootTabManager));
+        ArtifactPanelManager artifacts = Create("ArtifactPanelManager", typeof(ArtifactPanelManager)).GetComponent<ArtifactPanelManager>();
+        Listen(Create("ArtifactInspector", typeof(ArtifactInspector)), "ArtifactInspectorMenu");
+        LootPanelManager loot = Create("LootPanelManager", go =>
+        {
+            // Its block template with the parts a block fills in, so that copies under a hidden tab are whole.
+            LootBlock block = Template<LootBlock>("LootBlock");
+            block.nameLabel = Children(block.gameObject, "NameLabel", 1)[0].AddComponent<UnityEngine.UI.Text>();
+            block.lootIcon = Children(block.gameObject, "LootIcon", 1)[0].AddComponent<UnityEngine.UI.Image>();
+            block.amountLabel = Children(block.gameObject, "AmountLabel", 1)[0].AddComponent<UnityEngine.UI.Text>();
+            go.GetComponent<LootPanelManager>().lootBlockTemplate = block.gameObject;
+        }, typeof(LootPanelManager)).GetComponent<LootPanelManager>();
+        // The tabs switch the panels that hold the artifact and loot lists.
+        LootTabManager tabs = Create("LootTabManager", typeof(LootTabManager)).GetComponent<LootTabManager>();
+        artifacts.artifactRoot.SetParent(tabs.artifactTabPanel.transform, false);
+        loot.lootRoot.SetParent(tabs.lootTabPanel.transform, false);
         BuildCombatSetup();
     }
 
@@ -387,12 +435,12 @@ public static class GameStart
         {
             Create("ScreenFlashManager", typeof(ScreenFlashManager));
         }
-        Create("PurchaseMenu", go =>
+        Listen(Create("PurchaseMenu", go =>
         {
             SetField(go.GetComponent<PurchaseMenuManager>(), "chests", children(go, "Chest", 4));
             SetField(go.GetComponent<PurchaseMenuManager>(), "coinOptions", children(go, "CoinOption", 3));
             SetField(go.GetComponent<PurchaseMenuManager>(), "crystalOptions", children(go, "CrystalOption", 6));
-        }, typeof(PurchaseMenuManager));
+        }, typeof(PurchaseMenuManager)), "PurchaseMenu");
 
         // The shop page: coin packs for crystals, crystal packs from the store, chests (rare and up also free on a timer).
         GameObject shop = Create("Shop", typeof(ShopScroller));
@@ -451,19 +499,20 @@ public static class GameStart
             {
                 BundlePurchaser purchaser = go.GetComponent<BundlePurchaser>();
                 purchaser.bundle = bundle;
+                purchaser.bundleTranslation = (Google2u.UIDB.rowIds)Enum.Parse(typeof(Google2u.UIDB.rowIds), bundle + "Bundle");
                 purchaser.iapButton = go.GetComponent<UnityEngine.Purchasing.IAPButton>();
                 store(go, bundle.ToString().ToLowerInvariant() + "bundle", purchaser.ShowBusyScreen, purchaser.OnPurchaseSuccess, purchaser.OnPurchaseFailed);
             }, storeButton[0], storeButton[1], typeof(BundlePurchaser));
         }
         Create("SpecialOffer", go => go.GetComponent<SpecialOfferManager>().specialOffers = specialOffers, typeof(SpecialOfferManager));
         StarterPackButtonHandler starterPackButton = Create("StarterPackButton", typeof(StarterPackButtonHandler)).GetComponent<StarterPackButtonHandler>();
-        Create("StarterPack", go =>
+        Listen(Create("StarterPack", go =>
         {
             StarterPackManager starterPack = go.GetComponent<StarterPackManager>();
             starterPack.starterPackButtonHandler = starterPackButton;
             starterPack.iapButton = go.GetComponent<UnityEngine.Purchasing.IAPButton>();
             store(go, "starterpack", starterPack.ShowBusyScreen, starterPack.OnPurchaseStarterPackSuccess, starterPack.OnPurchaseStarterPackFailed);
-        }, storeButton[0], storeButton[1], typeof(StarterPackManager));
+        }, storeButton[0], storeButton[1], typeof(StarterPackManager)), "StarterPackMenu");
         PodBankOfferManager podBankOffer = Create("PodBankOffer", typeof(PodBankOfferManager)).GetComponent<PodBankOfferManager>();
         Create("PodBankPurchaser", go =>
         {
@@ -473,21 +522,10 @@ public static class GameStart
             store(go, "podbank", purchaser.ShowBusyScreen, purchaser.OnPurchaseSuccess, purchaser.OnPurchaseFailed);
         }, storeButton[0], storeButton[1], typeof(PodBankPurchaser));
 
-        // The reward menu: eight card slots, a chest per rarity, the chest button that opens it.
-        Create("RewardManager", go =>
-        {
-            RewardManager rewards = go.GetComponent<RewardManager>();
-            rewards.cardSlots = children(go, "CardSlot", 8).ConvertAll(slot => slot.transform).ToArray();
-            rewards.chests = children(go, "Chest", 4).ConvertAll(chest => chest.AddComponent<Animator>().gameObject).ToArray();
-            rewards.chestBouncers = Array.ConvertAll(rewards.chests, chest => chest.AddComponent<Tweener>());
-            UnityEngine.UI.Button chestButton = new GameObject("ChestButton", typeof(UnityEngine.UI.Button)).GetComponent<UnityEngine.UI.Button>();
-            chestButton.transform.SetParent(go.transform, false);
-            chestButton.onClick.AddListener(rewards.OpenChest);
-            SetField(rewards, "chestButton", chestButton);
-        }, typeof(RewardManager));
+        BuildRewardMenu();
 
         // Daily login reward (its manifest), the three-hour gift, the daily tasks' menu with its four cards.
-        Create("DailyRewards", go =>
+        Listen(Create("DailyRewards", go =>
         {
             DailyRewardsManager dailyRewards = go.GetComponent<DailyRewardsManager>();
             JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("DailyRewardsManifest").text, dailyRewards);
@@ -495,11 +533,11 @@ public static class GameStart
             template.SetActive(false);
             SetField(template.AddComponent<DailyRewardCard>(), "dailyRewardsManager", dailyRewards);
             SetField(dailyRewards, "dailyRewardCardTemplate", template.GetComponent<DailyRewardCard>());
-        }, typeof(DailyRewardsManager));
+        }, typeof(DailyRewardsManager)), "DailyRewardsMenu");
         Create("PeriodicRewards", typeof(PeriodicRewards));
         Create("DailyTaskButton", typeof(DailyTaskButton));
-        Create("DailyTaskMenu", go => SetField(go.GetComponent<DailyTaskMenu>(), "taskCards",
-            children(go, "DailyTaskCard", 4).ConvertAll(card => card.AddComponent<DailyTaskCard>())), typeof(DailyTaskMenu));
+        Listen(Create("DailyTaskMenu", go => SetField(go.GetComponent<DailyTaskMenu>(), "taskCards",
+            children(go, "DailyTaskCard", 4).ConvertAll(card => card.AddComponent<DailyTaskCard>())), typeof(DailyTaskMenu)), "DailyTaskMenu");
 
         // The fortune wheel: a Systems prefab the button loads during a fortune wheel event; its asset holds the reward
         // packets and the links between its parts, as Unity's prefab would.
@@ -510,6 +548,22 @@ public static class GameStart
         wheelManager.fortuneWheel.itemRenderers = new System.Collections.Generic.List<FortuneWheelItemRenderer>(wheelPrefab.GetComponentsInChildren<FortuneWheelItemRenderer>(true));
         wheelManager.adButton = wheelPrefab.transform.Find("AdButtonRoot/AdButton").GetComponent<UnityEngine.UI.Button>();
         Create("FortuneWheelButton", typeof(FortuneWheelButton));
+    }
+
+    /// <summary>The reward menu: eight card slots, a chest per rarity, the chest button that opens it.</summary>
+    static void BuildRewardMenu()
+    {
+        Listen(Create("RewardManager", go =>
+        {
+            RewardManager rewards = go.GetComponent<RewardManager>();
+            rewards.cardSlots = Array.ConvertAll(Children(go, "CardSlot", 8), slot => slot.transform);
+            rewards.chests = Array.ConvertAll(Children(go, "Chest", 4), chest => chest.AddComponent<Animator>().gameObject);
+            rewards.chestBouncers = Array.ConvertAll(rewards.chests, chest => chest.AddComponent<Tweener>());
+            UnityEngine.UI.Button chestButton = new GameObject("ChestButton", typeof(UnityEngine.UI.Button)).GetComponent<UnityEngine.UI.Button>();
+            chestButton.transform.SetParent(go.transform, false);
+            chestButton.onClick.AddListener(rewards.OpenChest);
+            SetField(rewards, "chestButton", chestButton);
+        }, typeof(RewardManager)), "RewardManager");
     }
 
     /// <summary>The Menu scene's mailbox, news and live events.</summary>
@@ -680,6 +734,12 @@ public static class GameStart
             endGame.stars = new[] { new GameObject("Star0"), new GameObject("Star1"), new GameObject("Star2") };
             endGame.grayStars = new[] { new GameObject("GrayStar0"), new GameObject("GrayStar1"), new GameObject("GrayStar2") };
             endGame.difficultyLabels = new[] { new GameObject("Easy"), new GameObject("Medium"), new GameObject("Hard") };
+            // Its rewards button, under the root the page switches on once won.
+            endGame.rewardsButtonRoot = new GameObject("RewardsButtonRoot");
+            endGame.rewardsButtonRoot.SetActive(false);
+            LevelRewardsButton rewardsButton = new GameObject("RewardsButton", typeof(UnityEngine.UI.Button)).AddComponent<LevelRewardsButton>();
+            rewardsButton.transform.SetParent(endGame.rewardsButtonRoot.transform, false);
+            rewardsButton.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(rewardsButton.GetLevelRewards);
         }, typeof(EndGameManager));
         // The stand-in character the abilities and dominance bonuses act as (a player's, with its own dimmer).
         CombatCharacter proxy = Create("CombatProxy", go =>
@@ -692,13 +752,13 @@ public static class GameStart
         Create("DominanceManager", go => SetField(go.GetComponent<Dominance.DominanceManager>(), "proxyCombatData", proxy), typeof(Dominance.DominanceManager));
         Create("ShotVaporizer", go => go.GetComponent<ShotVaporizer>().ringPopEffect = Resources.Load<GameObject>("Effects/RingPop").transform, typeof(ShotVaporizer));
         // The endless runs' bonus shop: three offers a round, priced from BonusData.
-        Create("DominanceShop", go =>
+        Listen(Create("DominanceShop", go =>
         {
             go.GetComponent<Dominance.DominanceShop>().bonusData = Resources.Load<Dominance.BonusData>("BonusData");
             go.GetComponent<Dominance.DominanceShop>().bonusIcons = new Sprite[Enum.GetNames(typeof(Bonus)).Length];
             SetField(go.GetComponent<Dominance.DominanceShop>(), "items", Array.ConvertAll(new[] { 0, 1, 2 }, i =>
                 Create("DominanceShopItem" + i, typeof(Dominance.DominanceShopItem)).GetComponent<Dominance.DominanceShopItem>()));
-        }, typeof(Dominance.DominanceShop));
+        }, typeof(Dominance.DominanceShop)), "DominanceShop");
         // The combat hero cards: copies of a template whose options panel stays hidden in battle.
         Create("CombatHeroCardManager", go =>
         {
@@ -740,16 +800,21 @@ public static class GameStart
                 abilities.templateArtifactNode = template("ArtifactNode");
             }, typeof(AbilityManager));
         }
-        foreach (Type type in new[] { typeof(DialogMenu), typeof(DialogTriggerManager), typeof(RewardManager) })
+        foreach (Type type in new[] { typeof(DialogMenu), typeof(DialogTriggerManager) })
         {
             if (UnityEngine.Object.FindObjectOfType(type) == null) Create(type.Name, type);
         }
+        if (UnityEngine.Object.FindObjectOfType<RewardManager>() == null)
+        {
+            BuildRewardMenu();
+        }
+        Listen(Create("LevelUpManager", typeof(LevelUpManager)), "LevelUpManager");
         if (UnityEngine.Object.FindObjectOfType<ChapterManager>() == null)
         {
             Create("ChapterManager", go => SetField(go.GetComponent<ChapterManager>(), "chapterData", LoadChapterData()), typeof(ChapterManager));
         }
         // The battle's end pages, shown by id through MenuEventManager.
-        foreach (string menuID in new[] { "VictoryMenu", "DefeatMenu", "EndlessResultsMenu", "MobBossResultsMenu", "HeroStatsMenu" })
+        foreach (string menuID in new[] { "VictoryMenu", "DefeatMenu", "EndlessResultsMenu", "MobBossResultsMenu", "HeroStatsMenu", "DialogMenu" })
         {
             Create(menuID, go => go.GetComponent<MenuEventListener>().menuID = menuID, typeof(MenuEventListener));
         }
@@ -763,6 +828,34 @@ public static class GameStart
         wall.layer = 9;
         wall.transform.position = position;
         wall.GetComponent<BoxCollider2D>().size = size;
+    }
+
+    /// <summary>The listener on a menu's object that shows and hides it by its id.</summary>
+    static GameObject Listen(GameObject menu, string id)
+    {
+        menu.AddComponent<MenuEventListener>().menuID = id;
+        return menu;
+    }
+
+    /// <summary>A menu's close button, on while the menu shows (as its show animation switches it on), which the back key presses.</summary>
+    static void BackButton(GameObject menu, string id)
+    {
+        GameObject button = new GameObject(id + "BackButton");
+        button.SetActive(false);
+        button.transform.SetParent(menu.transform, false);
+        MenuButton menuButton = button.AddComponent<MenuButton>();
+        button.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(() => menuButton.HideMenu(id));
+        button.AddComponent<AndroidBackButtonHandler>();
+        MenuEventManager.DelShowMenu show = null;
+        MenuEventManager.DelHideMenu hide = null;
+        show = shown =>
+        {
+            if (button == null) { MenuEventManager.EventShowMenu -= show; MenuEventManager.EventHideMenu -= hide; }
+            else if (shown == id) button.SetActive(true);
+        };
+        hide = (hidden, force) => { if (button != null && (hidden == id || force == true)) button.SetActive(false); };
+        MenuEventManager.EventShowMenu += show;
+        MenuEventManager.EventHideMenu += hide;
     }
 
     /// <summary>Hands a private inspector field ([SerializeField]) its scene value.</summary>

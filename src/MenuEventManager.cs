@@ -128,6 +128,14 @@ public class MenuEventManager : MonoBehaviour
                 PlayerActionTracker.Instance.ReportAction(PlayerAction.OnLoadedMainHubWithoutEvents);
             }
         }
+        else if (scene.buildIndex == 3)
+        {
+            PlayerActionTracker.Instance.ReportAction(PlayerAction.OnLoadedIntroScene);
+        }
+        else if (scene.buildIndex == 4)
+        {
+            PlayerActionTracker.Instance.ReportAction(PlayerAction.OnLoadedCombatScene);
+        }
     }
 
     public void ForceShowMainMenu()

@@ -217,6 +217,8 @@ public sealed class UIDB : IGoogle2uDB
 		"UpdateNow",
 		"WaitAMoment",
 		"ZiggeeBundle",
+		"VickyBundle",
+		"DukeBundle",
 		"None",
 		"NoRed",
 		"NoGreen",
@@ -353,6 +355,8 @@ public sealed class UIDB : IGoogle2uDB
 		Rows.Add(new UIDBRow("UpdateNow" , "Update now" , "Update now" , "Update now" , "Update now" , "Update now" , "Update now" , "Update now" , "Update now" , "Update now" , "Update now" , "Update now"));
 		Rows.Add(new UIDBRow("WaitAMoment" , "Wait a moment" , "Wait a moment" , "Wait a moment" , "Wait a moment" , "Wait a moment" , "Wait a moment" , "Wait a moment" , "Wait a moment" , "Wait a moment" , "Wait a moment" , "Wait a moment"));
 		Rows.Add(new UIDBRow("ZiggeeBundle" , "Ziggee bundle" , "Ziggee bundle" , "Ziggee bundle" , "Ziggee bundle" , "Ziggee bundle" , "Ziggee bundle" , "Ziggee bundle" , "Ziggee bundle" , "Ziggee bundle" , "Ziggee bundle" , "Ziggee bundle"));
+		Rows.Add(new UIDBRow("VickyBundle" , "Vicky bundle" , "Vicky bundle" , "Vicky bundle" , "Vicky bundle" , "Vicky bundle" , "Vicky bundle" , "Vicky bundle" , "Vicky bundle" , "Vicky bundle" , "Vicky bundle" , "Vicky bundle"));
+		Rows.Add(new UIDBRow("DukeBundle" , "Duke bundle" , "Duke bundle" , "Duke bundle" , "Duke bundle" , "Duke bundle" , "Duke bundle" , "Duke bundle" , "Duke bundle" , "Duke bundle" , "Duke bundle" , "Duke bundle"));
 		Rows.Add(new UIDBRow("None" , "No special rule" , "No special rule" , "No special rule" , "No special rule" , "No special rule" , "No special rule" , "No special rule" , "No special rule" , "No special rule" , "No special rule" , "No special rule"));
 		Rows.Add(new UIDBRow("NoRed" , "No red pods" , "No red pods" , "No red pods" , "No red pods" , "No red pods" , "No red pods" , "No red pods" , "No red pods" , "No red pods" , "No red pods" , "No red pods"));
 		Rows.Add(new UIDBRow("NoGreen" , "No green pods" , "No green pods" , "No green pods" , "No green pods" , "No green pods" , "No green pods" , "No green pods" , "No green pods" , "No green pods" , "No green pods" , "No green pods"));
@@ -521,6 +525,8 @@ public sealed class UIDB : IGoogle2uDB
 		UpdateNow,
 		WaitAMoment,
 		ZiggeeBundle,
+		VickyBundle,
+		DukeBundle,
 		None,
 		NoRed,
 		NoGreen,

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI's ScrollRect, Mask, Outline, layout parts, CanvasScaler, and UnityEngine's CanvasGroup/RectOffset: plain state.
+// Stand-in for UnityEngine.UI's ScrollRect, Mask, Outline, layout parts (a row group lays its children out), CanvasScaler, and UnityEngine's CanvasGroup/RectOffset: plain state.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -52,9 +52,28 @@ namespace UnityEngine.UI
         public RectOffset padding { get; set; } = new RectOffset();
     }
 
+    /// <summary>Lays its active children out in a row from the left, each as wide as it prefers, after each frame's updates
+    /// as Unity's layout pass does.</summary>
+    public class HorizontalLayoutGroup : MonoBehaviour
+    {
+        public float spacing { get; set; }
+
+        void LateUpdate()
+        {
+            float x = 0f;
+            foreach (Transform child in transform)
+            {
+                if (!child.gameObject.activeSelf) continue;
+                LayoutElement element = child.GetComponent<LayoutElement>();
+                child.localPosition = new Vector3(x, 0f, child.localPosition.z);
+                x += (element != null && element.preferredWidth >= 0f ? element.preferredWidth : ((RectTransform)child).sizeDelta.x) + spacing;
+            }
+        }
+    }
+
     public static class LayoutRebuilder
     {
-        /// <summary>Nothing is laid out in the stand-in: positions stay as the scripts set them.</summary>
+        /// <summary>Nothing is laid out at once: positions stay as the scripts set them until a row group's pass.</summary>
         public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { }
     }
 
