@@ -56,6 +56,7 @@ public class BattleTests : GameTest, IDisposable
         Assert.Equal(2, SpawnManager.Instance.GetFinalWave());
         Assert.Single(SpawnManager.Instance.enemyList);
         Assert.Equal(5, SpawnManager.Instance.GetBlockList().Count);
+        Assert.Equal("event:/BGM/CombatBGM", AudioManager.Instance.currentBGM);
     }
 
     [Fact]
@@ -90,6 +91,14 @@ public class BattleTests : GameTest, IDisposable
         Assert.Equal(1, PlayerDataManager.Instance.GetPlayerStarsForLevel(0, 0));
         Assert.True(PlayerDataManager.Instance.GetPlayerGold() > gold);
         Assert.Equal(1f, Menu("VictoryMenu").canvasGroup.alpha);
+
+        GameObject.Find("RewardsButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Wait(1f);
+        Assert.True(Shown("RewardManager"));
+        RewardManager.Instance.CloseMenu();
+        Wait(0.5f);
+        Assert.False(Shown("RewardManager"));
+        Assert.True(EndGameManager.Instance.victoryMenuButton.gameObject.activeSelf);
     }
 
     [Fact]

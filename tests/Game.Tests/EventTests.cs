@@ -363,6 +363,7 @@ public class EventTests : GameTest, IDisposable
         Assert.Equal(2 * cost, shop.bonusData.GetCost(item.bonusItem));
         shop.ActivateBonus();
         Assert.False(shop.isActive);
+        Assert.False(Shown("DominanceShop"));
         Wait(3f);
         Assert.Contains(Debug.messages, m => m.Contains("Activating Bonus: " + item.bonusItem));
     }

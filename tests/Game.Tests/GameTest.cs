@@ -25,6 +25,9 @@ public abstract class GameTest : IDisposable
 
     protected void Boot() { typeof(GameManager).Assembly.GetTypes(); Engine.Boot(); Engine.Step(Frame); }
 
+    /// <summary>Whether the menu of that id shows, as its listener leaves it (a missing listener fails).</summary>
+    protected static bool Shown(string menuID) { return Array.Find(Object.FindObjectsOfType<MenuEventListener>(), m => m.menuID == menuID).canvasGroup.alpha == 1f; }
+
     protected const float Frame = 1f / 30f;
     protected static void Wait(float seconds) { Engine.Run(seconds, Frame); }
 

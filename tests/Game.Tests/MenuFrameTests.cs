@@ -55,7 +55,7 @@ public class MenuFrameTests : GameTest, IDisposable
         Live<MenuButton>().ShowMenuAndStack("SettingsMenu");
         Assert.Equal(1f, settings.canvasGroup.alpha);
         Assert.Contains("SettingsMenu", MenuEventManager.Instance.menuStack);
-        Live<MenuButton>().HideMenu("SettingsMenu");
+        PressBack();
         Assert.Equal(0f, settings.canvasGroup.alpha);
         Assert.Empty(MenuEventManager.Instance.menuStack);
 

@@ -59,6 +59,18 @@ public class ProgressTests : GameTest
         Assert.Equal("500", stats.hpLabel.text);
         stats.ShowStatsTab();
         Assert.Equal(HeroStatTab.Stats, stats.curTab);
+        Assert.True(stats.hpLabel.gameObject.activeInHierarchy);
+        stats.ShowProfileTab();
+        Assert.False(stats.hpLabel.gameObject.activeInHierarchy);
+
+        // A swipe to the left shows the next hero of the list.
+        Input.SetFinger(new Vector2(800f, 1000f));
+        UnityEngine.Object.FindObjectOfType<HeroStatsScroller>().GetComponent<UnityEngine.UI.ScrollRect>().OnDrag(new PointerEventData(null) { delta = new Vector2(-300f, 0f) });
+        Wait(0.1f);
+        Input.ReleaseFinger();
+        Wait(0.1f);
+        Assert.Equal(3, stats.cardIndex);
+        Assert.Equal(panel.heroCardList[3].characterData.GetEntityDisplayName(EntityType.PUFF).ToUpper(), stats.nameLabel.text);
     }
 
     // J31
@@ -67,20 +79,20 @@ public class ProgressTests : GameTest
     {
         OpenMenu(() => SetHero("Cluck", 1, 0));
         Card("Cluck").Assign();
-        var finger = new PointerEventData(null) { position = HeroPanelManager.Instance.teamCardList[0].transform.position };
+        var finger = new PointerEventData(null) { position = HeroPanelManager.Instance.teamCardList[2].transform.position };
         AssignmentCard.Instance.OnDrag(finger);
         AssignmentCard.Instance.OnEndDrag(finger);
         Wait(0.2f);
-        Assert.Equal(new[] { "Cluck", "Chloe", "Sparky" }, Saved<PartyData>("PartySaveData").party0);
+        Assert.Equal(new[] { "Buddy", "Chloe", "Cluck" }, Saved<PartyData>("PartySaveData").party0);
         Assert.Equal(HeroStatus.TEAM, Card("Cluck").heroStatus);
 
-        Card("Buddy").Assign();
+        Card("Sparky").Assign();
         HeroPanelManager.Instance.teamCardList[1].Interact();
-        Assert.Equal(new[] { "Cluck", "EMPTYSLOT1", "Sparky" }, Saved<PartyData>("PartySaveData").party0);
+        Assert.Equal(new[] { "Buddy", "EMPTYSLOT1", "Cluck" }, Saved<PartyData>("PartySaveData").party0);
         HeroPanelManager.Instance.teamCardList[0].Interact();
-        Assert.Equal(new[] { "EMPTYSLOT0", "EMPTYSLOT1", "Sparky" }, Saved<PartyData>("PartySaveData").party0);
+        Assert.Equal(new[] { "EMPTYSLOT0", "EMPTYSLOT1", "Cluck" }, Saved<PartyData>("PartySaveData").party0);
         HeroPanelManager.Instance.teamCardList[2].Interact();
-        Assert.Equal("Sparky", Saved<PartyData>("PartySaveData").party0[2]);
+        Assert.Equal("Cluck", Saved<PartyData>("PartySaveData").party0[2]);
     }
 
     // J32
@@ -339,6 +351,8 @@ public class ProgressTests : GameTest
         LootDataManager.Instance.SaveNewLootData(Loot.MetalStuff, 2);
         Wait(0.1f);
         Assert.Equal("x9", metal.amountLabel.text);
+        tabs.ShowArtifactPanel();
+        Assert.False(metal.gameObject.activeInHierarchy);
     }
 
     // Rules: level and rank costs

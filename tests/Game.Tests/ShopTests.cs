@@ -40,8 +40,10 @@ public class ShopTests : GameTest
         int gold = Player.GetPlayerGold(), crystals = Player.GetPlayerCrystal();
 
         Find<Purchasable>("CoinItem0").TryToBuy();
+        Assert.True(Shown("PurchaseMenu"));
         PurchaseMenuManager.Instance.Purchase();
         Wait(0.3f);
+        Assert.False(Shown("PurchaseMenu"));
 
         Assert.Equal(crystals - GameSettings.coinShopCosts[0], Player.GetPlayerCrystal());
         Assert.Equal(gold + GameSettings.coinShopAmount[0], Player.GetPlayerGold());
@@ -115,6 +117,7 @@ public class ShopTests : GameTest
         Assert.True(offer.specialOffers[2].activeSelf);
         Assert.False(offer.specialOffers[1].activeSelf);
         Assert.Contains(" 2d ", offer.timerLabel.text);
+        Assert.Equal("Vicky bundle", offer.specialOffers[2].GetComponent<BundlePurchaser>().titleLabel.text);
     }
 
     [Fact]
@@ -195,9 +198,11 @@ public class ShopTests : GameTest
         bool claimed = false;
         PlayerActionTracker.PlayerActionDel onAction = (action, param) => claimed |= action == PlayerAction.OnClaimRewards;
         PlayerActionTracker.OnPlayerAction += onAction;
+        Assert.True(Shown("RewardManager"));
         menu.CloseMenu();
         PlayerActionTracker.OnPlayerAction -= onAction;
         Assert.True(claimed);
+        Assert.False(Shown("RewardManager"));
     }
 
     [Fact]
@@ -212,6 +217,7 @@ public class ShopTests : GameTest
         Assert.Equal(required, DailyTaskManager.Instance.GetDailyTaskProgress(kill));
 
         DailyTaskMenu.Instance.ShowDailyTaskMenu();
+        Assert.True(Shown("DailyTaskMenu"));
         DailyTaskCard card = Field<List<DailyTaskCard>>(DailyTaskMenu.Instance, "taskCards")[kill];
         Assert.True(Field<GameObject>(card, "claimButtonRoot").activeSelf);
         card.ClaimReward();
@@ -233,6 +239,7 @@ public class ShopTests : GameTest
         int variation = PlayerPrefs.GetInt("FortuneWheelVariationIndex");
 
         wheel.ShowFortuneWheelMenu();
+        Assert.True(Shown("FortuneWheelMenu"));
         Assert.True(wheel.claimButton.interactable);
         wheel.claimButton.onClick.Invoke();
         Wait(4f);
