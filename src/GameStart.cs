@@ -150,9 +150,9 @@ public static class GameStart
         Create("ResourcesManager", typeof(ResourcesManager));
         Preloader preloader = Create("Preloader", typeof(Preloader)).GetComponent<Preloader>();
         preloader.initLaunchCanvas.SetActive(false);
-        preloader.firstLevelData = Resources.Load<LevelData>("LevelData/Level0");
-        preloader.secondLevelData = Resources.Load<LevelData>("LevelData/Level1");
-        preloader.thirdLevelData = Resources.Load<LevelData>("LevelData/Level2");
+        preloader.firstLevelData = Resources.Load<LevelData>("LevelData/Chapter 0/C0L0");
+        preloader.secondLevelData = Resources.Load<LevelData>("LevelData/Chapter 0/C0L1");
+        preloader.thirdLevelData = Resources.Load<LevelData>("LevelData/Chapter 0/C0L2");
     }
 
     static void BuildIntro()
@@ -168,7 +168,7 @@ public static class GameStart
                 pages[i].SetActive(false);
             }
             SetField(go.GetComponent<StoryController>(), "scenes", pages);
-            SetField(go.GetComponent<StoryController>(), "levelData", Resources.Load<LevelData>("LevelData/Level0"));
+            SetField(go.GetComponent<StoryController>(), "levelData", Resources.Load<LevelData>("LevelData/Chapter 0/C0L0"));
         }, typeof(StoryController));
     }
 
@@ -325,14 +325,18 @@ public static class GameStart
         }, typeof(MenuEventListener), typeof(CombatSetupManager));
     }
 
-    /// <summary>The chapters with their levels: a chapter's level j is LevelData/Level{minProgress[j]}.</summary>
+    /// <summary>The chapters with their levels: chapter c's level j is LevelData/Chapter c/CcLj, the path and name the tutorial's loaders use.</summary>
     static ChapterData LoadChapterData()
     {
         ChapterData chapterData = Resources.Load<ChapterData>("ChapterData");
         for (int i = 0; i < chapterData.chapters.Count; i++)
         {
             Chapter chapter = chapterData.chapters[i];
-            chapter.levelDatas = chapter.minProgress.ConvertAll(progress => Resources.Load<LevelData>("LevelData/Level" + progress));
+            chapter.levelDatas = new System.Collections.Generic.List<LevelData>();
+            for (int j = 0; j < chapter.minProgress.Count; j++)
+            {
+                chapter.levelDatas.Add(Resources.Load<LevelData>(string.Format("LevelData/Chapter {0}/C{0}L{1}", i, j)));
+            }
             chapterData.chapters[i] = chapter;
         }
         return chapterData;

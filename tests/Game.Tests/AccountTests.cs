@@ -67,7 +67,7 @@ public class AccountTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("InitLaunchCheck"));
         Wait(1f);
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
-        Assert.Equal("Level0", GameManager.Instance.GetCurrentLevelData().name);
+        Assert.Equal("C0L0", GameManager.Instance.GetCurrentLevelData().name);
     }
 
     [Fact]

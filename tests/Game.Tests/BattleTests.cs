@@ -11,7 +11,7 @@ public class BattleTests : GameTest, IDisposable
 {
     // ---- helpers: into a battle from a fresh install, and the finger as the host moves it ----
 
-    /// <summary>Guest start at the given progress (0: Level0 to win, 1: Level1 to lose), until the first pod may aim.</summary>
+    /// <summary>Guest start at the given progress (0: C0L0 to win, 1: C0L1 to lose), until the first pod may aim.</summary>
     void StartBattle(int progress = 0)
     {
         Boot();
@@ -147,7 +147,7 @@ public class BattleTests : GameTest, IDisposable
         Assert.Equal(stamina - 3, PlayerDataManager.Instance.GetPlayerStamina());
         Wait(4f);
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
-        Assert.Equal("Level1", SpawnManager.Instance.levelData.name);
+        Assert.Equal("C0L1", SpawnManager.Instance.levelData.name);
     }
 
     /// <summary>A returning player past the tutorial: the guest start goes to the menu.</summary>
@@ -163,7 +163,7 @@ public class BattleTests : GameTest, IDisposable
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
     }
 
-    /// <summary>From the menu into Level5, whose boss empties the team's health pool on its first turn: the revive prompt.</summary>
+    /// <summary>From the menu into C1L2, whose boss empties the team's health pool on its first turn: the revive prompt.</summary>
     void LoseTheTeam()
     {
         GoToMenu();
@@ -171,7 +171,7 @@ public class BattleTests : GameTest, IDisposable
         UnityEngine.Object.FindObjectsOfType<EpisodeNode>()[2].SelectLevel();
         CombatSetupManager.Instance.LoadLevel();
         Wait(4f);
-        Assert.Equal("Level5", SpawnManager.Instance.levelData.name);
+        Assert.Equal("C1L2", SpawnManager.Instance.levelData.name);
         WaitForTurn();
         for (int i = 0; i < 60 && !EndGameManager.Instance.endGameMenuActive; i++)
         {
@@ -187,7 +187,7 @@ public class BattleTests : GameTest, IDisposable
     {
         GoToMenu();
         PlayerDataManager.Instance.SaveStars(3, 0, 0);
-        LevelData level = Resources.Load<LevelData>("LevelData/Level0");
+        LevelData level = Resources.Load<LevelData>("LevelData/Chapter 0/C0L0");
         CombatSetupManager.Instance.InitializeCombatSetup(level);
         Assert.True(CombatSetupManager.Instance.isLootable);
         int stamina = PlayerDataManager.Instance.GetPlayerStamina(), exp = PlayerDataManager.Instance.GetPlayerExp();

@@ -109,7 +109,7 @@ public class MenuFrameTests : GameTest, IDisposable
         }
         Wait(1f);
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
-        Assert.Equal("Level0", GameManager.Instance.GetCurrentLevelData().name);
+        Assert.Equal("C0L0", GameManager.Instance.GetCurrentLevelData().name);
     }
 
     [Fact]
