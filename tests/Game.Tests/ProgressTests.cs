@@ -152,6 +152,16 @@ public class ProgressTests : GameTest
         Assert.Equal(30, PlayerDataManager.Instance.GetPlayerExp());
         Assert.Equal(crystals + 5, PlayerDataManager.Instance.GetPlayerCrystal());
         Assert.Equal("2", LevelUpManager.Instance.levelLabel.text);
+
+        var actions = new System.Collections.Generic.List<PlayerAction>();
+        PlayerActionTracker.PlayerActionDel record = (action, param) => actions.Add(action);
+        PlayerActionTracker.OnPlayerAction += record;
+        PlayerDataManager.Instance.SavePlayerLevel(3, true);
+        PlayerDataManager.Instance.SavePlayerExp(300, true);
+        RewardManager.Instance.CloseMenu();     // level 4's reward: a new mission
+        Wait(1f);
+        PlayerActionTracker.OnPlayerAction -= record;
+        Assert.Contains(PlayerAction.OnUnlockMission, actions);
     }
 
     // J37
@@ -307,8 +317,11 @@ public class ProgressTests : GameTest
         {
             PlayerDataManager.Instance.SavePlayerGold(1000, true);
             LootDataManager.Instance.SaveNewLootData(Loot.StickyStuff, 2);
-            TechDataManager.Instance.LevelUpAndSaveData(TechType.BOOM, 1);
+            PlayerDataManager.Instance.SavePlayerLevel(2, true);
+            PlayerDataManager.Instance.SavePlayerExp(200, true);
         });
+        RewardManager.Instance.CloseMenu();     // level 3's reward: the boom line's second tier
+        Wait(1f);
         Tech(TechType.LIFE, 0).InspectTech();
         TechInspectorManager.Instance.UpgradeTech();
         Assert.Equal(2, Saved<TechSaveData>("TechSaveData").lifeTechLevels[0]);
