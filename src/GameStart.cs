@@ -139,6 +139,9 @@ public static class GameStart
         dialogMenu.dialogRendererPrefab = new GameObject("DialogRenderer", typeof(DialogRenderer));
         dialogMenu.statementRendererPrefab = new GameObject("StatementRenderer", typeof(StatementRenderer));
         dialogMenu.noticeRendererPrefab = new GameObject("NoticeRenderer", typeof(NoticeRenderer));
+        // The tutorial skip handler's dialog files, known by name
+        dialogMenu.chloeDialog = new TextAsset { name = "ChloeTutorial" };
+        dialogMenu.sparkyDialog = new TextAsset { name = "SparkyTutorial" };
         foreach (GameObject prefab in new[] { dialogMenu.dialogRendererPrefab, dialogMenu.statementRendererPrefab, dialogMenu.noticeRendererPrefab })
         {
             prefab.transform.SetParent(systems.transform);
@@ -208,7 +211,10 @@ public static class GameStart
             swipe.scrollRect = scroll;
             swipe.rect = (RectTransform)go.transform;
             swipe.initPanel = 2;
-        }, typeof(UnityEngine.UI.ScrollRect), typeof(ScrollSwipeManager));
+            // A dialog locks the swipes while it shows.
+            go.GetComponent<ScrollHandler>().scrollRect = scroll;
+            go.GetComponent<ScrollHandler>().scrollSwipeManager = swipe;
+        }, typeof(UnityEngine.UI.ScrollRect), typeof(ScrollSwipeManager), typeof(ScrollHandler));
         Create("QuickPrompter", typeof(QuickPrompter));
         // The settings page's buttons, ads, push and social links
         foreach (Type type in new[] { typeof(ResetGameButton), typeof(DemoResetButton), typeof(PushNotificationButton), typeof(PeriodicAdsManager),
@@ -460,7 +466,7 @@ public static class GameStart
             }, storeButton[0], storeButton[1], typeof(BundlePurchaser));
         }
         Create("SpecialOffer", go => go.GetComponent<SpecialOfferManager>().specialOffers = specialOffers, typeof(SpecialOfferManager));
-        StarterPackButtonHandler starterPackButton = Create("StarterPackButton", typeof(StarterPackButtonHandler)).GetComponent<StarterPackButtonHandler>();
+        StarterPackButtonHandler starterPackButton = Create("StarterPackButton", go => go.tag = "SpotlightTarget", typeof(StarterPackButtonHandler)).GetComponent<StarterPackButtonHandler>();
         Create("StarterPack", go =>
         {
             StarterPackManager starterPack = go.GetComponent<StarterPackManager>();
@@ -642,6 +648,7 @@ public static class GameStart
             go.GetComponent<PlayerCursor>().cursor = (RectTransform)go.transform;
             go.GetComponent<PlayerCursor>().restPoint = restPoint;
             ((RectTransform)go.transform).sizeDelta = new Vector2(300f, 300f);
+            go.tag = "SpotlightTarget";     // the combat tutorial points at it
         }, typeof(PlayerCursor)).GetComponent<PlayerCursor>();
         // An empty team slot's stand-in: no health, no turn (CombatManager skips the name).
         GameObject dummyPod = Create("DummyPod", go =>
@@ -744,7 +751,7 @@ public static class GameStart
                 abilities.templateArtifactNode = template("ArtifactNode");
             }, typeof(AbilityManager));
         }
-        foreach (Type type in new[] { typeof(DialogMenu), typeof(DialogTriggerManager), typeof(RewardManager) })
+        foreach (Type type in new[] { typeof(DialogMenu), typeof(DialogTriggerManager), typeof(RewardManager), typeof(LevelUpManager) })
         {
             if (UnityEngine.Object.FindObjectOfType(type) == null) Create(type.Name, type);
         }

@@ -21,9 +21,17 @@ public class BattleTests : GameTest, IDisposable
         WaitForTurn();
     }
 
+    /// <summary>Waits for the player's turn, reading on through a tutorial dialog that holds the battle (its first answer where it asks).</summary>
     static void WaitForTurn(float seconds = 15f)
     {
-        for (float t = 0; t < seconds && !(PlayerController.Instance && PlayerController.Instance.isActiveAndReady); t += 0.25f) Wait(0.25f);
+        for (float t = 0; t < seconds && !(PlayerController.Instance && PlayerController.Instance.isActiveAndReady); t += 0.25f)
+        {
+            Wait(0.25f);
+            DialogMenu dialog = DialogMenu.Instance;
+            if (dialog.dialogState != DialogState.Active) continue;
+            if (dialog.dialogLayout == DialogLayout.Threaded && dialog.doubleOption.activeSelf) dialog.FirstResponse();
+            else dialog.NextResponse();
+        }
         Assert.True(PlayerController.Instance.isActiveAndReady, "no player turn");
     }
 
@@ -90,6 +98,12 @@ public class BattleTests : GameTest, IDisposable
         Assert.Equal(1, PlayerDataManager.Instance.GetPlayerStarsForLevel(0, 0));
         Assert.True(PlayerDataManager.Instance.GetPlayerGold() > gold);
         Assert.Equal(1f, Menu("VictoryMenu").canvasGroup.alpha);
+        Assert.True(PlayerDataManager.Instance.GetMainTriggerProgress(0), "the battle's tutorial dialog never ended");
+        // Closing the rewards goes on to the next tutorial level, whose dialog holds its first turn.
+        RewardManager.Instance.CloseMenu();
+        Wait(6f);
+        Assert.Equal("C0L1", SpawnManager.Instance.levelData.name);
+        Assert.Equal(DialogState.Active, DialogMenu.Instance.dialogState);
     }
 
     [Fact]
@@ -156,6 +170,7 @@ public class BattleTests : GameTest, IDisposable
         Boot();
         Wait(1f);
         PlayerDataManager.Instance.SavePlayerProgress(3, false);
+        SeenTheTutorialDialogs();
         PlayerDataManager.Instance.SavePlayerLevel(playerLevel, true);
         UnityEngine.Object.FindObjectOfType<Preloader>().PlayAsGuest();
         for (int i = 0; i < 40 && SceneManager.GetActiveScene().name != "Menu"; i++) Wait(0.25f);
@@ -355,6 +370,7 @@ public class BattleTests : GameTest, IDisposable
             Wait(0.5f);
             return DominationEventManager.Instance.endlessLevelData;
         });
+        Assert.Equal(1, PlayerPrefs.GetInt("DominationTutorial"));
         Assert.Equal(1f, Menu("EndlessResultsMenu").canvasGroup.alpha);
         Assert.Equal(CombatManager.Instance.score.ToString(), EndGameManager.Instance.currentScoreLabel.text);
     }

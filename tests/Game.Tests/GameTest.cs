@@ -35,11 +35,18 @@ public abstract class GameTest : IDisposable
         Boot();
         Wait(0.5f);
         PlayerDataManager.Instance.SavePlayerProgress(GameSettings.dailyRewardsCheckAtProgress, false);
+        SeenTheTutorialDialogs();
         if (before != null) before();
         Object.FindObjectOfType<Preloader>().PlayAsGuest();
         for (int i = 0; i < 300 && SceneManager.GetActiveScene().name != "Menu"; i++) Engine.Step(Frame);
         Xunit.Assert.Equal("Menu", SceneManager.GetActiveScene().name);
         Wait(1.2f);
+    }
+
+    /// <summary>The campaign's dialog triggers as a player past the tutorial has them: each one done.</summary>
+    protected static void SeenTheTutorialDialogs()
+    {
+        for (int i = 0; i < DialogTriggerManager.Instance.mainCampaignTriggerData.dialogTriggerEntries.Count; i++) PlayerDataManager.Instance.SaveMainTrigger(i);
     }
 
     public void Dispose()

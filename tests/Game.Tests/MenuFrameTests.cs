@@ -115,7 +115,7 @@ public class MenuFrameTests : GameTest, IDisposable
     [Fact]
     public void J12_MenuDialogRunsItsScriptWithCommandsAndTutorialSteps()
     {
-        ToMenu(() => Player.SavePlayerProgress(4, false));
+        ToMenu(() => { Player.SavePlayerProgress(4, false); GameManager.language = (int)Language.Korean; });
         DialogMenu dialog = DialogMenu.Instance;
         Assert.Equal(DialogState.Active, dialog.dialogState);
         int gold = Player.GetPlayerGold();
@@ -133,7 +133,7 @@ public class MenuFrameTests : GameTest, IDisposable
         dialog.NextResponse();
         Assert.Equal(DialogState.Inactive, dialog.dialogState);
         Assert.False(TutorialManager.ShowTutorial());
-        Assert.True(Player.GetMainTriggerProgress(4));
+        Assert.True(Player.GetMainTriggerProgress(5));
     }
 
     [Fact]

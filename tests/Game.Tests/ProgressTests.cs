@@ -195,6 +195,7 @@ public class ProgressTests : GameTest
         OpenMenu(() =>
         {
             PlayerDataManager.Instance.SavePlayerProgress(3, false);
+            SeenTheTutorialDialogs();
             for (int level = 0; level < 3; level++) PlayerDataManager.Instance.SaveStars(3, 0, level);
         });
         ChapterNode first = GameObject.Find("Chapter0").GetComponent<ChapterNode>();

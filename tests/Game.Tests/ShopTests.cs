@@ -83,7 +83,8 @@ public class ShopTests : GameTest
     [Fact]
     public void J45_StoreItemsGrantNothingWhileUnpaid()
     {
-        EnterMenu(() => Player.SavePromoBegan(true));
+        // The welcome dialog begins the starter pack (its trigger listens a second after the start).
+        EnterMenu(() => { Player.SavePlayerProgress(4, false); Player.ResetTrigger(); Wait(1f); });
         int crystals = Player.GetPlayerCrystal(), gold = Player.GetPlayerGold();
 
         GameObject.Find("CrystalItem5").GetComponent<Button>().onClick.Invoke();
