@@ -220,6 +220,16 @@ public class ProgressTests : GameTest
         Assert.Equal(5, CharacterDataManager.Instance.GetCharacterQuantity("Cluck"));
         Assert.True(PlayerDataManager.Instance.GetStarRewardClaimState(0));
         Assert.False(episodes.claimStarRewardButton.interactable);
+
+        // At the campaign's end the last chapter opens, each of its episodes on its level.
+        PlayerDataManager.Instance.SavePlayerProgress(59, false);
+        for (int chapter = 1; chapter < 20; chapter++) for (int level = 0; level < 3; level++) PlayerDataManager.Instance.SaveStars(3, chapter, level);
+        map.NextSeason();
+        ChapterNode last = GameObject.Find("Chapter9").GetComponent<ChapterNode>();
+        Assert.True(last.button.interactable);
+        last.OnSelectChapter();
+        Assert.Equal("NEGASAUR REVENGE", episodes.chapterNameLabel.text);
+        Assert.True(episodes.claimStarRewardButton.interactable);
     }
 
     static MissionEntry Entry(int index)
