@@ -116,6 +116,7 @@ public class BattleTests : GameTest, IDisposable
         Assert.Equal(crystals - GameSettings.reviveCrystalCost, PlayerDataManager.Instance.GetPlayerCrystal());
         Assert.Equal(HealthMeterManager.Instance.GetTotalHealth(), HealthMeterManager.Instance.GetCurrentHealth());
         // The revived team loses again; this time the revive is declined: the defeat page, then Retry.
+        HealthMeterManager.Instance.UpdateHealth(1 - HealthMeterManager.Instance.GetCurrentHealth());
         for (int i = 0; i < 60 && HealthMeterManager.Instance.GetCurrentHealth() > 0; i++)
         {
             if (PlayerController.Instance.isActiveAndReady) Shoot();
@@ -178,7 +179,7 @@ public class BattleTests : GameTest, IDisposable
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
     }
 
-    /// <summary>From the menu into C1L2, whose boss empties the team's health pool on its first turn: the revive prompt.</summary>
+    /// <summary>From the menu into C1L2 with the team's health pool one hit from empty: the boss's turn brings the revive prompt.</summary>
     void LoseTheTeam()
     {
         GoToMenu();
@@ -188,6 +189,7 @@ public class BattleTests : GameTest, IDisposable
         Wait(4f);
         Assert.Equal("C1L2", SpawnManager.Instance.levelData.name);
         WaitForTurn();
+        HealthMeterManager.Instance.UpdateHealth(1 - HealthMeterManager.Instance.GetCurrentHealth());
         for (int i = 0; i < 60 && !EndGameManager.Instance.endGameMenuActive; i++)
         {
             if (PlayerController.Instance.isActiveAndReady) Shoot();
