@@ -139,6 +139,9 @@ public static class GameStart
         dialogMenu.dialogRendererPrefab = new GameObject("DialogRenderer", typeof(DialogRenderer));
         dialogMenu.statementRendererPrefab = new GameObject("StatementRenderer", typeof(StatementRenderer));
         dialogMenu.noticeRendererPrefab = new GameObject("NoticeRenderer", typeof(NoticeRenderer));
+        // The tutorial skip handler's dialog files, known by name
+        dialogMenu.chloeDialog = new TextAsset { name = "ChloeTutorial" };
+        dialogMenu.sparkyDialog = new TextAsset { name = "SparkyTutorial" };
         foreach (GameObject prefab in new[] { dialogMenu.dialogRendererPrefab, dialogMenu.statementRendererPrefab, dialogMenu.noticeRendererPrefab })
         {
             prefab.transform.SetParent(systems.transform);
@@ -150,9 +153,9 @@ public static class GameStart
         Create("ResourcesManager", typeof(ResourcesManager));
         Preloader preloader = Create("Preloader", typeof(Preloader)).GetComponent<Preloader>();
         preloader.initLaunchCanvas.SetActive(false);
-        preloader.firstLevelData = Resources.Load<LevelData>("LevelData/Level0");
-        preloader.secondLevelData = Resources.Load<LevelData>("LevelData/Level1");
-        preloader.thirdLevelData = Resources.Load<LevelData>("LevelData/Level2");
+        preloader.firstLevelData = Resources.Load<LevelData>("LevelData/Chapter 0/C0L0");
+        preloader.secondLevelData = Resources.Load<LevelData>("LevelData/Chapter 0/C0L1");
+        preloader.thirdLevelData = Resources.Load<LevelData>("LevelData/Chapter 0/C0L2");
     }
 
     static void BuildIntro()
@@ -168,7 +171,7 @@ public static class GameStart
                 pages[i].SetActive(false);
             }
             SetField(go.GetComponent<StoryController>(), "scenes", pages);
-            SetField(go.GetComponent<StoryController>(), "levelData", Resources.Load<LevelData>("LevelData/Level0"));
+            SetField(go.GetComponent<StoryController>(), "levelData", Resources.Load<LevelData>("LevelData/Chapter 0/C0L0"));
         }, typeof(StoryController));
     }
 
@@ -212,7 +215,10 @@ public static class GameStart
             swipe.scrollRect = scroll;
             swipe.rect = (RectTransform)go.transform;
             swipe.initPanel = 2;
-        }, typeof(UnityEngine.UI.ScrollRect), typeof(ScrollSwipeManager));
+            // A dialog locks the swipes while it shows.
+            go.GetComponent<ScrollHandler>().scrollRect = scroll;
+            go.GetComponent<ScrollHandler>().scrollSwipeManager = swipe;
+        }, typeof(UnityEngine.UI.ScrollRect), typeof(ScrollSwipeManager), typeof(ScrollHandler));
         Create("QuickPrompter", typeof(QuickPrompter));
         // The settings page's buttons, ads, push and social links
         foreach (Type type in new[] { typeof(ResetGameButton), typeof(DemoResetButton), typeof(PushNotificationButton), typeof(PeriodicAdsManager),
@@ -373,14 +379,18 @@ public static class GameStart
         }, typeof(MenuEventListener), typeof(CombatSetupManager));
     }
 
-    /// <summary>The chapters with their levels: a chapter's level j is LevelData/Level{minProgress[j]}.</summary>
+    /// <summary>The chapters with their levels: chapter c's level j is LevelData/Chapter c/CcLj, the path and name the tutorial's loaders use.</summary>
     static ChapterData LoadChapterData()
     {
         ChapterData chapterData = Resources.Load<ChapterData>("ChapterData");
         for (int i = 0; i < chapterData.chapters.Count; i++)
         {
             Chapter chapter = chapterData.chapters[i];
-            chapter.levelDatas = chapter.minProgress.ConvertAll(progress => Resources.Load<LevelData>("LevelData/Level" + progress));
+            chapter.levelDatas = new System.Collections.Generic.List<LevelData>();
+            for (int j = 0; j < chapter.minProgress.Count; j++)
+            {
+                chapter.levelDatas.Add(Resources.Load<LevelData>(string.Format("LevelData/Chapter {0}/C{0}L{1}", i, j)));
+            }
             chapterData.chapters[i] = chapter;
         }
         return chapterData;
@@ -505,7 +515,7 @@ public static class GameStart
             }, storeButton[0], storeButton[1], typeof(BundlePurchaser));
         }
         Create("SpecialOffer", go => go.GetComponent<SpecialOfferManager>().specialOffers = specialOffers, typeof(SpecialOfferManager));
-        StarterPackButtonHandler starterPackButton = Create("StarterPackButton", typeof(StarterPackButtonHandler)).GetComponent<StarterPackButtonHandler>();
+        StarterPackButtonHandler starterPackButton = Create("StarterPackButton", go => go.tag = "SpotlightTarget", typeof(StarterPackButtonHandler)).GetComponent<StarterPackButtonHandler>();
         Listen(Create("StarterPack", go =>
         {
             StarterPackManager starterPack = go.GetComponent<StarterPackManager>();
@@ -692,6 +702,7 @@ public static class GameStart
             go.GetComponent<PlayerCursor>().cursor = (RectTransform)go.transform;
             go.GetComponent<PlayerCursor>().restPoint = restPoint;
             ((RectTransform)go.transform).sizeDelta = new Vector2(300f, 300f);
+            go.tag = "SpotlightTarget";     // the combat tutorial points at it
         }, typeof(PlayerCursor)).GetComponent<PlayerCursor>();
         // An empty team slot's stand-in: no health, no turn (CombatManager skips the name).
         GameObject dummyPod = Create("DummyPod", go =>

@@ -11,7 +11,7 @@ public class BattleTests : GameTest, IDisposable
 {
     // ---- helpers: into a battle from a fresh install, and the finger as the host moves it ----
 
-    /// <summary>Guest start at the given progress (0: Level0 to win, 1: Level1 to lose), until the first pod may aim.</summary>
+    /// <summary>Guest start at the given progress (0: C0L0 to win, 1: C0L1 to lose), until the first pod may aim.</summary>
     void StartBattle(int progress = 0)
     {
         Boot();
@@ -21,9 +21,17 @@ public class BattleTests : GameTest, IDisposable
         WaitForTurn();
     }
 
+    /// <summary>Waits for the player's turn, reading on through a tutorial dialog that holds the battle (its first answer where it asks).</summary>
     static void WaitForTurn(float seconds = 15f)
     {
-        for (float t = 0; t < seconds && !(PlayerController.Instance && PlayerController.Instance.isActiveAndReady); t += 0.25f) Wait(0.25f);
+        for (float t = 0; t < seconds && !(PlayerController.Instance && PlayerController.Instance.isActiveAndReady); t += 0.25f)
+        {
+            Wait(0.25f);
+            DialogMenu dialog = DialogMenu.Instance;
+            if (dialog.dialogState != DialogState.Active) continue;
+            if (dialog.dialogLayout == DialogLayout.Threaded && dialog.doubleOption.activeSelf) dialog.FirstResponse();
+            else dialog.NextResponse();
+        }
         Assert.True(PlayerController.Instance.isActiveAndReady, "no player turn");
     }
 
@@ -91,14 +99,16 @@ public class BattleTests : GameTest, IDisposable
         Assert.Equal(1, PlayerDataManager.Instance.GetPlayerStarsForLevel(0, 0));
         Assert.True(PlayerDataManager.Instance.GetPlayerGold() > gold);
         Assert.Equal(1f, Menu("VictoryMenu").canvasGroup.alpha);
+        Assert.True(PlayerDataManager.Instance.GetMainTriggerProgress(0), "the battle's tutorial dialog never ended");
 
         GameObject.Find("RewardsButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         Wait(1f);
         Assert.True(Shown("RewardManager"));
+        // Closing the rewards goes on to the next tutorial level, whose dialog holds its first turn.
         RewardManager.Instance.CloseMenu();
-        Wait(0.5f);
-        Assert.False(Shown("RewardManager"));
-        Assert.True(EndGameManager.Instance.victoryMenuButton.gameObject.activeSelf);
+        Wait(6.5f);
+        Assert.Equal("C0L1", SpawnManager.Instance.levelData.name);
+        Assert.Equal(DialogState.Active, DialogMenu.Instance.dialogState);
     }
 
     [Fact]
@@ -111,6 +121,7 @@ public class BattleTests : GameTest, IDisposable
         Assert.Equal(crystals - GameSettings.reviveCrystalCost, PlayerDataManager.Instance.GetPlayerCrystal());
         Assert.Equal(HealthMeterManager.Instance.GetTotalHealth(), HealthMeterManager.Instance.GetCurrentHealth());
         // The revived team loses again; this time the revive is declined: the defeat page, then Retry.
+        HealthMeterManager.Instance.UpdateHealth(1 - HealthMeterManager.Instance.GetCurrentHealth());
         for (int i = 0; i < 60 && HealthMeterManager.Instance.GetCurrentHealth() > 0; i++)
         {
             if (PlayerController.Instance.isActiveAndReady) Shoot();
@@ -156,7 +167,7 @@ public class BattleTests : GameTest, IDisposable
         Assert.Equal(stamina - 3, PlayerDataManager.Instance.GetPlayerStamina());
         Wait(4f);
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
-        Assert.Equal("Level1", SpawnManager.Instance.levelData.name);
+        Assert.Equal("C0L1", SpawnManager.Instance.levelData.name);
     }
 
     /// <summary>A returning player past the tutorial: the guest start goes to the menu.</summary>
@@ -165,6 +176,7 @@ public class BattleTests : GameTest, IDisposable
         Boot();
         Wait(1f);
         PlayerDataManager.Instance.SavePlayerProgress(3, false);
+        SeenTheTutorialDialogs();
         PlayerDataManager.Instance.SavePlayerLevel(playerLevel, true);
         UnityEngine.Object.FindObjectOfType<Preloader>().PlayAsGuest();
         for (int i = 0; i < 40 && SceneManager.GetActiveScene().name != "Menu"; i++) Wait(0.25f);
@@ -172,7 +184,7 @@ public class BattleTests : GameTest, IDisposable
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
     }
 
-    /// <summary>From the menu into Level5, whose boss empties the team's health pool on its first turn: the revive prompt.</summary>
+    /// <summary>From the menu into C1L2 with the team's health pool one hit from empty: the boss's turn brings the revive prompt.</summary>
     void LoseTheTeam()
     {
         GoToMenu();
@@ -180,8 +192,9 @@ public class BattleTests : GameTest, IDisposable
         UnityEngine.Object.FindObjectsOfType<EpisodeNode>()[2].SelectLevel();
         CombatSetupManager.Instance.LoadLevel();
         Wait(4f);
-        Assert.Equal("Level5", SpawnManager.Instance.levelData.name);
+        Assert.Equal("C1L2", SpawnManager.Instance.levelData.name);
         WaitForTurn();
+        HealthMeterManager.Instance.UpdateHealth(1 - HealthMeterManager.Instance.GetCurrentHealth());
         for (int i = 0; i < 60 && !EndGameManager.Instance.endGameMenuActive; i++)
         {
             if (PlayerController.Instance.isActiveAndReady) Shoot();
@@ -196,7 +209,7 @@ public class BattleTests : GameTest, IDisposable
     {
         GoToMenu();
         PlayerDataManager.Instance.SaveStars(3, 0, 0);
-        LevelData level = Resources.Load<LevelData>("LevelData/Level0");
+        LevelData level = Resources.Load<LevelData>("LevelData/Chapter 0/C0L0");
         CombatSetupManager.Instance.InitializeCombatSetup(level);
         Assert.True(CombatSetupManager.Instance.isLootable);
         int stamina = PlayerDataManager.Instance.GetPlayerStamina(), exp = PlayerDataManager.Instance.GetPlayerExp();
@@ -364,6 +377,7 @@ public class BattleTests : GameTest, IDisposable
             Wait(0.5f);
             return DominationEventManager.Instance.endlessLevelData;
         });
+        Assert.Equal(1, PlayerPrefs.GetInt("DominationTutorial"));
         Assert.Equal(1f, Menu("EndlessResultsMenu").canvasGroup.alpha);
         Assert.Equal(CombatManager.Instance.score.ToString(), EndGameManager.Instance.currentScoreLabel.text);
     }

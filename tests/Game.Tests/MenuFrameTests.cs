@@ -109,13 +109,13 @@ public class MenuFrameTests : GameTest, IDisposable
         }
         Wait(1f);
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
-        Assert.Equal("Level0", GameManager.Instance.GetCurrentLevelData().name);
+        Assert.Equal("C0L0", GameManager.Instance.GetCurrentLevelData().name);
     }
 
     [Fact]
     public void J12_MenuDialogRunsItsScriptWithCommandsAndTutorialSteps()
     {
-        ToMenu(() => Player.SavePlayerProgress(4, false));
+        ToMenu(() => { Player.SavePlayerProgress(4, false); GameManager.language = (int)Language.Korean; });
         DialogMenu dialog = DialogMenu.Instance;
         Assert.Equal(DialogState.Active, dialog.dialogState);
         int gold = Player.GetPlayerGold();
@@ -133,7 +133,7 @@ public class MenuFrameTests : GameTest, IDisposable
         dialog.NextResponse();
         Assert.Equal(DialogState.Inactive, dialog.dialogState);
         Assert.False(TutorialManager.ShowTutorial());
-        Assert.True(Player.GetMainTriggerProgress(4));
+        Assert.True(Player.GetMainTriggerProgress(5));
     }
 
     [Fact]

@@ -164,6 +164,16 @@ public class ProgressTests : GameTest
         Assert.Equal(30, PlayerDataManager.Instance.GetPlayerExp());
         Assert.Equal(crystals + 5, PlayerDataManager.Instance.GetPlayerCrystal());
         Assert.Equal("2", LevelUpManager.Instance.levelLabel.text);
+
+        var actions = new System.Collections.Generic.List<PlayerAction>();
+        PlayerActionTracker.PlayerActionDel record = (action, param) => actions.Add(action);
+        PlayerActionTracker.OnPlayerAction += record;
+        PlayerDataManager.Instance.SavePlayerLevel(3, true);
+        PlayerDataManager.Instance.SavePlayerExp(300, true);
+        RewardManager.Instance.CloseMenu();     // level 4's reward: a new mission
+        Wait(1f);
+        PlayerActionTracker.OnPlayerAction -= record;
+        Assert.Contains(PlayerAction.OnUnlockMission, actions);
     }
 
     // J37
@@ -197,6 +207,7 @@ public class ProgressTests : GameTest
         OpenMenu(() =>
         {
             PlayerDataManager.Instance.SavePlayerProgress(3, false);
+            SeenTheTutorialDialogs();
             for (int level = 0; level < 3; level++) PlayerDataManager.Instance.SaveStars(3, 0, level);
         });
         ChapterNode first = GameObject.Find("Chapter0").GetComponent<ChapterNode>();
@@ -221,6 +232,16 @@ public class ProgressTests : GameTest
         Assert.Equal(5, CharacterDataManager.Instance.GetCharacterQuantity("Cluck"));
         Assert.True(PlayerDataManager.Instance.GetStarRewardClaimState(0));
         Assert.False(episodes.claimStarRewardButton.interactable);
+
+        // At the campaign's end the last chapter opens, each of its episodes on its level.
+        PlayerDataManager.Instance.SavePlayerProgress(59, false);
+        for (int chapter = 1; chapter < 20; chapter++) for (int level = 0; level < 3; level++) PlayerDataManager.Instance.SaveStars(3, chapter, level);
+        map.NextSeason();
+        ChapterNode last = GameObject.Find("Chapter9").GetComponent<ChapterNode>();
+        Assert.True(last.button.interactable);
+        last.OnSelectChapter();
+        Assert.Equal("NEGASAUR REVENGE", episodes.chapterNameLabel.text);
+        Assert.True(episodes.claimStarRewardButton.interactable);
     }
 
     static MissionEntry Entry(int index)
@@ -319,8 +340,11 @@ public class ProgressTests : GameTest
         {
             PlayerDataManager.Instance.SavePlayerGold(1000, true);
             LootDataManager.Instance.SaveNewLootData(Loot.StickyStuff, 2);
-            TechDataManager.Instance.LevelUpAndSaveData(TechType.BOOM, 1);
+            PlayerDataManager.Instance.SavePlayerLevel(2, true);
+            PlayerDataManager.Instance.SavePlayerExp(200, true);
         });
+        RewardManager.Instance.CloseMenu();     // level 3's reward: the boom line's second tier
+        Wait(1f);
         Tech(TechType.LIFE, 0).InspectTech();
         TechInspectorManager.Instance.UpgradeTech();
         Assert.Equal(2, Saved<TechSaveData>("TechSaveData").lifeTechLevels[0]);
