@@ -1,7 +1,7 @@
 // The stand-in's own entry (not Unity's API): boots the game's start-up methods and runs frames with a chosen
 // step of time, doing the engine's part of the life cycle: Awake/OnEnable/Start/Update/LateUpdate/OnDisable/
 // OnDestroy, coroutines, Invoke, deferred Destroy, scene loads, cloning and blank placeholders for unassigned
-// inspector fields.
+// inspector fields. An exception a script callback throws is logged, and the frame goes on, as in Unity.
 using System;
 using UnityEngine.SceneManagement;
 using System.Collections;
@@ -38,9 +38,9 @@ namespace UnityEngine
                 .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 .Select(m => new { m, a = m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>() })
                 .Where(x => x.a != null).ToList();
-            foreach (var x in methods.Where(x => x.a.loadType == RuntimeInitializeLoadType.BeforeSceneLoad)) x.m.Invoke(null, null);
+            foreach (var x in methods.Where(x => x.a.loadType == RuntimeInitializeLoadType.BeforeSceneLoad)) Safely(() => x.m.Invoke(null, null));
             SceneManager.Load(SceneManager.sceneCountInBuildSettings > 0 ? SceneManager.NameOf(0) : "");
-            foreach (var x in methods.Where(x => x.a.loadType != RuntimeInitializeLoadType.BeforeSceneLoad)) x.m.Invoke(null, null);
+            foreach (var x in methods.Where(x => x.a.loadType != RuntimeInitializeLoadType.BeforeSceneLoad)) Safely(() => x.m.Invoke(null, null));
         }
 
         /// <summary>Ends every object and resets time, scenes and the boot flag, for a fresh start in tests.</summary>
@@ -48,7 +48,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects.ToList()) if (go.transform.parent == null) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); pendingDestroy.Clear();
-            Time.Reset(); SceneManager.Reset(); PlayerPrefs.Reload();
+            Time.Reset(); SceneManager.Reset(); PlayerPrefs.Reload(); Animator.Reset();
             booted = false;
         }
 
@@ -86,6 +86,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour mb in behaviours.ToList())
                 foreach (Coroutine co in mb.coroutines.ToList()) Advance(mb, co);
+            Animator.UpdateAll(Time.deltaTime);
             foreach (MonoBehaviour mb in behaviours.ToList())
                 if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) CallLifecycle(mb, "LateUpdate", null);
             foreach (MonoBehaviour mb in behaviours) mb.coroutines.RemoveAll(c => c.done || c.stopped);
@@ -103,6 +104,19 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> LiveObjects() { return objects.Where(g => !g.destroyed).ToList(); }
         internal static void Register(GameObject go) { go.sceneHandle = SceneManager.ActiveHandle; objects.Add(go); }
+
+        /// <summary>Runs a script callback as Unity does: an exception it throws is logged and the frame goes on.</summary>
+        internal static void Safely(Action call)
+        {
+            try { call(); }
+            catch (Exception e) { Debug.LogException(e is TargetInvocationException t ? t.InnerException : e); }
+        }
+
+        /// <summary>Raises an event to each of its handlers in turn, each as a script callback.</summary>
+        internal static void Raise<T>(T handlers, Action<T> call) where T : Delegate
+        {
+            if (handlers != null) foreach (T h in handlers.GetInvocationList()) Safely(() => call(h));
+        }
 
         // ---- life cycle ----
         internal static object CallLifecycle(MonoBehaviour mb, string name, object arg)
@@ -125,7 +139,7 @@ namespace UnityEngine
 
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-        static MethodInfo FindMethod(Type type, string name)
+        internal static MethodInfo FindMethod(Type type, string name)
         {
             if (methods.TryGetValue((type, name), out MethodInfo found)) return found;
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)

@@ -100,6 +100,6 @@ namespace UnityEngine
         public bool allowSceneActivation { get; set; } = true;
         public int priority { get; set; }
         public event Action<AsyncOperation> completed;
-        internal void Finish() { finished = true; completed?.Invoke(this); }
+        internal void Finish() { finished = true; Engine.Raise(completed, h => h(this)); }
     }
 }

@@ -107,10 +107,10 @@ namespace UnityEngine.SceneManagement
                 if (go.transform.parent == null && go.placeholderOwner == null && go.sceneHandle != DontDestroyHandle && !go.destroyed)
                     Engine.DestroyNow(go);
             active = NewScene(name);
-            if (old.handleValue != 0) sceneUnloaded?.Invoke(old);
-            activeSceneChanged?.Invoke(old, active);
+            if (old.handleValue != 0) Engine.Raise(sceneUnloaded, h => h(old));
+            Engine.Raise(activeSceneChanged, h => h(old, active));
             Debug.Log("Scene loaded: " + name);
-            sceneLoaded?.Invoke(active, LoadSceneMode.Single);
+            Engine.Raise(sceneLoaded, h => h(active, LoadSceneMode.Single));
         }
     }
 }

@@ -29,7 +29,7 @@ namespace UnityEngine
         {
             Action[] now = due.ToArray();
             due.Clear();
-            foreach (Action answer in now) answer();
+            foreach (Action answer in now) Engine.Safely(answer);
         }
     }
 
