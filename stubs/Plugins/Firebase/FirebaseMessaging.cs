@@ -1,12 +1,21 @@
-// Stands in for Firebase Cloud Messaging (Firebase.Messaging): handlers are accepted and dropped, so no token or message ever arrives.
+// Stands in for Firebase Cloud Messaging (Firebase.Messaging): each TokenReceived subscriber gets this device's token
+// on a later frame, as the service hands it to a new listener; no message ever arrives.
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Firebase.Messaging
 {
 	public static class FirebaseMessaging
 	{
-		public static event EventHandler<TokenReceivedEventArgs> TokenReceived { add { } remove { } }
+		/// <summary>This device's registration token, stable from run to run.</summary>
+		static string Token { get { return "fcm-" + PlayFab.PlayFabSettings.DeviceUniqueIdentifier; } }
+
+		public static event EventHandler<TokenReceivedEventArgs> TokenReceived
+		{
+			add { ServiceAnswers.Later(() => value(null, new TokenReceivedEventArgs(Token))); }
+			remove { }
+		}
 		public static event EventHandler<MessageReceivedEventArgs> MessageReceived { add { } remove { } }
 	}
 
