@@ -1,6 +1,7 @@
 // The player: does Unity's part and nothing else. It runs the start-up methods, loads scene 0, runs frames, and
 // reads commands from standard input, one a line: wait S | call Type[#n or #name].Method [args] | touch X Y | drag X Y |
-// release | show | quit. It stops where standard input ends.
+// release | key K | network on|off | focus on|off | ktplay ok|cancel|fail [message] | show | quit. It stops where
+// standard input ends.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -40,8 +41,23 @@ public static class Host
                         Input.ReleaseFinger(); Pointer<IPointerUpHandler>(h => h.OnPointerUp);
                         if (pressed != null && pressed == ColliderUnderFinger())
                             foreach (MonoBehaviour mb in pressed.GetComponents<MonoBehaviour>())
-                                mb.GetType().GetMethod("OnMouseUpAsButton", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(mb, null);
+                                Handled(() => mb.GetType().GetMethod("OnMouseUpAsButton", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(mb, null));
                         pressed = null; Engine.Step(Step); break;
+                    case "key": Input.SetKeyDown(Enum.Parse<KeyCode>(words[1])); Engine.Step(Step); break;
+                    case "network":
+                        Application.internetReachability = words[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+                        break;
+                    case "focus":
+                        // Leaving the app: focus lost, then paused; coming back: unpaused, then focus.
+                        bool back = words[1] == "on";
+                        Engine.SendApplicationEvent(back ? "OnApplicationPause" : "OnApplicationFocus", false);
+                        Engine.SendApplicationEvent(back ? "OnApplicationFocus" : "OnApplicationPause", true);
+                        Engine.Step(Step); break;
+                    case "ktplay":
+                        // How KTPlay's login view closes next: signed in, cancelled by the player, or failed with a message.
+                        KTAccountManager.loginViewError = words[1] == "cancel" ? "User cancelled" : words[1] == "fail"
+                            ? (words.Length > 2 ? string.Join(" ", words.Skip(2)) : "Login failed") : null;
+                        break;
                     case "show": Show(); break;
                     case "quit": return;
                     default: Console.WriteLine("unknown command: " + words[0]); break;
@@ -53,6 +69,16 @@ public static class Host
 
     static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+    /// <summary>Runs an input event's handler as Unity's event system does: an exception is logged and the frame goes on.</summary>
+    static void Handled(Action handler)
+    {
+        try { handler(); }
+        catch (Exception e) { Debug.LogException(e is TargetInvocationException t ? t.InnerException : e); }
+    }
+
+    /// <summary>Grants only a paid, validated store answer may reach: no button calls them, so `call` refuses them.</summary>
+    static readonly string[] storeGrants = { "BundlePurchaser.UnlockItem" };
+
     /// <summary>Calls a public method of the live component of that type, as a button wired in the scene would.</summary>
     static void Call(string name, string[] args)
     {
@@ -61,6 +87,7 @@ public static class Host
         // Type#n picks the n-th live one (from 0), e.g. one episode of the map's list; Type#name the one on that object.
         string pick = typeName.Contains('#') ? typeName.Substring(typeName.IndexOf('#') + 1) : "0";
         typeName = typeName.Split('#')[0];
+        if (storeGrants.Contains(typeName + "." + methodName)) { Console.WriteLine("refused: " + typeName + "." + methodName + " is reached only by a paid, validated purchase"); return; }
         Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName)).FirstOrDefault(t => t != null);
         if (type == null) { Console.WriteLine("no type " + typeName); return; }
         Component[] live = UnityEngine.Object.FindObjectsOfType(type).OfType<Component>().ToArray();
@@ -105,7 +132,7 @@ public static class Host
             rt.GetWorldCorners(corners);
             Vector3 p = Input.mousePosition;
             if (p.x >= corners[0].x && p.x <= corners[2].x && p.y >= corners[0].y && p.y <= corners[2].y)
-                send((T)(object)c)(new PointerEventData(null) { position = p });
+                Handled(() => send((T)(object)c)(new PointerEventData(null) { position = p }));
         }
     }
 
@@ -114,6 +141,6 @@ public static class Host
     {
         Console.WriteLine("scene " + SceneManager.GetActiveScene().name);
         foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
-            if (!string.IsNullOrEmpty(text.text)) Console.WriteLine("  " + text.name + ": " + text.text.Replace("\n", " / "));
+            if (text.isActiveAndEnabled && !string.IsNullOrEmpty(text.text)) Console.WriteLine("  " + text.name + ": " + text.text.Replace("\n", " / "));
     }
 }

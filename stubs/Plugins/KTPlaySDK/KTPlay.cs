@@ -25,7 +25,7 @@ public static class KTAccountManager
 	/// <summary>The signed-in account, or null.</summary>
 	public static KTUser CurrentAccount() { return KTAccountManagerAndroid.CurrentAccount(); }
 
-	/// <summary>When set, the login view closes with this error instead of signing in (e.g. "User cancelled"); set only by tests.</summary>
+	/// <summary>When set, the login view closes with this error instead of signing in (e.g. "User cancelled"); set by the tests or the host.</summary>
 	public static string loginViewError;
 
 	public static void ShowLoginView(bool closeable, KTLoginDelegate callback)
