@@ -62,6 +62,64 @@ public static class GameStart
                 BuildGame();
                 break;
         }
+        BuildAnimators(scene.name);
+    }
+
+    /// <summary>The animators whose clip events and state behaviours the scripts wait for, with their controllers' data.</summary>
+    static void BuildAnimators(string sceneName)
+    {
+        if (sceneName == "Intro")
+        {
+            // The story's transition turns the page halfway through (OnAnimPlayCurrentScene).
+            StoryController story = UnityEngine.Object.FindObjectOfType<StoryController>();
+            Animator transition = story.gameObject.AddComponent<Animator>();
+            transition.runtimeAnimatorController = Controller(new AnimatorState { name = "Idle" },
+                new AnimatorState { name = "Transition", motion = Clip("Transition", 1f, 0.5f, "OnAnimPlayCurrentScene") });
+            SetField(story, "transitionAnim", transition);
+            // A yes/no question: each state logs its line of Dialog/DialogData/Intro; the Y and N keys answer it.
+            Func<int, StateMachineBehaviour[]> line = index =>
+            {
+                DialogSMB dialog = ScriptableObject.CreateInstance<DialogSMB>();
+                dialog.textAssetName = "Intro";
+                dialog.selectedDialog = index;
+                return new StateMachineBehaviour[] { dialog };
+            };
+            AnimatorState question = new AnimatorState { name = "Question", behaviours = line(0) };
+            question.transitions["Yes"] = "Yes";
+            question.transitions["No"] = "No";
+            new GameObject("IntroDialog", typeof(Animator)).GetComponent<Animator>().runtimeAnimatorController = Controller(question,
+                new AnimatorState { name = "Yes", behaviours = line(1) }, new AnimatorState { name = "No", behaviours = line(2) });
+        }
+        else if (sceneName == "Game")
+        {
+            // Each enemy and block prefab plays "SpawnIn" on its own animator, whose end shows its health (SpawnedIn).
+            RuntimeAnimatorController spawnIn = Controller(new AnimatorState { name = "SpawnIn", motion = Clip("SpawnIn", 0.5f, 0.5f, "SpawnedIn") });
+            foreach (string folder in new[] { "Enemies", "Blocks" })
+            {
+                foreach (UnityEngine.Object asset in Resources.LoadAll<UnityEngine.Object>(folder))
+                {
+                    TileCharacter tile = (asset as GameObject)?.GetComponent<TileCharacter>();
+                    if (tile != null && tile.anim == null)
+                    {
+                        tile.anim = tile.gameObject.AddComponent<Animator>();
+                        tile.anim.runtimeAnimatorController = spawnIn;
+                    }
+                }
+            }
+        }
+    }
+
+    static RuntimeAnimatorController Controller(params AnimatorState[] states)
+    {
+        RuntimeAnimatorController controller = new RuntimeAnimatorController();
+        controller.states.AddRange(states);
+        return controller;
+    }
+
+    /// <summary>A clip with one event: the method it calls on the animator's object, at a time into the clip.</summary>
+    static AnimationClip Clip(string name, float length, float eventTime, string function)
+    {
+        return new AnimationClip { name = name, length = length, events = new[] { new AnimationEvent { time = eventTime, functionName = function } } };
     }
 
     static void CreateSystems()
