@@ -56,6 +56,7 @@ public class BattleTests : GameTest, IDisposable
         Assert.Equal(2, SpawnManager.Instance.GetFinalWave());
         Assert.Single(SpawnManager.Instance.enemyList);
         Assert.Equal(5, SpawnManager.Instance.GetBlockList().Count);
+        Assert.Equal(6, Array.FindAll(UnityEngine.Object.FindObjectsOfType<EnemyHealthBar>(), bar => bar.healthText.enabled).Length);
     }
 
     [Fact]

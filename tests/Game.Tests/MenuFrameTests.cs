@@ -98,14 +98,17 @@ public class MenuFrameTests : GameTest, IDisposable
         Boot();
         Wait(1.2f);
         SceneManager.LoadScene("Intro");
-        Wait(0.1f);
+        Wait(1f);
         StoryController story = Live<StoryController>();
-        story.OnAnimPlayCurrentScene();
         Assert.True(story.transform.GetChild(0).gameObject.activeSelf);
+        Assert.Contains("Log: Want to hear how it all began? (Y/N)", Debug.messages);
+        Input.SetKeyDown(KeyCode.Y);
+        Wait(0.1f);
+        Assert.Contains("Log: Then sit back and watch.", Debug.messages);
         for (int page = 1; page <= 3; page++)
         {
             story.LoadNextScene();
-            story.OnAnimPlayCurrentScene();
+            Wait(1f);
         }
         Wait(1f);
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
@@ -160,10 +163,7 @@ public class MenuFrameTests : GameTest, IDisposable
     {
         ToMenu();
         Assert.InRange((DateTime.Now - Player.GetLastDailyAnalyticsEvent()).TotalMinutes, 0, 1);
-        Assert.Equal(PushNotificationState.Unregistered, PushNotificationManager.state);
-        AndroidPushNotificationsManager.Instance.pushToken = "device-token";
-        AndroidPushNotificationsManager.Instance.RegisterPushNotifications();
-        Wait(0.1f);
+        Assert.NotEmpty(AndroidPushNotificationsManager.Instance.pushToken);
         Assert.Equal(PushNotificationState.Registered, PushNotificationManager.state);
     }
 
