@@ -41,7 +41,7 @@ public static class Host
                         Input.ReleaseFinger(); Pointer<IPointerUpHandler>(h => h.OnPointerUp);
                         if (pressed != null && pressed == ColliderUnderFinger())
                             foreach (MonoBehaviour mb in pressed.GetComponents<MonoBehaviour>())
-                                Handled(() => mb.GetType().GetMethod("OnMouseUpAsButton", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(mb, null));
+                                Engine.Safely(() => mb.GetType().GetMethod("OnMouseUpAsButton", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(mb, null));
                         pressed = null; Engine.Step(Step); break;
                     case "key": Input.SetKeyDown(Enum.Parse<KeyCode>(words[1])); Engine.Step(Step); break;
                     case "network":
@@ -68,13 +68,6 @@ public static class Host
     }
 
     static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
-
-    /// <summary>Runs an input event's handler as Unity's event system does: an exception is logged and the frame goes on.</summary>
-    static void Handled(Action handler)
-    {
-        try { handler(); }
-        catch (Exception e) { Debug.LogException(e is TargetInvocationException t ? t.InnerException : e); }
-    }
 
     /// <summary>Grants only a paid, validated store answer may reach: no button calls them, so `call` refuses them.</summary>
     static readonly string[] storeGrants = { "BundlePurchaser.UnlockItem" };
@@ -132,7 +125,7 @@ public static class Host
             rt.GetWorldCorners(corners);
             Vector3 p = Input.mousePosition;
             if (p.x >= corners[0].x && p.x <= corners[2].x && p.y >= corners[0].y && p.y <= corners[2].y)
-                Handled(() => send((T)(object)c)(new PointerEventData(null) { position = p }));
+                Engine.Safely(() => send((T)(object)c)(new PointerEventData(null) { position = p }));
         }
     }
 
@@ -141,6 +134,6 @@ public static class Host
     {
         Console.WriteLine("scene " + SceneManager.GetActiveScene().name);
         foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
-            if (text.isActiveAndEnabled && !string.IsNullOrEmpty(text.text)) Console.WriteLine("  " + text.name + ": " + text.text.Replace("\n", " / "));
+            if (!string.IsNullOrEmpty(text.text)) Console.WriteLine("  " + text.name + ": " + text.text.Replace("\n", " / "));
     }
 }

@@ -106,7 +106,7 @@ namespace UnityEngine
         internal static void Register(GameObject go) { go.sceneHandle = SceneManager.ActiveHandle; objects.Add(go); }
 
         /// <summary>Runs a script callback as Unity does: an exception it throws is logged and the frame goes on.</summary>
-        internal static void Safely(Action call)
+        public static void Safely(Action call)
         {
             try { call(); }
             catch (Exception e) { Debug.LogException(e is TargetInvocationException t ? t.InnerException : e); }
