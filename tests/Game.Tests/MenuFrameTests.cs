@@ -97,6 +97,7 @@ public class MenuFrameTests : GameTest, IDisposable
     {
         Boot();
         Wait(1.2f);
+        Debug.messages.Clear();
         SceneManager.LoadScene("Intro");
         Wait(1f);
         StoryController story = Live<StoryController>();
