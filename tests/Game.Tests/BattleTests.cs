@@ -65,6 +65,7 @@ public class BattleTests : GameTest, IDisposable
         Assert.Single(SpawnManager.Instance.enemyList);
         Assert.Equal(5, SpawnManager.Instance.GetBlockList().Count);
         Assert.Equal("event:/BGM/CombatBGM", AudioManager.Instance.currentBGM);
+        Assert.Equal(6, Array.FindAll(UnityEngine.Object.FindObjectsOfType<EnemyHealthBar>(), bar => bar.healthText.enabled).Length);
     }
 
     [Fact]
