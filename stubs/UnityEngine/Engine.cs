@@ -1,7 +1,7 @@
 // The stand-in's own entry (not Unity's API): boots the game's start-up methods and runs frames with a chosen
 // step of time, doing the engine's part of the life cycle: Awake/OnEnable/Start/Update/LateUpdate/OnDisable/
-// OnDestroy, coroutines, Invoke, deferred Destroy, scene loads, cloning and blank placeholders for unassigned
-// inspector fields.
+// OnDestroy, coroutines, Invoke, the physics step's trigger contacts, deferred Destroy, scene loads, cloning and
+// blank placeholders for unassigned inspector fields.
 using System;
 using UnityEngine.SceneManagement;
 using System.Collections;
@@ -70,8 +70,11 @@ namespace UnityEngine
                     if (r is IEnumerator e) StartCoroutine(mb, e, null);
                 }
             for (fixedClock += Time.deltaTime; fixedClock >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0; fixedClock -= Time.fixedDeltaTime)
+            {
                 foreach (MonoBehaviour mb in behaviours.ToList())
                     if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) CallLifecycle(mb, "FixedUpdate", null);
+                Physics2D.Simulate();
+            }
             foreach (MonoBehaviour mb in behaviours.ToList())
                 if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) CallLifecycle(mb, "Update", null);
             foreach (MonoBehaviour mb in behaviours.ToList())

@@ -1,9 +1,13 @@
-// Stand-in for Unity's 2D physics queries: colliders (box, circle, polygon) and Physics2D.Raycast.
+// Stand-in for Unity's 2D physics queries: colliders (box, circle, polygon), Physics2D.Raycast and trigger contacts.
+using System.Collections.Generic;
+using System.Linq;
+
 namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
         public Vector2 offset;
+        public bool isTrigger;
 
         /// <summary>The shape's outline in world space (closed); none for a collider of no known shape.</summary>
         internal virtual Vector2[] WorldOutline() { return new Vector2[0]; }
@@ -32,6 +36,15 @@ namespace UnityEngine
     public class CircleCollider2D : Collider2D
     {
         public float radius = 0.5f;
+
+        /// <summary>A twelve-sided outline, for overlaps.</summary>
+        internal override Vector2[] WorldOutline()
+        {
+            Vector3 s = transform.lossyScale;
+            float r = radius * System.Math.Max(System.Math.Abs(s.x), System.Math.Abs(s.y));
+            Vector2 centre = transform.TransformPoint(offset);
+            return Enumerable.Range(0, 12).Select(i => centre + new Vector2((float)System.Math.Cos(i * System.Math.PI / 6), (float)System.Math.Sin(i * System.Math.PI / 6)) * r).ToArray();
+        }
     }
 
     public class PolygonCollider2D : Collider2D
@@ -137,6 +150,44 @@ namespace UnityEngine
                 normal = Vector2.Dot(n, d) > 0f ? -n : n;
             }
             return found;
+        }
+
+        static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+
+        /// <summary>
+        /// The physics step: a trigger collider on a body (a Rigidbody2D, as a moving trigger has) that starts to overlap
+        /// another collider sends OnTriggerEnter2D to the scripts of both objects, each with the other's collider.
+        /// </summary>
+        internal static void Simulate()
+        {
+            List<Collider2D> live = Object.FindObjectsOfType<Collider2D>().ToList();
+            var now = new HashSet<(Collider2D, Collider2D)>();
+            foreach (Collider2D t in live.Where(c => c.isTrigger && c.GetComponentInParent<Rigidbody2D>() != null))
+                foreach (Collider2D o in live)
+                {
+                    if (o == t || !t.gameObject.activeInHierarchy || !o.gameObject.activeInHierarchy || !Overlaps(t.WorldOutline(), o.WorldOutline())) continue;
+                    now.Add((t, o));
+                    if (contacts.Contains((t, o))) continue;
+                    foreach (MonoBehaviour mb in t.gameObject.components.OfType<MonoBehaviour>().ToList()) Engine.CallLifecycle(mb, "OnTriggerEnter2D", o);
+                    foreach (MonoBehaviour mb in o.gameObject.components.OfType<MonoBehaviour>().ToList()) Engine.CallLifecycle(mb, "OnTriggerEnter2D", t);
+                }
+            contacts = now;
+        }
+
+        private static bool Overlaps(Vector2[] a, Vector2[] b)
+        {
+            if (a.Length < 3 || b.Length < 3) return false;
+            if (Contains(a, b[0]) || Contains(b, a[0])) return true;
+            for (int i = 0; i < a.Length; i++)
+                for (int j = 0; j < b.Length; j++)
+                {
+                    Vector2 p = a[i], r = a[(i + 1) % a.Length] - p, q = b[j], s = b[(j + 1) % b.Length] - q;
+                    float den = Cross(r, s);
+                    if (System.Math.Abs(den) < 1e-9f) continue;
+                    float t = Cross(q - p, s) / den, u = Cross(q - p, r) / den;
+                    if (t >= 0f && t <= 1f && u >= 0f && u <= 1f) return true;
+                }
+            return false;
         }
 
         private static float Cross(Vector2 a, Vector2 b) { return a.x * b.y - a.y * b.x; }

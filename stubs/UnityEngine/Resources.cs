@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Resources and TextAsset: reads src/Resources/<path> (copied beside the game's build):
 // <path>.json is a ScriptableObject ("m_Script" names its class) or a prefab ("components"), <path>.txt a TextAsset;
-// sprites, atlases, materials and prefabs with no data are blank placeholders.
+// any other .json (e.g. {} for a sprite or atlas) is a blank placeholder of the type asked for. A missing asset is null.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -60,10 +60,10 @@ namespace UnityEngine
                     return so;
                 }
                 if (type == typeof(TextAsset)) return new TextAsset(File.ReadAllText(file + ".json"));
+                if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject(Path.GetFileName(path), true) { isBlank = true };
+                if (!typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract && !typeof(Component).IsAssignableFrom(type)) return (Object)Activator.CreateInstance(type, true);
             }
-            if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject(Path.GetFileName(path), true) { isBlank = true };
-            if (typeof(ScriptableObject).IsAssignableFrom(type) || type == typeof(TextAsset) || type.IsAbstract || typeof(Component).IsAssignableFrom(type)) return null;
-            return (Object)Activator.CreateInstance(type, true);
+            return null;
         }
 
         internal static Type FindType(string name)
