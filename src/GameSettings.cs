@@ -150,8 +150,8 @@ public class GameSettings : MonoBehaviour
     public static int hoursBetweenSpins = 24;
     public static int rewardDoublerResetHours = 24;
     public static int maxRewardDoublerUsage = 5;
-    public static int minShiftyCoinsAmount = 1;
-    public static int maxShiftyBlockRewardAmount = 5;
+    public static int minShiftyCoinsAmount = 17;
+    public static int maxShiftyBlockRewardAmount = 21;
     // At least 10: ten different hiding places are drawn from them.
     public static int hiddenStuffLocationsCount = 20;
     public static List<Reward> hiddenStuffBonusReward = new List<Reward>
