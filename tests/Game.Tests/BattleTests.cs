@@ -236,6 +236,45 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void J22_EachSuperOfTheHeroDataFiresAtTheEnemy()
+    {
+        string[] team = { "Hurg", "Scorch", "VirtuOS" };
+        BattleFromMenu(1, 0, () =>
+        {
+            foreach (string hero in team) CharacterDataManager.Instance.UnlockHero(Enum.Parse<Google2u.CharacterNameDB.rowIds>(hero));
+            PartyData party = PartyDataManager.Instance.GetActivePartyData();
+            party.party0 = new System.Collections.Generic.List<string>(team);
+            PartyDataManager.Instance.SaveNewParty(party);
+        });
+        CombatCharacter boss = SpawnManager.Instance.enemyList[0];
+        boss.combatData.hp = 1000; // to outlast all eight
+        // Hurg's Shockwave, Scorch's RocketSwarm and VirtuOS's NegatronBomb, from their pods' super buttons.
+        foreach (CombatCharacter pod in BattleTeamManager.Instance.warPods.ToArray())
+        {
+            int hp = boss.combatData.hp;
+            pod.AddEnergy(100f);
+            CharacterSuperManager.Instance.ActivateSuper(BattleTeamManager.Instance.GetPodID(pod));
+            Assert.Equal(0f, pod.combatData.energy);
+            Wait(4f);
+            Assert.True(boss.combatData.hp < hp, pod.combatData.super.ToString());
+            WaitForTurn();
+        }
+        // The other five, each named by a hero's data, as a pod spawns its super.
+        string[] heroes = Enum.GetNames(typeof(Google2u.CharacterNameDB.rowIds));
+        foreach (Google2u.SuperDB.rowIds super in new[] { Google2u.SuperDB.rowIds.ArmorBreak, Google2u.SuperDB.rowIds.Curse, Google2u.SuperDB.rowIds.HighNoon,
+            Google2u.SuperDB.rowIds.MultiCast, Google2u.SuperDB.rowIds.Scanner })
+        {
+            Assert.Contains(heroes, h => Resources.Load<CharacterStats>("CharacterData/Stats/" + h)?.statList[0].super == super);
+            CombatCharacter pod = PlayerController.Instance.warPod;
+            int hp = boss.combatData.hp;
+            PathologicalGames.PoolManager.Pools["Attacks"].Spawn(super.ToString(), pod.center.position, pod.root.rotation).GetComponent<CharacterAction>().InitializeAction(pod);
+            Wait(4f);
+            Assert.True(boss.combatData.hp < hp, super.ToString());
+            WaitForTurn();
+        }
+    }
+
+    [Fact]
     public void J23_EnemyTurnsHitTheHealthPoolAndEverySecondIsASuper()
     {
         StartBattle(progress: 1);
@@ -251,10 +290,11 @@ public class BattleTests : GameTest, IDisposable
         Assert.True(HealthMeterManager.Instance.GetCurrentHealth() <= afterFirstEnemyTurn - 14);
     }
 
-    /// <summary>From the map into a level (chapter node, episode node, deploy), until the first pod may aim.</summary>
-    void BattleFromMenu(int chapter, int episode)
+    /// <summary>From the map into a level (chapter node, episode node, deploy), until the first pod may aim; inMenu runs first.</summary>
+    void BattleFromMenu(int chapter, int episode, Action inMenu = null)
     {
         GoToMenu();
+        inMenu?.Invoke();
         UnityEngine.Object.FindObjectsOfType<ChapterNode>()[chapter].OnSelectChapter();
         UnityEngine.Object.FindObjectsOfType<EpisodeNode>()[episode].SelectLevel();
         CombatSetupManager.Instance.LoadLevel();
@@ -312,6 +352,13 @@ public class BattleTests : GameTest, IDisposable
         CombatCharacter boss = SpawnManager.Instance.enemyList[0];
         boss.SetStatusEffect(StatusEffect.STASIS, true);
         PlayerController.Instance.warPod.SetStatusEffect(StatusEffect.DECAY, true);
+        Wait(0.1f);
+        // Each shows its status icon; a burning hit adds its burn to the damage.
+        Assert.True(boss.GetComponentInChildren<StatusEffectRenderer>().statusEffects[(int)StatusEffect.STASIS].activeSelf);
+        Assert.True(PlayerController.Instance.warPod.GetComponentInChildren<StatusEffectRenderer>().statusEffects[(int)StatusEffect.DECAY].activeSelf);
+        int bossHp = boss.combatData.hp;
+        boss.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 1, burnBonus = 5 });
+        Assert.True(boss.combatData.hp < bossHp - 1);
         int health = HealthMeterManager.Instance.GetCurrentHealth();
         Shoot();
         WaitForTurn();
@@ -476,14 +523,17 @@ public class BattleTests : GameTest, IDisposable
     public void HorcruxBlocksShieldHookedEnemiesUntilBroken()
     {
         BattleFromMenu(1, 1);
-        CombatCharacter boss = SpawnManager.Instance.enemyList[0];
-        boss.hookToHorcrux = true;
-        boss.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 5 });
-        Assert.Equal(boss.GetMaxHP() - 1, boss.combatData.hp);
-        Break(Array.Find(UnityEngine.Object.FindObjectsOfType<HorcruxBlock>(), b => b.gameObject.activeInHierarchy));
+        // Level4's second wave is a Shotty, hooked to the horcrux blocks.
+        Break(SpawnManager.Instance.enemyList[0]);
+        Shoot();
+        WaitForTurn();
+        CombatCharacter shotty = SpawnManager.Instance.enemyList[0];
+        shotty.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 5 });
+        Assert.Equal(shotty.GetMaxHP() - 1, shotty.combatData.hp);
+        foreach (HorcruxBlock horcrux in Array.FindAll(UnityEngine.Object.FindObjectsOfType<HorcruxBlock>(), b => b.gameObject.activeInHierarchy)) Break(horcrux);
         Assert.False(HorcruxManager.Instance.HasHorcruxes);
-        boss.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 5 });
-        Assert.Equal(boss.GetMaxHP() - 6, boss.combatData.hp);
+        shotty.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 5 });
+        Assert.Equal(shotty.GetMaxHP() - 6, shotty.combatData.hp);
     }
 
     [Fact]
