@@ -371,11 +371,12 @@ public class BattleTests : GameTest, IDisposable
         Assert.Equal(afterDecay, HealthMeterManager.Instance.GetCurrentHealth());
     }
 
-    /// <summary>The endless runs' title data: an endless and a mob boss level of three waves of a row-wide boss.</summary>
+    /// <summary>The endless runs' title data: an endless and a mob boss level of three waves of a Shotty and two blocks.</summary>
     static string TitleData([CallerFilePath] string here = "") { return Path.Combine(Path.GetDirectoryName(here), "BattleTitleData.json"); }
 
-    /// <summary>An endless level from the event's setup page into the battle; the team plays until the danger level rises, then falls.</summary>
-    void PlayEndlessRunToTheEnd(Func<LevelData> level)
+    /// <summary>An endless level from the event's setup page into the battle; the team plays until the danger level rises,
+    /// then on until it falls and the results page shows.</summary>
+    void PlayEndlessRunToTheEnd(Func<LevelData> level, string results)
     {
         Environment.SetEnvironmentVariable(PlayFabServer.TitleDataVariable, TitleData());
         GoToMenu(playerLevel: GameSettings.allowDominationAtLevel);
@@ -389,8 +390,15 @@ public class BattleTests : GameTest, IDisposable
         // Endless scaling: the new wave's enemies are at danger level x enemyLevelScaling (1) for a team of level 1.
         Assert.Equal(1, SpawnManager.Instance.enemyList[0].GetCharacterLevel());
         Assert.True(CombatManager.Instance.score > 0);
-        HealthMeterManager.Instance.UpdateHealth(-HealthMeterManager.Instance.GetTotalHealth());
+        for (int turn = 0; turn < 60 && !EndGameManager.Instance.endGameMenuActive; turn++)
+        {
+            for (int i = 0; i < 60 && !EndGameManager.Instance.endGameMenuActive && !PlayerController.Instance.isActiveAndReady; i++) Wait(0.25f);
+            if (PlayerController.Instance.isActiveAndReady) Shoot();
+        }
+        Assert.True(EndGameManager.Instance.endGameMenuActive, "the run never ended");
         Wait(2f);
+        Assert.Equal(0, HealthMeterManager.Instance.GetCurrentHealth());
+        Assert.Equal(1f, Menu(results).canvasGroup.alpha);
     }
 
     [Fact]
@@ -401,8 +409,7 @@ public class BattleTests : GameTest, IDisposable
             DominationEventManager.Instance.GetAllEventContent(ok => { });
             Wait(0.5f);
             return DominationEventManager.Instance.endlessLevelData;
-        });
-        Assert.Equal(1f, Menu("EndlessResultsMenu").canvasGroup.alpha);
+        }, "EndlessResultsMenu");
         Assert.Equal(CombatManager.Instance.score.ToString(), EndGameManager.Instance.currentScoreLabel.text);
     }
 
@@ -414,8 +421,7 @@ public class BattleTests : GameTest, IDisposable
             UnityEngine.Object.FindObjectOfType<MobBossAccessManager>().GetMobBossLevel();
             Wait(0.5f);
             return MobBossManager.Instance.levelData;
-        });
-        Assert.Equal(1f, Menu("MobBossResultsMenu").canvasGroup.alpha);
+        }, "MobBossResultsMenu");
         Assert.Equal(CombatManager.Instance.score.ToString(), EndGameManager.Instance.mobBossCurrentScoreLabel.text);
         Assert.Contains(Debug.messages, m => m.Contains("Score Submitted"));
     }
