@@ -351,9 +351,14 @@ public class EventTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void DominanceShopSellsABonusAndActivatesIt()
+    public void DominanceShopSellsABonusAndEachBonusDoesItsEffect()
     {
         DominanceShop shop = ToDominationBattle(100);
+        // A shifty block broken on its first turn pays its base of 17 to 20 coins.
+        CombatCharacter shifty = All<CombatCharacter>().First(c => c.name == "ShiftyBlock" && c.gameObject.activeInHierarchy);
+        shifty.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 1000 });
+        Assert.InRange(DominanceManager.Instance.shiftyCoins, 117, 120);
+        DominanceManager.Instance.UpdateShiftyCoins(100 - DominanceManager.Instance.shiftyCoins);
         DominanceShopItem item = All<DominanceShopItem>().First();
         item.Select();
         int cost = item.itemCost;
@@ -361,10 +366,35 @@ public class EventTests : GameTest, IDisposable
         shop.Purchase();
         Assert.Equal(100 - cost, DominanceManager.Instance.shiftyCoins);
         Assert.Equal(2 * cost, shop.bonusData.GetCost(item.bonusItem));
-        shop.ActivateBonus();
-        Assert.False(shop.isActive);
-        Wait(3f);
-        Assert.Contains(Debug.messages, m => m.Contains("Activating Bonus: " + item.bonusItem));
+        List<CombatCharacter> pods = BattleTeamManager.Instance.warPods.FindAll(p => p.name != "DummyPod");
+        int total = 0;
+        int[] shots = null;
+        Func<StatusEffect, bool> enemyHas = effect => SpawnManager.Instance.enemyList[0].HasStatusEffect(effect);
+        var effects = new Dictionary<Bonus, Func<bool>>
+        {
+            [Bonus.FullHeal] = () => HealthMeterManager.Instance.GetCurrentHealth() == total,
+            [Bonus.ExtraShot] = () => pods.Select(p => p.combatData.shots - 1).SequenceEqual(shots),
+            [Bonus.SuperTeam] = () => pods.All(p => p.combatData.energy == 100f),
+            [Bonus.Shield] = () => pods.All(p => p.combatData.shieldPower == 100),
+            [Bonus.ClearBlocks] = () => SpawnManager.Instance.GetBlockList().Count == 0,
+            [Bonus.HackAll] = () => enemyHas(StatusEffect.HACK),
+            [Bonus.StunAll] = () => enemyHas(StatusEffect.STASIS),
+            [Bonus.PanicAll] = () => enemyHas(StatusEffect.PANIC),
+            [Bonus.DecayAll] = () => enemyHas(StatusEffect.DECAY),
+            [Bonus.MaxHpUp] = () => HealthMeterManager.Instance.GetCurrentHealth() == total + shop.bonusData.maxHpUpValue,
+        };
+        // The bought one from the shop's activate button, then each other as it would run.
+        foreach (Bonus bonus in effects.Keys.OrderBy(b => b != item.bonusItem))
+        {
+            for (int i = 0; i < 80 && !PlayerController.Instance.isActiveAndReady; i++) Wait(0.25f);
+            if (bonus == Bonus.FullHeal || bonus == Bonus.MaxHpUp) HealthMeterManager.Instance.UpdateHealth(-50);
+            total = HealthMeterManager.Instance.GetTotalHealth();
+            shots = pods.Select(p => p.combatData.shots).ToArray();
+            if (bonus == item.bonusItem) shop.ActivateBonus(); else shop.StartCoroutine(DominanceManager.Instance.ExecuteBonusEffects(bonus));
+            Assert.False(shop.isActive);
+            Wait(3.5f);
+            Assert.True(effects[bonus](), bonus.ToString());
+        }
     }
 
     [Fact]
