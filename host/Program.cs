@@ -35,14 +35,27 @@ public static class Host
                     case "touch":
                     case "drag":
                         Input.SetFinger(new Vector2(Number(words[1]), Number(words[2])));
-                        if (Input.GetTouch(0).phase == TouchPhase.Began) { Pointer<IPointerDownHandler>(h => h.OnPointerDown); pressed = ColliderUnderFinger(); }
+                        if (Input.GetTouch(0).phase == TouchPhase.Began)
+                        {
+                            Pointer<IPointerDownHandler>(h => h.OnPointerDown); pressed = ColliderUnderFinger();
+                            // The objects that take the drag are those under the finger when it is pressed.
+                            dragged = UnderFinger<IDragHandler>().Select(c => c.gameObject).Distinct().ToList();
+                            drag = new PointerEventData(null) { position = Input.mousePosition }; dragging = false;
+                        }
+                        else
+                        {
+                            drag.delta = (Vector2)Input.mousePosition - drag.position; drag.position = Input.mousePosition;
+                            if (!dragging) Drag<IBeginDragHandler>(h => h.OnBeginDrag);
+                            dragging = true; Drag<IDragHandler>(h => h.OnDrag);
+                        }
                         Engine.Step(Step); break;
                     case "release":
                         Input.ReleaseFinger(); Pointer<IPointerUpHandler>(h => h.OnPointerUp);
+                        if (dragging) Drag<IEndDragHandler>(h => h.OnEndDrag);
                         if (pressed != null && pressed == ColliderUnderFinger())
                             foreach (MonoBehaviour mb in pressed.GetComponents<MonoBehaviour>())
                                 Engine.Safely(() => mb.GetType().GetMethod("OnMouseUpAsButton", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(mb, null));
-                        pressed = null; Engine.Step(Step); break;
+                        pressed = null; dragging = false; Engine.Step(Step); break;
                     case "key": Input.SetKeyDown(Enum.Parse<KeyCode>(words[1])); Engine.Step(Step); break;
                     case "network":
                         Application.internetReachability = words[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -115,18 +128,39 @@ public static class Host
         return Physics2D.Raycast(Camera.main.ScreenToWorldPoint(new Vector3(p.x, p.y, 10f)), new Vector2(0f, 1f), 0f).collider;
     }
 
-    /// <summary>Sends a pointer event to the live handlers under the finger (their rect holds the screen point).</summary>
-    static void Pointer<T>(Func<T, Action<PointerEventData>> send)
+    /// <summary>The live handlers under the finger: their rect holds the screen point.</summary>
+    static List<MonoBehaviour> UnderFinger<T>()
     {
+        var hit = new List<MonoBehaviour>();
         var corners = new Vector3[4];
-        foreach (Component c in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(c => c is T && c.gameObject.activeInHierarchy).ToList())
+        Vector3 p = Input.mousePosition;
+        // A canvas group that blocks no raycasts (a hidden menu's) lets the finger through to what lies beneath.
+        foreach (MonoBehaviour c in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
+            .Where(c => c is T && c.gameObject.activeInHierarchy && c.GetComponentsInParent<CanvasGroup>().All(g => g.blocksRaycasts)))
         {
             if (!(c.transform is RectTransform rt)) continue;
             rt.GetWorldCorners(corners);
-            Vector3 p = Input.mousePosition;
-            if (p.x >= corners[0].x && p.x <= corners[2].x && p.y >= corners[0].y && p.y <= corners[2].y)
-                Engine.Safely(() => send((T)(object)c)(new PointerEventData(null) { position = p }));
+            if (p.x >= corners[0].x && p.x <= corners[2].x && p.y >= corners[0].y && p.y <= corners[2].y) hit.Add(c);
         }
+        return hit;
+    }
+
+    /// <summary>Sends a pointer event to the live handlers under the finger.</summary>
+    static void Pointer<T>(Func<T, Action<PointerEventData>> send)
+    {
+        foreach (MonoBehaviour c in UnderFinger<T>())
+            Engine.Safely(() => send((T)(object)c)(new PointerEventData(null) { position = Input.mousePosition }));
+    }
+
+    static List<GameObject> dragged = new List<GameObject>();
+    static PointerEventData drag;
+    static bool dragging;
+
+    /// <summary>Sends a drag event to the enabled handlers of the objects that took the press, as Unity's event system does.</summary>
+    static void Drag<T>(Func<T, Action<PointerEventData>> send)
+    {
+        foreach (MonoBehaviour c in dragged.Where(go => go != null).SelectMany(go => go.GetComponents<MonoBehaviour>()).Where(c => c is T && c.isActiveAndEnabled).ToList())
+            Engine.Safely(() => send((T)(object)c)(drag));
     }
 
     /// <summary>Prints the active scene and the text of each active Text, as the screen would show it.</summary>

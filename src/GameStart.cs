@@ -315,15 +315,21 @@ public static class GameStart
             heroPanel.originalCard = (RectTransform)card.transform;
             heroPanel.assignmentCard = Create("AssignmentCard", a => a.GetComponent<AssignmentCard>().originalCard = card, typeof(AssignmentCard)).GetComponent<AssignmentCard>();
         }, typeof(HeroPanelManager)).GetComponent<HeroPanelManager>();
+        // The dragged card belongs to the assignment view: it takes touches only while a hero is being assigned.
+        heroes.assignmentCard.transform.SetParent(heroes.assignmentBlock, false);
         // The team's three slots side by side, as the team block's row lays them out.
         heroes.teamRoot.gameObject.AddComponent<UnityEngine.UI.HorizontalLayoutGroup>().spacing = 40f;
         GameObject heroStats = new GameObject("HeroStatsManager");
         heroStats.SetActive(false);
         HeroStatsManager stats = heroStats.AddComponent<HeroStatsManager>();
-        Listen(heroStats, "HeroStatsMenu");
+        // The page takes touches only while it shows: its menu turns its canvas group's raycasts on and off.
+        CanvasGroup page = heroStats.AddComponent<CanvasGroup>();
+        page.blocksRaycasts = false;
+        Listen(heroStats, "HeroStatsMenu").GetComponent<MenuEventListener>().canvasGroup = page;
         // The page swipes to the next or previous hero: its content moves with the finger from its origin and fades.
         Create("HeroStatsScroller", go =>
         {
+            go.transform.SetParent(heroStats.transform, false);
             HeroStatsScroller scroller = go.GetComponent<HeroStatsScroller>();
             UnityEngine.UI.ScrollRect scroll = go.GetComponent<UnityEngine.UI.ScrollRect>();
             scroll.content = (RectTransform)new GameObject("Content", typeof(CanvasGroup)).transform;
