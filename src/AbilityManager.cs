@@ -123,7 +123,7 @@ public class AbilityManager : MonoBehaviour
 
         for (int i = 0; i < 3; i++)
         {
-            if(abilityNodes[i].GetAbilityID() == _ability)
+            if(abilityNodes[i].GetAbilityID() == _ability && BattleTeamManager.Instance.warPods[i].name != "DummyPod")
             {
                 if(abilityNodes[i].GetAbilityLimit()==1 && abilityActivations[i]==1)
                 {

@@ -110,6 +110,8 @@ public class BattleTests : GameTest, IDisposable
         Wait(6.5f);
         Assert.Equal("C0L1", SpawnManager.Instance.levelData.name);
         Assert.Equal(DialogState.Active, DialogMenu.Instance.dialogState);
+        // Its third slot is empty: no ability of it shows.
+        Assert.False(AbilityManager.Instance.transform.GetChild(2).gameObject.activeSelf);
     }
 
     [Fact]
