@@ -129,11 +129,17 @@ public static class Host
         }
     }
 
-    /// <summary>Prints the active scene and the text of each active Text, as the screen would show it.</summary>
+    /// <summary>Prints the active scene and the text of each active Text, as the screen would show it, and what plays.</summary>
     static void Show()
     {
         Console.WriteLine("scene " + SceneManager.GetActiveScene().name);
         foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
             if (!string.IsNullOrEmpty(text.text)) Console.WriteLine("  " + text.name + ": " + text.text.Replace("\n", " / "));
+        // What the speaker plays: the music track and the sounds since the last show.
+        AudioManager audio = AudioManager.Instance;
+        Console.WriteLine("  music: " + (audio.isBGMPlaying ? audio.currentBGM : "none") + ", sounds: " + string.Join(" ", audio.playedSFX.Skip(heard).Distinct()));
+        heard = audio.playedSFX.Count;
     }
+
+    static int heard;
 }

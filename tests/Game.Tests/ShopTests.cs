@@ -87,6 +87,7 @@ public class ShopTests : GameTest
     {
         // The welcome dialog begins the starter pack (its trigger listens a second after the start).
         EnterMenu(() => { Player.SavePlayerProgress(4, false); Player.ResetTrigger(); Wait(1f); });
+        Assert.True(Shown("StarterPackMenu"));
         int crystals = Player.GetPlayerCrystal(), gold = Player.GetPlayerGold();
 
         GameObject.Find("CrystalItem5").GetComponent<Button>().onClick.Invoke();
