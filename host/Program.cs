@@ -1,7 +1,7 @@
 // The player: does Unity's part and nothing else. It runs the start-up methods, loads scene 0, runs frames, and
 // reads commands from standard input, one a line: wait S | call Type[#n or #name].Method [args] | touch X Y | drag X Y |
 // release | key K | network on|off | focus on|off | ktplay ok|cancel|fail [message] | show | quit. It stops where
-// standard input ends.
+// standard input ends or the game quits.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -22,7 +22,7 @@ public static class Host
         Engine.Boot();
         Engine.Step(Step);
         string line;
-        while ((line = Console.ReadLine()) != null)
+        while (!Application.quitRequested && (line = Console.ReadLine()) != null)
         {
             string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0 || words[0].StartsWith("#")) continue;
