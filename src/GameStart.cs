@@ -92,8 +92,10 @@ public static class GameStart
         }
         else if (sceneName == "Game")
         {
-            // Each enemy and block prefab plays "SpawnIn" on its own animator, whose end shows its health (SpawnedIn).
-            RuntimeAnimatorController spawnIn = Controller(new AnimatorState { name = "SpawnIn", motion = Clip("SpawnIn", 0.5f, 0.5f, "SpawnedIn") });
+            // Each enemy and block prefab plays "SpawnIn" on its own animator, whose end shows its health (SpawnedIn),
+            // and "FadeOut" when its blocks are cleared or respawned, whose end returns it to its pool (Despawn).
+            RuntimeAnimatorController spawnIn = Controller(new AnimatorState { name = "SpawnIn", motion = Clip("SpawnIn", 0.5f, 0.5f, "SpawnedIn") },
+                new AnimatorState { name = "FadeOut", motion = Clip("FadeOut", 0.5f, 0.5f, "Despawn") });
             foreach (string folder in new[] { "Enemies", "Blocks" })
             {
                 foreach (UnityEngine.Object asset in Resources.LoadAll<UnityEngine.Object>(folder))

@@ -376,7 +376,7 @@ public class EventTests : GameTest, IDisposable
             [Bonus.ExtraShot] = () => pods.Select(p => p.combatData.shots - 1).SequenceEqual(shots),
             [Bonus.SuperTeam] = () => pods.All(p => p.combatData.energy == 100f),
             [Bonus.Shield] = () => pods.All(p => p.combatData.shieldPower == 100),
-            [Bonus.ClearBlocks] = () => SpawnManager.Instance.GetBlockList().Count == 0,
+            [Bonus.ClearBlocks] = () => !All<Block>().Any(),
             [Bonus.HackAll] = () => enemyHas(StatusEffect.HACK),
             [Bonus.StunAll] = () => enemyHas(StatusEffect.STASIS),
             [Bonus.PanicAll] = () => enemyHas(StatusEffect.PANIC),
