@@ -106,6 +106,7 @@ public class MenuFrameTests : GameTest, IDisposable
         Input.SetKeyDown(KeyCode.Y);
         Wait(0.1f);
         Assert.Contains("Log: Then sit back and watch.", Debug.messages);
+        GameManager.language = (int)Language.Japanese;     // as the settings leave it, for the battle's dialog
         for (int page = 1; page <= 3; page++)
         {
             story.LoadNextScene();
@@ -114,6 +115,9 @@ public class MenuFrameTests : GameTest, IDisposable
         Wait(1f);
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
         Assert.Equal("C0L0", GameManager.Instance.GetCurrentLevelData().name);
+        // Its tutorial dialog runs in the chosen language.
+        Wait(4f);
+        Assert.Contains(Debug.messages, m => m.EndsWith("CombatTutorial/Japanese/CombatTutorial. Result: True"));
     }
 
     [Fact]

@@ -242,6 +242,7 @@ public class ProgressTests : GameTest
         last.OnSelectChapter();
         Assert.Equal("NEGASAUR REVENGE", episodes.chapterNameLabel.text);
         Assert.True(episodes.claimStarRewardButton.interactable);
+        Assert.All(map.chapterData.chapters, chapter => Assert.Equal(3, chapter.levelDatas.Count(level => level != null)));
     }
 
     static MissionEntry Entry(int index)
