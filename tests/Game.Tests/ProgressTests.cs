@@ -164,11 +164,14 @@ public class ProgressTests : GameTest
         Assert.Equal(30, PlayerDataManager.Instance.GetPlayerExp());
         Assert.Equal(crystals + 5, PlayerDataManager.Instance.GetPlayerCrystal());
         Assert.Equal("2", LevelUpManager.Instance.levelLabel.text);
+        PlayerDataManager.Instance.SavePlayerExp(200, true);
+        RewardManager.Instance.CloseMenu();     // level 3's reward: the boom line's second tier
+        Wait(1f);
+        Assert.Equal(1, TechDataManager.Instance.GetCurrentLevel(1, TechType.BOOM));
 
         var actions = new System.Collections.Generic.List<PlayerAction>();
         PlayerActionTracker.PlayerActionDel record = (action, param) => actions.Add(action);
         PlayerActionTracker.OnPlayerAction += record;
-        PlayerDataManager.Instance.SavePlayerLevel(3, true);
         PlayerDataManager.Instance.SavePlayerExp(300, true);
         RewardManager.Instance.CloseMenu();     // level 4's reward: a new mission
         Wait(1f);
