@@ -287,7 +287,7 @@ public class BattleTests : GameTest, IDisposable
         foreach (Google2u.SuperDB.rowIds super in new[] { Google2u.SuperDB.rowIds.ArmorBreak, Google2u.SuperDB.rowIds.Curse, Google2u.SuperDB.rowIds.HighNoon,
             Google2u.SuperDB.rowIds.MultiCast, Google2u.SuperDB.rowIds.Scanner })
         {
-            Assert.Contains(heroes, h => Resources.Load<CharacterStats>("CharacterData/Stats/" + h)?.statList[0].super == super);
+            Assert.Contains(heroes, h => Resources.Load<CharacterStats>("CharacterData/Stats/" + h)?.statList[0].super == super && CharacterDataUtility.Instance.GetJustPodPrefab(h) != null);
             CombatCharacter pod = PlayerController.Instance.warPod;
             int hp = boss.combatData.hp;
             PathologicalGames.PoolManager.Pools["Attacks"].Spawn(super.ToString(), pod.center.position, pod.root.rotation).GetComponent<CharacterAction>().InitializeAction(pod);
