@@ -673,16 +673,7 @@ public static class GameStart
         GameObject eventShopPage = new GameObject("EventShop");
         eventShopPage.SetActive(false);
         eventShopPage.AddComponent<EventShopManager>();
-        MenuEventManager.DelShowMenu showShop = null;
-        MenuEventManager.DelHideMenu hideShop = null;
-        showShop = id =>
-        {
-            if (eventShopPage == null) { MenuEventManager.EventShowMenu -= showShop; MenuEventManager.EventHideMenu -= hideShop; }
-            else if (id == "EventShopMenu") eventShopPage.SetActive(true);
-        };
-        hideShop = (id, force) => { if (eventShopPage != null && (id == "EventShopMenu" || force == true)) eventShopPage.SetActive(false); };
-        MenuEventManager.EventShowMenu += showShop;
-        MenuEventManager.EventHideMenu += hideShop;
+        ActiveWhileShown(eventShopPage, "EventShopMenu");
 
         // Domination: its button, the leaderboard menu (LeaderboardManager is Systems). Mob boss: its button, its menu.
         DominationButton dominationButton = Create("DominationButton", typeof(DominationButton)).GetComponent<DominationButton>();
@@ -923,14 +914,21 @@ public static class GameStart
         MenuButton menuButton = button.AddComponent<MenuButton>();
         button.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(() => menuButton.HideMenu(id));
         button.AddComponent<AndroidBackButtonHandler>();
+        ActiveWhileShown(button, id);
+    }
+
+    /// <summary>Switches the object on while the menu of that id shows, as the menu's show animation would; drops its
+    /// handlers once the object is gone with its scene.</summary>
+    static void ActiveWhileShown(GameObject part, string id)
+    {
         MenuEventManager.DelShowMenu show = null;
         MenuEventManager.DelHideMenu hide = null;
         show = shown =>
         {
-            if (button == null) { MenuEventManager.EventShowMenu -= show; MenuEventManager.EventHideMenu -= hide; }
-            else if (shown == id) button.SetActive(true);
+            if (part == null) { MenuEventManager.EventShowMenu -= show; MenuEventManager.EventHideMenu -= hide; }
+            else if (shown == id) part.SetActive(true);
         };
-        hide = (hidden, force) => { if (button != null && (hidden == id || force == true)) button.SetActive(false); };
+        hide = (hidden, force) => { if (part != null && (hidden == id || force == true)) part.SetActive(false); };
         MenuEventManager.EventShowMenu += show;
         MenuEventManager.EventHideMenu += hide;
     }

@@ -160,12 +160,15 @@ namespace UnityEngine
         /// </summary>
         internal static void Simulate()
         {
-            List<Collider2D> live = Object.FindObjectsOfType<Collider2D>().ToList();
+            List<Collider2D> live = Object.FindObjectsOfType<Collider2D>().Where(c => c.gameObject.activeInHierarchy).ToList();
+            List<Collider2D> triggers = live.Where(c => c.isTrigger && c.GetComponentInParent<Rigidbody2D>() != null).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
-            foreach (Collider2D t in live.Where(c => c.isTrigger && c.GetComponentInParent<Rigidbody2D>() != null))
+            // Each outline once a step, and none when no trigger moves.
+            Dictionary<Collider2D, Vector2[]> outlines = triggers.Count == 0 ? null : live.ToDictionary(c => c, c => c.WorldOutline());
+            foreach (Collider2D t in triggers)
                 foreach (Collider2D o in live)
                 {
-                    if (o == t || !t.gameObject.activeInHierarchy || !o.gameObject.activeInHierarchy || !Overlaps(t.WorldOutline(), o.WorldOutline())) continue;
+                    if (o == t || !t.gameObject.activeInHierarchy || !o.gameObject.activeInHierarchy || !Overlaps(outlines[t], outlines[o])) continue;
                     now.Add((t, o));
                     if (contacts.Contains((t, o))) continue;
                     foreach (MonoBehaviour mb in t.gameObject.components.OfType<MonoBehaviour>().ToList()) Engine.CallLifecycle(mb, "OnTriggerEnter2D", o);
