@@ -373,7 +373,7 @@ public static class GameStart
         {
             label.transform.SetParent(stats.profileTabPanel.transform, false);
         }
-        Listen(Create("LevelUpManager", typeof(LevelUpManager)), "LevelUpManager");
+        BuildLevelUpManager();
         // The map: chapters of ten a season, a chapter's episodes.
         ChapterData chapterData = LoadChapterData();
         Create("ChapterManager", go => SetField(go.GetComponent<ChapterManager>(), "chapterData", chapterData), typeof(ChapterManager));
@@ -876,7 +876,7 @@ public static class GameStart
         {
             BuildRewardMenu();
         }
-        Listen(Create("LevelUpManager", typeof(LevelUpManager)), "LevelUpManager");
+        BuildLevelUpManager();
         if (UnityEngine.Object.FindObjectOfType<ChapterManager>() == null)
         {
             Create("ChapterManager", go => SetField(go.GetComponent<ChapterManager>(), "chapterData", LoadChapterData()), typeof(ChapterManager));
@@ -899,6 +899,13 @@ public static class GameStart
     }
 
     /// <summary>The listener on a menu's object that shows and hides it by its id.</summary>
+    /// <summary>The level-up page, drawing to the Systems object's resources bar.</summary>
+    static void BuildLevelUpManager()
+    {
+        Listen(Create("LevelUpManager", go => go.GetComponent<LevelUpManager>().playerResourcesRenderer =
+            PlayerDataManager.Instance.playerResourcesRenderer, typeof(LevelUpManager)), "LevelUpManager");
+    }
+
     static GameObject Listen(GameObject menu, string id)
     {
         menu.AddComponent<MenuEventListener>().menuID = id;

@@ -378,7 +378,7 @@ public class SpawnManager : MonoBehaviour
                     if (gridSize.row == 1)
                     {
                         coordinates.row = Random.Range(1, 6);
-                        coordinates.col = Random.Range(0, 7);
+                        coordinates.col = Random.Range(0, 7 - gridSize.col + 1);
                     }
                     else
                     {

@@ -1,7 +1,8 @@
 /*
  * The tech menu's panel: one TechBlock per tier of each tech line (LIFE, BOOM, PLASMA), built from
  * TechDataManager's data. RefreshTechPanelManager builds the blocks on its first call and redraws
- * them from the saved levels, selection and the player's resources on every call.
+ * them from the saved levels, selection and the player's resources on every call, made each time the player
+ * opens the party page that holds the panel.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -45,6 +46,24 @@ public class TechPanelManager : MonoBehaviour
     {
         // Waits for the data managers to load the tech and resource data.
         Invoke("RefreshTechPanelManager", 0.3f);
+    }
+
+    void OnEnable()
+    {
+        PlayerActionTracker.OnPlayerAction += HandlePlayerAction;
+    }
+
+    void OnDisable()
+    {
+        PlayerActionTracker.OnPlayerAction -= HandlePlayerAction;
+    }
+
+    void HandlePlayerAction(PlayerAction action, params string[] param)
+    {
+        if (action == PlayerAction.OnViewPartyMenu)
+        {
+            RefreshTechPanelManager();
+        }
     }
 
     void BuildTechLine(TechType techType, TechData techData, RectTransform techRoot)

@@ -72,6 +72,8 @@ public class BattleTests : GameTest, IDisposable
     public void J20_TouchDragReleaseFiresAShotThatHitsAndEndsTheTurn()
     {
         StartBattle();
+        // C0L0's tutorial, answered "Show me", hands the pod its turn while it asks for the shot.
+        Assert.Equal(DialogState.Active, DialogMenu.Instance.dialogState);
         CombatCharacter boss = SpawnManager.Instance.enemyList[0];
         CombatCharacter pod = PlayerController.Instance.warPod;
         Shoot();
@@ -510,6 +512,20 @@ public class BattleTests : GameTest, IDisposable
         Assert.Equal(HealthMeterManager.Instance.GetTotalHealth() - 50 + (int)chloe.combatData.superValue, HealthMeterManager.Instance.GetCurrentHealth());
         WaitForTurn();
         Assert.Same(chloe, PlayerController.Instance.warPod);
+    }
+
+    [Fact]
+    public void AOneRowEnemyAsWideAsTheGridSpawnsInItsFirstColumnWhenNoRowIsFree()
+    {
+        StartBattle();
+        GridSize row = new GridSize { row = 1, col = 7 };
+        Transform enemy = SpawnManager.Instance.enemyList[0].transform;
+        // The last draw is kept once no row is free (its occupant is despawned): its column must leave room for the whole row.
+        for (int draw = 0; draw < 4; draw++)
+        {
+            for (int r = 1; r <= 5; r++) SpawnManager.Instance.AddCellOccupant(enemy, new CellCoordinates { row = r, col = 0 }, row, BlockType.ENEMY, false);
+            Assert.Equal(0, SpawnManager.Instance.GetRandomAvailableCell(row, BlockType.ENEMY).col);
+        }
     }
 
     // ---- special blocks, status effects and Sparky's super (J22, J24) ----

@@ -211,6 +211,12 @@ public class EventTests : GameTest, IDisposable
         Assert.StartsWith(Google2u.PromptsDB.Instance.GetRow(Google2u.PromptsDB.rowIds.NoLoot).GetStringDataByIndex(0).Split('{')[0], Prompt());
         Assert.Equal(5, LootDataManager.Instance.GetLootQuantity(Loot.LuckyStuff));
         Assert.Equal(0, PlayerDataManager.Instance.GetEventItemsPurchased(1));
+
+        // The first event level starts with its dialog.
+        EventCombatSetupManager.Instance.LoadLevel();
+        Wait(6f);
+        Assert.Equal("Game", SceneManager.GetActiveScene().name);
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>(), t => t.text.StartsWith("The event has begun"));
     }
 
     [Fact]

@@ -164,6 +164,11 @@ public class ProgressTests : GameTest
         Assert.Equal(30, PlayerDataManager.Instance.GetPlayerExp());
         Assert.Equal(crystals + 5, PlayerDataManager.Instance.GetPlayerCrystal());
         Assert.Equal("2", LevelUpManager.Instance.levelLabel.text);
+        // The top bar shows the reward; no blank bar is left behind to fail on the next scene load.
+        Assert.Equal((crystals + 5).ToString(), PlayerDataManager.Instance.playerResourcesRenderer.crystalText.text);
+        SceneManager.LoadScene("Menu");
+        Wait(1f);
+        Assert.DoesNotContain(Debug.messages, m => m.Contains("Coroutine couldn't be started"));
         PlayerDataManager.Instance.SavePlayerExp(200, true);
         RewardManager.Instance.CloseMenu();     // level 3's reward: the boom line's second tier
         Wait(1f);
@@ -349,17 +354,19 @@ public class ProgressTests : GameTest
         });
         RewardManager.Instance.CloseMenu();     // level 3's reward: the boom line's second tier
         Wait(1f);
+        ScrollSwipeManager.Instance.FocusPanel(1);      // the party page, with the tech panel: the new tier shows
+        Wait(1f);
+        Tech(TechType.BOOM, 1).InspectTech();
+        TechInspectorManager.Instance.SelectTech();
+        Assert.Equal(1, Saved<TechSaveData>("TechSaveData").selectedBoomTechTierIndex);
+        Assert.True(Tech(TechType.BOOM, 1).selected.activeSelf);
+
         Tech(TechType.LIFE, 0).InspectTech();
         TechInspectorManager.Instance.UpgradeTech();
         Assert.Equal(2, Saved<TechSaveData>("TechSaveData").lifeTechLevels[0]);
         Assert.Equal(1000 - 200, PlayerDataManager.Instance.GetPlayerGold());
         Assert.Equal(0, LootDataManager.Instance.GetLootQuantity(Loot.StickyStuff));
         Assert.Equal("LV 2", Tech(TechType.LIFE, 0).levelLabel.text);
-
-        Tech(TechType.BOOM, 1).InspectTech();
-        TechInspectorManager.Instance.SelectTech();
-        Assert.Equal(1, Saved<TechSaveData>("TechSaveData").selectedBoomTechTierIndex);
-        Assert.True(Tech(TechType.BOOM, 1).selected.activeSelf);
 
         UnityEngine.Object.FindObjectOfType<TechInfoButton>().ShowTechInfo();
         Assert.Equal("Tech", GenericPromptManager.Instance.titleText.text);
