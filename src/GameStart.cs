@@ -817,7 +817,19 @@ public static class GameStart
             go.GetComponent<CombatCharacter>().dimmer = go.GetComponent<CharacterDimmer>();
             go.GetComponent<CombatCharacter>().blockType = BlockType.WARPOD;
         }, typeof(SpriteRenderer), typeof(CharacterDimmer), typeof(CombatCharacter)).GetComponent<CombatCharacter>();
-        Create("DominanceManager", go => SetField(go.GetComponent<Dominance.DominanceManager>(), "proxyCombatData", proxy), typeof(Dominance.DominanceManager));
+        Create("DominanceManager", go =>
+        {
+            SetField(go.GetComponent<Dominance.DominanceManager>(), "proxyCombatData", proxy);
+            // The coins panel of the endless runs: its button, on during the player's turn, opens the bonus shop.
+            GameObject panel = new GameObject("ShiftyPanel");
+            panel.transform.SetParent(go.transform, false);
+            UnityEngine.UI.Button shifty = new GameObject("ShiftyButton", typeof(UnityEngine.UI.Button)).GetComponent<UnityEngine.UI.Button>();
+            shifty.transform.SetParent(panel.transform, false);
+            shifty.interactable = false;
+            shifty.onClick.AddListener(() => Dominance.DominanceShop.Instance.ShowDominanceShop());
+            SetField(go.GetComponent<Dominance.DominanceManager>(), "shiftyPanel", panel);
+            SetField(go.GetComponent<Dominance.DominanceManager>(), "shiftyButton", shifty);
+        }, typeof(Dominance.DominanceManager));
         Create("ShotVaporizer", go => go.GetComponent<ShotVaporizer>().ringPopEffect = Resources.Load<GameObject>("Effects/RingPop").transform, typeof(ShotVaporizer));
         // The endless runs' bonus shop: three offers a round, priced from BonusData.
         Listen(Create("DominanceShop", go =>

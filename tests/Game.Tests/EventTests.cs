@@ -351,7 +351,9 @@ public class EventTests : GameTest, IDisposable
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
         Assert.Equal(GamePlayType.DominationEndless, SpawnManager.Instance.levelData.gamePlayType);
         DominanceManager.Instance.UpdateShiftyCoins(coins);
-        DominanceShop.Instance.ShowDominanceShop();
+        // The coins button opens the shop on the player's turn.
+        for (int i = 0; i < 60 && !PlayerController.Instance.isActiveAndReady; i++) Wait(0.25f);
+        GameObject.Find("ShiftyButton").GetComponent<UnityEngine.UI.Button>().OnPointerClick(null);
         Assert.True(DominanceShop.Instance.isActive);
         return DominanceShop.Instance;
     }
