@@ -819,7 +819,8 @@ public static class GameStart
         }, typeof(SpriteRenderer), typeof(CharacterDimmer), typeof(CombatCharacter)).GetComponent<CombatCharacter>();
         Create("DominanceManager", go =>
         {
-            SetField(go.GetComponent<Dominance.DominanceManager>(), "proxyCombatData", proxy);
+            Dominance.DominanceManager dominance = go.GetComponent<Dominance.DominanceManager>();
+            SetField(dominance, "proxyCombatData", proxy);
             // The coins panel of the endless runs: its button, on during the player's turn, opens the bonus shop.
             GameObject panel = new GameObject("ShiftyPanel");
             panel.transform.SetParent(go.transform, false);
@@ -827,8 +828,8 @@ public static class GameStart
             shifty.transform.SetParent(panel.transform, false);
             shifty.interactable = false;
             shifty.onClick.AddListener(() => Dominance.DominanceShop.Instance.ShowDominanceShop());
-            SetField(go.GetComponent<Dominance.DominanceManager>(), "shiftyPanel", panel);
-            SetField(go.GetComponent<Dominance.DominanceManager>(), "shiftyButton", shifty);
+            SetField(dominance, "shiftyPanel", panel);
+            SetField(dominance, "shiftyButton", shifty);
         }, typeof(Dominance.DominanceManager));
         Create("ShotVaporizer", go => go.GetComponent<ShotVaporizer>().ringPopEffect = Resources.Load<GameObject>("Effects/RingPop").transform, typeof(ShotVaporizer));
         // The endless runs' bonus shop: three offers a round, priced from BonusData.
@@ -910,7 +911,6 @@ public static class GameStart
         wall.GetComponent<BoxCollider2D>().size = size;
     }
 
-    /// <summary>The listener on a menu's object that shows and hides it by its id.</summary>
     /// <summary>The level-up page, drawing to the Systems object's resources bar.</summary>
     static void BuildLevelUpManager()
     {
@@ -918,6 +918,7 @@ public static class GameStart
             PlayerDataManager.Instance.playerResourcesRenderer, typeof(LevelUpManager)), "LevelUpManager");
     }
 
+    /// <summary>The listener on a menu's object that shows and hides it by its id.</summary>
     static GameObject Listen(GameObject menu, string id)
     {
         menu.AddComponent<MenuEventListener>().menuID = id;
