@@ -1307,9 +1307,9 @@ public class DialogMenu : MonoBehaviour
 	{
 		isDelaying = true;
 		yield return new WaitForSeconds(seconds);
+		isDelaying = false;
 		curEventIndex++;
 		PlaySequence();
-		isDelaying = false;
 	}
 
 	IEnumerator FadeInRoutine(float seconds)

@@ -751,13 +751,18 @@ public static class GameStart
             spawnPoints[i] = new GameObject("SpawnPoint" + i).transform;
             spawnPoints[i].position = new Vector3(-1.5f + 1.5f * i, 0f, 0f);
         }
-        // The aiming handle rests above the middle pod (screen 540, 400) and follows the finger while held.
+        // The aiming handle rests above the middle pod (screen 540, 400) and follows the finger while held; its canvas
+        // shows on a pod's turn.
         RectTransform restPoint = (RectTransform)new GameObject("CursorRestPoint").transform;
         restPoint.position = new Vector3(540f, 400f, 0f);
+        GameObject cursorCanvas = new GameObject("PlayerCursorCanvas");
+        cursorCanvas.SetActive(false);
         PlayerCursor cursor = Create("PlayerCursor", go =>
         {
+            go.transform.SetParent(cursorCanvas.transform, false);
             go.GetComponent<PlayerCursor>().cursor = (RectTransform)go.transform;
             go.GetComponent<PlayerCursor>().restPoint = restPoint;
+            go.GetComponent<PlayerCursor>().colors = new System.Collections.Generic.List<GameObject>();   // no tints; read before it wakes
             ((RectTransform)go.transform).sizeDelta = new Vector2(300f, 300f);
             go.tag = "SpotlightTarget";     // the combat tutorial points at it
         }, typeof(PlayerCursor)).GetComponent<PlayerCursor>();
@@ -789,6 +794,7 @@ public static class GameStart
         PlayerController player = Create("PlayerController", go =>
         {
             SetField(go.GetComponent<PlayerController>(), "playerCursor", cursor);
+            SetField(go.GetComponent<PlayerController>(), "playerCursorCanvas", cursorCanvas);
             go.GetComponent<PlayerController>().lineDotEmitter = line;
         }, typeof(PlayerController)).GetComponent<PlayerController>();
         // No pod aims until a turn hands one over (the scene leaves the field empty).

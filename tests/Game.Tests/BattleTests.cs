@@ -71,9 +71,17 @@ public class BattleTests : GameTest, IDisposable
     [Fact]
     public void J20_TouchDragReleaseFiresAShotThatHitsAndEndsTheTurn()
     {
-        StartBattle();
-        // C0L0's tutorial, answered "Show me", hands the pod its turn while it asks for the shot.
+        Boot();
+        Wait(1f);
+        UnityEngine.Object.FindObjectOfType<Preloader>().PlayAsGuest();
+        Wait(6f);
+        // Buddy's question holds the battle: no aiming handle to touch before a pod's turn.
+        Assert.Null(UnityEngine.Object.FindObjectOfType<PlayerCursor>());
+        WaitForTurn();
+        // C0L0's tutorial, answered "Show me", hands the pod its turn, then points at the handle and asks for the shot.
+        Wait(1f);
         Assert.Equal(DialogState.Active, DialogMenu.Instance.dialogState);
+        Assert.DoesNotContain(Debug.messages, m => m.Contains("PlayerCursor does not exist"));
         CombatCharacter boss = SpawnManager.Instance.enemyList[0];
         CombatCharacter pod = PlayerController.Instance.warPod;
         Shoot();
@@ -173,6 +181,8 @@ public class BattleTests : GameTest, IDisposable
         Wait(4f);
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
         Assert.Equal("C0L1", SpawnManager.Instance.levelData.name);
+        // On the plain start's server (no title file set) nothing went wrong from the Splashscreen on.
+        Assert.DoesNotContain(Debug.messages, m => m.StartsWith("Exception"));
     }
 
     /// <summary>A returning player past the tutorial: the guest start goes to the menu.</summary>

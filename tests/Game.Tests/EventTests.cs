@@ -327,6 +327,12 @@ public class EventTests : GameTest, IDisposable
         LeaderboardManager.Instance.PlayEndlessLevel();
         Assert.Same(DominationEventManager.Instance.endlessLevelData, EventCombatSetupManager.Instance.currentLevelData);
         Assert.Equal(GamePlayType.DominationEndless, EventCombatSetupManager.Instance.currentLevelData.gamePlayType);
+        // The first run opens with the domination tutorial: reading on during its second delay is held, and it ends cleanly.
+        EventCombatSetupManager.Instance.LoadLevel();
+        Wait(5.5f);
+        for (int i = 0; i < 3; i++) DialogMenu.Instance.NextResponse();
+        Wait(5f);
+        Assert.DoesNotContain(Debug.messages, m => m.StartsWith("Exception"));
     }
 
     [Fact]

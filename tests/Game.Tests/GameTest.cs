@@ -18,6 +18,7 @@ public abstract class GameTest : IDisposable
         PlayFabServer.Reset();
         Engine.Reset();
         UnityEngine.Random.InitState(1);
+        Debug.messages.Clear();
         // The ad network's video is one object for the whole process: drop the listeners of earlier tests' games.
         foreach (var field in typeof(GoogleMobileAds.Api.RewardBasedVideoAd).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
             if (typeof(Delegate).IsAssignableFrom(field.FieldType)) field.SetValue(GoogleMobileAds.Api.RewardBasedVideoAd.Instance, null);

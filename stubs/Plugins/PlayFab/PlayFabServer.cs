@@ -1,5 +1,6 @@
 // Stand-in for the PlayFab service itself (the stand-in's own class, not the SDK's): players, their data, statistics and
-// inventory kept in memory, and the title data, catalog and news read from the file that PLAYFAB_TITLE_DATA names.
+// inventory kept in memory, and the title data, catalog and news read from the file that PLAYFAB_TITLE_DATA names
+// (unset: TitleData.json beside this file, the keys the game reads at start with every event off).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,6 +21,8 @@ namespace PlayFab
         /// "Players":[{"DisplayName","Statistics":{"name":value}}...] (other players already on the service)}.
         /// A TitleData value or a news Body may also be written as a JSON object; it is kept as its JSON text.</summary>
         public const string TitleDataVariable = "PLAYFAB_TITLE_DATA";
+        /// <summary>The title file used when the variable is unset.</summary>
+        static readonly string DefaultTitleFile = Path.Combine(AppContext.BaseDirectory, "PlayFab", "TitleData.json");
 
         internal class Player
         {
@@ -170,7 +173,7 @@ namespace PlayFab
             newPlayerReadOnlyData = new Dictionary<string, string>();
 
             string path = Environment.GetEnvironmentVariable(TitleDataVariable);
-            if (string.IsNullOrEmpty(path)) return;
+            if (string.IsNullOrEmpty(path)) path = DefaultTitleFile;
             if (!File.Exists(path))
             {
                 Debug.LogWarning("PlayFab title file not found: " + path);
