@@ -59,7 +59,11 @@ public class AdMobManager : MonoBehaviour
 		if (GameSettings.useTestAds)
 			appId = "ca-app-pub-3940256099942544~3347511713";
 		else
+#if UNITY_IOS
+			appId = iosAppID;
+#else
 			appId = androidAppID;
+#endif
 
 		// Initialize the Google Mobile Ads SDK.
 		MobileAds.Initialize(appId);
@@ -138,7 +142,11 @@ public class AdMobManager : MonoBehaviour
 		if (GameSettings.useTestAds)
 			adUnitId = "ca-app-pub-3940256099942544/5224354917";
 		else
+#if UNITY_IOS
+			adUnitId = iosAdUnitID;
+#else
 			adUnitId = androidAdUnitID;
+#endif
 		AdRequest request;
 		if (PlayerDataManager.Instance.hasPersonalizedAds) {
 			request = new AdRequest.Builder ().Build ();
@@ -180,6 +188,11 @@ public class AdMobManager : MonoBehaviour
 		//Event
         print("HandleRewardBasedVideoClosed event received");
 		AudioManager.Instance.ResumeBGM ();
+
+		if (OnFinishedWatchingAd != null) {
+			OnFinishedWatchingAd(false);
+			OnFinishedWatchingAd = null;
+		}
     }
 
 	public void HandleRewardBasedVideoRewarded(object sender, GoogleMobileAds.Api.Reward args)
@@ -189,7 +202,10 @@ public class AdMobManager : MonoBehaviour
         print("HandleRewardBasedVideoRewarded event received for " + amount.ToString() + " " + type);
 
         //Do Reward Here
-        OnFinishedWatchingAd(true);
+        if (OnFinishedWatchingAd != null) {
+            OnFinishedWatchingAd(true);
+            OnFinishedWatchingAd = null;
+        }
         
     }
 
