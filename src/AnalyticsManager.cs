@@ -36,6 +36,12 @@ public class AnalyticsManager : MonoBehaviour
         Invoke("SubscribeToEvents", 1);
     }
 
+    void OnDisable()
+    {
+        CancelInvoke("SubscribeToEvents");
+        UnsubscribeToEvents();
+    }
+
     void SubscribeToEvents()
     {
         PlayerActionTracker.OnPlayerAction += PlayerEvent;
