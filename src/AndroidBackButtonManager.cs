@@ -1,7 +1,7 @@
 /*
  * Watches for Escape, the Android back key, every frame. Enabled handlers push themselves onto
- * handlerList, and the most recently added one is invoked. The list and the pause flag reset on
- * every scene load. With no handler, Menu returns to panel 2, then offers to quit; Game toggles
+ * handlerList, and the most recently added one is invoked. Destroyed handlers are dropped and the
+ * pause flag resets on every scene load. With no handler, Menu returns to panel 2, then offers to quit; Game toggles
  * the pause menu; other scenes play an error sound. Quitting goes through an exit prompt, then a
  * save notice, then a save before Application.Quit.
  */
@@ -46,12 +46,12 @@ public class AndroidBackButtonManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Drops every registered handler and any inhibitor pause whenever a scene loads.
+    /// Drops destroyed handlers and any inhibitor pause whenever a scene loads.
     /// </summary>
     void OnSceneLoaded(Scene arg0, LoadSceneMode arg1)
     {
         UnpauseBackButton();
-        handlerList = new List<AndroidBackButtonHandler>();
+        handlerList.RemoveAll(h => h == null);
     }
 
     public void PauseBackButton()
@@ -168,7 +168,7 @@ public class AndroidBackButtonManager : MonoBehaviour
 
     /// <summary>
     /// Ignores result. When online and logged in, it waits for PlayFabManager.OnDataSaved to quit;
-    /// when offline, it quits after 2 seconds through Invoke, whose string must match QuitGame's
+    /// otherwise, it quits after 2 seconds through Invoke, whose string must match QuitGame's
     /// name.
     /// </summary>
     void ShowSavingGame(bool result)
@@ -180,6 +180,10 @@ public class AndroidBackButtonManager : MonoBehaviour
             {
                 PlayerDataManager.Instance.ManualSave();
 				PlayFabManager.OnDataSaved += QuitGame;
+            }
+            else
+            {
+                Invoke("QuitGame",2);
             }
         }
 		else
