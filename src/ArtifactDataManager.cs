@@ -29,9 +29,10 @@ public class ArtifactDataManager : MonoBehaviour {
             _instance = this;
         }
 
-        else if (_instance == this)
+        else if (_instance != this)
         {
             Destroy(gameObject);
+            return;
         }
 
         string dataFileName = "ArtifactSaveData";
@@ -79,7 +80,10 @@ public class ArtifactDataManager : MonoBehaviour {
     public void LoadArtifactData()
     {
         if (PlayFabManager.loggedIn)
+        {
+            LoadLocalData();
             PlayFabManager.Instance.LoadDataFromPlayFab("ArtifactSaveData", ResolveLoadedData);
+        }
         else
             LoadLocalData();
     }
