@@ -79,7 +79,7 @@ public class ArtifactInspector : MonoBehaviour
         {
             _instance = this;
         }
-        else if (_instance == this)
+        else if (_instance != this)
         {
             Destroy(this.gameObject);
         }
