@@ -88,6 +88,8 @@ public class BattleTeamManager : MonoBehaviour
     private PartyData GetRandomizedParty(PartyData originalData)
     {
         List<string> unlockPool = CharacterDataManager.Instance.GetListOfUnlockedHeroes();
+        if (unlockPool.Count < 3)
+            return originalData;
         List<int> indexPicks= new List<int>();
         int pickCount = 0;
 
