@@ -74,6 +74,11 @@ public class BigShot : SuperAction
                 }
             }
         }
+        else if (!hasHit)
+        {
+            hasHit = true;
+            Despawn();
+        }
 
         #endregion
     }
