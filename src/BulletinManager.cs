@@ -396,7 +396,7 @@ public class BulletinManager : MonoBehaviour
                 DateTime endDate = startDate;
                 endDate = endDate.Add(diff);
 
-                string finalString = string.Format("{0} {1} - {2} {3} \n {4:HH:mm tt}", startDate.Day, (ShortMonths)startDate.Month, endDate.Day, (ShortMonths)endDate.Month, startDate);
+                string finalString = string.Format("{0} {1} - {2} {3} \n {4:hh:mm tt}", startDate.Day, (ShortMonths)startDate.Month, endDate.Day, (ShortMonths)endDate.Month, startDate);
                 timeLabel.text = finalString;
             }
             else
