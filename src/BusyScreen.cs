@@ -17,7 +17,7 @@ public class BusyScreen : MonoBehaviour {
         {
             _instance = this;
         }
-        else if (_instance == this)
+        else if (_instance != this)
         {
             Destroy(gameObject);
         }
