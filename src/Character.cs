@@ -277,14 +277,14 @@ public class Character : Entity {
     public GameObject GetPod()
     {
         Character characterData = this;
-        GameObject prefab = Resources.Load(string.Format(@"Pods\{0}Pod", name)) as GameObject; // USE FOR BATTLE YOUR POD
+        GameObject prefab = Resources.Load(string.Format("Pods/{0}Pod", name)) as GameObject; // USE FOR BATTLE YOUR POD
         prefab.GetComponent<CombatCharacter>().InitializeStats(characterData);
         return prefab;
     }
 
     public GameObject GetEnemy()
     {
-        return Resources.Load(@"Enemies\" + this.name) as GameObject;
+        return Resources.Load("Enemies/" + this.name) as GameObject;
     }
 
     public Sprite GetCard()
