@@ -365,6 +365,7 @@ public class CharacterAction : MonoBehaviour
     {
         if (Targeter.Instance.GetTarget() != null && CompareTag("Player") && !characterRef.HasStatusEffect(StatusEffect.PANIC))
         {
+            combatTarget = new List<CombatCharacter>(combatTarget);
             combatTarget.RemoveAll(obj => HandlePredicate(obj));
             combatTarget.Clear();
             combatTarget.Add((CombatCharacter)Targeter.Instance.GetTarget());
