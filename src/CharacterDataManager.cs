@@ -211,6 +211,7 @@ public class CharacterDataManager : MonoBehaviour
         if (SOentityData == null)
         {
             Debug.Log("CharacterData/Stats/" + _entityName + " does not exist");
+            return null;
         }
         if (index >= SOentityData.statList.Count)
         {
