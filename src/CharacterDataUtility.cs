@@ -142,11 +142,11 @@ public class CharacterDataUtility : MonoBehaviour {
 	}
 
 	public GameObject GetJustPodPrefab(Google2u.CharacterNameDB.rowIds heroName){
-		return Resources.Load (string.Format("Pods\\{0}Pod", heroName.ToString())) as GameObject;
+		return Resources.Load (string.Format("Pods/{0}Pod", heroName.ToString())) as GameObject;
 	}
 
 	public GameObject GetJustPodPrefab(string heroName){
-		return Resources.Load (string.Format("Pods\\{0}Pod", heroName)) as GameObject;
+		return Resources.Load (string.Format("Pods/{0}Pod", heroName)) as GameObject;
 	}
 
 	public Sprite GetCard(Google2u.CharacterNameDB.rowIds _name){
