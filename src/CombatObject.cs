@@ -38,6 +38,10 @@ public class CombatObject : MonoBehaviour
     {
         float speed = _speed.Value;
 
+        if (lerpRoutine != null)
+        {
+            StopCoroutine(lerpRoutine);
+        }
         time = 0;
         originPos = transform.position;
         targetPos = _targetPos;
