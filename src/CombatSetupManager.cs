@@ -243,10 +243,10 @@ public class CombatSetupManager : MonoBehaviour
 			
 			if (!isLootable)
 			{
-				// Remaining time is 21600 seconds minus the elapsed seconds. For example, after 5
-				// hours (18000 s) the label shows 3600 seconds, and the deploy label copies that
-				// text.
-				quickLootCooldownLabel.text = TimeTools.ConvertSecondsToStringFormat(21600d - timeSpan.TotalSeconds);
+				// Remaining time is the cooldown in seconds minus the elapsed seconds. For example,
+				// with a 6-hour cooldown, after 5 hours (18000 s) the label shows 3600 seconds, and
+				// the deploy label copies that text.
+				quickLootCooldownLabel.text = TimeTools.ConvertSecondsToStringFormat(quickLootTimeInHours * 3600d - timeSpan.TotalSeconds);
 				deployCooldownLabel.text = quickLootCooldownLabel.text;
 			}
 			else
