@@ -40,6 +40,7 @@ public class DailyTaskManager : MonoBehaviour
         if (_instance != this)
         {
             Destroy(this.gameObject);
+            return;
         }
         #endregion
 
@@ -154,6 +155,7 @@ public class DailyTaskManager : MonoBehaviour
         while (true)
         {
             //Calculate the time difference
+            lastEvent = GetLastDailyTaskEvent();
             _timeSpan = UnbiasedTime.Instance.Now() - lastEvent;
 
             //Check if 24 hours have lapsed
