@@ -9,6 +9,7 @@ public class DailyTaskObserver : MonoBehaviour
 
     private void OnDisable()
     {
+        CancelInvoke("SubscribeToEvents");
         UnsubscribeToEvents();
     }
 
