@@ -44,7 +44,7 @@ public class DialogSMB : StateMachineBehaviour
     {
             get
         {
-            TextAsset textAsset = Resources.Load(path + textAssetName) as TextAsset;
+            TextAsset textAsset = Resources.Load((path + textAssetName).Replace('\\', '/')) as TextAsset;
             string dialogText = textAsset.text;
 
             DialogJSON tempDialog = JsonUtility.FromJson<DialogJSON>(dialogText); 
