@@ -26,6 +26,7 @@ public class DialogTriggerManager : MonoBehaviour
 
     private void OnDisable()
     {
+        CancelInvoke("SubscribeToPlayerActionTracker");
         PlayerActionTracker.OnPlayerAction -= InitTrigger;
     }
     public static DialogTriggerManager Instance
@@ -189,7 +190,7 @@ public class DialogTriggerManager : MonoBehaviour
 
     private void ClearTaskSeries(int index)
     {
-        for(int i = index; i >= 0; i--)
+        for(int i = index - 1; i >= 0; i--)
         {
             DialogEndAction taskEndAction = mainCampaignTriggerData.dialogTriggerEntries[i].dialogEndAction;
             switch (taskEndAction)
