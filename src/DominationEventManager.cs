@@ -150,8 +150,10 @@ public class DominationEventManager : MonoBehaviour
 
             PlayFabClientAPI.GetTitleData(request, (PlayFab.ClientModels.GetTitleDataResult result) =>
             {
-                Debug.Log("Checking EventKey Validity: " + result.Data["DominationData"]);
-                if (result.Data["DominationData"] == null)
+                string dominationJson;
+                result.Data.TryGetValue("DominationData", out dominationJson);
+                Debug.Log("Checking EventKey Validity: " + dominationJson);
+                if (dominationJson == null)
                 {
                     state = DominationStatus.Inactive;
                     if (DominationAccessManager.Instance)
@@ -174,6 +176,8 @@ public class DominationEventManager : MonoBehaviour
                         if (isAppOutDated(_eventData.minAppVersion))
                         {
                             state = DominationStatus.Outdated;
+                            if (DominationAccessManager.Instance)
+                                DominationAccessManager.Instance.SetEventState();
                         }
                         else
                         {
@@ -213,13 +217,13 @@ public class DominationEventManager : MonoBehaviour
         string appVersion = Application.version;
         string strA = appVersion.Substring(0, appVersion.IndexOf("."));
         appVersion = appVersion.Substring(appVersion.IndexOf(".") + 1);
-        string strB = appVersion.Substring(0, appVersion.IndexOf("."));
+        string strB = appVersion.IndexOf(".") < 0 ? appVersion : appVersion.Substring(0, appVersion.IndexOf("."));
         appVersion = appVersion.Substring(appVersion.IndexOf(".") + 1);
 
         string requiredVersion = minAppVersion;
         string strC = requiredVersion.Substring(0, requiredVersion.IndexOf("."));
         requiredVersion = requiredVersion.Substring(requiredVersion.IndexOf(".") + 1);
-        string strD = requiredVersion.Substring(0, requiredVersion.IndexOf("."));
+        string strD = requiredVersion.IndexOf(".") < 0 ? requiredVersion : requiredVersion.Substring(0, requiredVersion.IndexOf("."));
         requiredVersion = requiredVersion.Substring(requiredVersion.IndexOf(".") + 1);
 
         if (int.Parse(strA) > int.Parse(strC) || (int.Parse(strA) == int.Parse(strC) && int.Parse(strB) >= int.Parse(strD)))
