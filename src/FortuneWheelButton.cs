@@ -79,6 +79,7 @@ public class FortuneWheelButton : MonoBehaviour {
         {
             ResourcesManager.Instance.LoadResource("FortuneWheel");
                       
+            FortuneWheelManager.Instance.fortuneWheel.OnEndedSpin -= RefreshLabel;
             FortuneWheelManager.Instance.fortuneWheel.OnEndedSpin += RefreshLabel;
     
 
