@@ -126,7 +126,7 @@ public class FortuneWheelManager : MonoBehaviour {
         int previousIndex = RewardVariationIndex;
         do {
             randomIndex = UnityEngine.Random.Range(0, rewardVariations.Count);
-        } while (randomIndex == previousIndex);
+        } while (randomIndex == previousIndex && rewardVariations.Count > 1);
         return randomIndex;
     }
 
@@ -177,6 +177,10 @@ public class FortuneWheelManager : MonoBehaviour {
             AudioManager.Instance.Play("event:/UI/Confirm");
             var options = new ShowOptions { resultCallback = HandleUnityAd };
             Advertisement.Show("rewardedVideo", options);
+        }
+        else
+        {
+            navigationRoot.SetActive(true);
         }
     }
 
