@@ -44,7 +44,8 @@ public class GameManager : MonoBehaviour
 			SetDefaultLanguage();
 		}
 
-		currentLevelData = null;
+		if (!Application.isEditor)
+			currentLevelData = null;
 	}    
 
 	private void SetDefaultLanguage()
