@@ -132,7 +132,6 @@ public class GenericPromptManager : MonoBehaviour {
 
     public void RespondYes()
     {
-        PlayerActionTracker.Instance.ReportAction(PlayerAction.OnDismissGenericPrompt);
         HideGenericPromptMenuWithoutCallback();
         if(promptData.PromptCallback != null)
         {
@@ -142,7 +141,6 @@ public class GenericPromptManager : MonoBehaviour {
     
     public void RespondNo()
     {
-        PlayerActionTracker.Instance.ReportAction(PlayerAction.OnDismissGenericPrompt);
         HideGenericPromptMenuWithoutCallback();
         if(promptData.PromptCallback != null)
         {
