@@ -108,7 +108,7 @@ namespace Google2u
         Rows.Add(new DailyTaskDBRow(
                 "UseSuper", // ID
                 "Use super powers {0} times", // English
-                "スーパーパワーを0回使用する", // Japanese
+                "スーパーパワーを{0}回使用する", // Japanese
                 "", // German
                 "", // Spanish
                 "使用超能力{0}次", // Chinese
