@@ -127,7 +127,7 @@ namespace Google2u
         ));
       Rows.Add(new MissionLogDBRow("Backflip","{0} failed a cool backflip","{0} はバック転に失敗した","","","{0} 的超酷后空翻失败","{0} ha fallito un mirabolante salto mortale all'indietro","{0} n'a pas réussi son salto arrière","{0} 멋진 공중제비에실패했습니다.","","{0} падает в попытке сделать крутой сальто",""
         ));
-      Rows.Add(new MissionLogDBRow("ComboFail","{0} and {0} failed a combo attack","{0} と{0}はコンボ攻撃で失敗した","","","{0} 和{0}连击失败","{0} e {0} hanno fallito un attacco combinato","{0} et {0} ont raté une attaque combo","{0} 그리고{0}이(가) 콤보 공격에 실패했습니다.","","{0} и {0} проваливают комбоатаку",""
+      Rows.Add(new MissionLogDBRow("ComboFail","{0} and {1} failed a combo attack","{0} と{1}はコンボ攻撃で失敗した","","","{0} 和{1}连击失败","{0} e {1} hanno fallito un attacco combinato","{0} et {1} ont raté une attaque combo","{0} 그리고{1}이(가) 콤보 공격에 실패했습니다.","","{0} и {1} проваливают комбоатаку",""
         ));
       Rows.Add(new MissionLogDBRow("SabotagePod","{0}'s pod was sabotaged","{0}のポッドが工作された","","","{0} 的太空舱被破坏","Il pod di {0} è stato sabotato","{0}a subi un sabotage de son module","{0}포드가파괴당했습니다.","","{0}теряет под из-за саботажников",""
         ));
