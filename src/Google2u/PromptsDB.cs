@@ -271,7 +271,7 @@ Rows.Add(new PromptsDBRow(
     @"",
     @"",
     @"收集{0}张卡牌即可解锁\n\n你可从商店宝箱中获得更多卡牌！",
-    @"Colleziona {0} carte per sbloccare\n\Puoi ottenere più carte dai scrigni nel negozio!",
+    @"Colleziona {0} carte per sbloccare\n\nPuoi ottenere più carte dai scrigni nel negozio!",
     @"Pour déverrouiller ceci, récupérez des cartes de {0}\n\nVous pouvez obtenir des plus de cartes dans les coffres de la boutique !",
     @"카드 {0}장을모아 해제하세요.\n\n상점의 보물 상자에서 카드를 더\n얻을수 있습니다!",
     @"",
@@ -696,7 +696,7 @@ Rows.Add(new PromptsDBRow(
     @"메달 {1}개로{0}을(를)\n업그레이드하시겠습니까?",
     @"",
     @"{0}: хотите улучшить, использовав медали ({1})?",
-    @"Do you want to unlock {0} using {1} Medals?"
+    @"Do you want to upgrade {0} using {1} Medals?"
 ));
 Rows.Add(new PromptsDBRow(
     "ClearTutorial",
