@@ -409,7 +409,7 @@ public class HeroCard : MonoBehaviour, IComparable<HeroCard>{
 			case SortMode.LEVEL:
 				if ( (other.characterData.level  > characterData.level) && other.owned) {
 					return 1;
-				} else if (other.characterData.level < characterData.level) {
+				} else if ((other.characterData.level < characterData.level) && owned) {
 					return -1;
 				} else {
 					if (owned && (!other.owned)) {
@@ -422,7 +422,7 @@ public class HeroCard : MonoBehaviour, IComparable<HeroCard>{
 			case SortMode.RANK:
 				if ((other.characterData.GetRank() > characterData.GetRank()) && other.owned) {
 					return 1;
-				} else if (other.characterData.GetRank() < characterData.GetRank()) {
+				} else if ((other.characterData.GetRank() < characterData.GetRank()) && owned) {
 					return -1;
 				} else {
 					if (owned && (!other.owned)) {
@@ -435,7 +435,7 @@ public class HeroCard : MonoBehaviour, IComparable<HeroCard>{
 			case SortMode.POWER:
 				if ( (other.characterData.power  > characterData.power) && other.owned) {
 					return 1;
-				} else if (other.characterData.power < characterData.power) {
+				} else if ((other.characterData.power < characterData.power) && owned) {
 					return -1;
 				} else {
 					if (owned && (!other.owned)) {
@@ -448,7 +448,7 @@ public class HeroCard : MonoBehaviour, IComparable<HeroCard>{
 			case SortMode.HP:
 				if ( (other.characterData.hp  > characterData.hp) && other.owned) {
 					return 1;
-				} else if (other.characterData.hp < characterData.hp) {
+				} else if ((other.characterData.hp < characterData.hp) && owned) {
 					return -1;
 				} else {
 					if (owned && (!other.owned)) {
@@ -461,7 +461,7 @@ public class HeroCard : MonoBehaviour, IComparable<HeroCard>{
 			case SortMode.COLOR:
 				if ( (other.characterData.colorType  > characterData.colorType) && other.owned) {
 					return 1;
-				} else if (other.characterData.colorType < characterData.colorType) {
+				} else if ((other.characterData.colorType < characterData.colorType) && owned) {
 					return -1;
 				} else {
 					if (owned && (!other.owned)) {
@@ -474,7 +474,7 @@ public class HeroCard : MonoBehaviour, IComparable<HeroCard>{
 			case SortMode.COMBAT:
 				if ( (other.characterData.combat  > characterData.combat) && other.owned) {
 					return 1;
-				} else if (other.characterData.combat < characterData.combat) {
+				} else if ((other.characterData.combat < characterData.combat) && owned) {
 					return -1;
 				} else {
 					if (owned && (!other.owned)) {
@@ -487,7 +487,7 @@ public class HeroCard : MonoBehaviour, IComparable<HeroCard>{
 			case SortMode.INTEL:
 				if ( (other.characterData.intel  > characterData.intel) && other.owned) {
 					return 1;
-				} else if (other.characterData.intel < characterData.intel) {
+				} else if ((other.characterData.intel < characterData.intel) && owned) {
 					return -1;
 				} else {
 					if (owned && (!other.owned)) {
@@ -500,7 +500,7 @@ public class HeroCard : MonoBehaviour, IComparable<HeroCard>{
 			case SortMode.SUPPORT:
 				if ( (other.characterData.support  > characterData.support) && other.owned) {
 					return 1;
-				} else if (other.characterData.support < characterData.support) {
+				} else if ((other.characterData.support < characterData.support) && owned) {
 					return -1;
 				} else {
 					if (owned && (!other.owned)) {
@@ -513,7 +513,7 @@ public class HeroCard : MonoBehaviour, IComparable<HeroCard>{
 			case SortMode.MEDIC:
 				if ( (other.characterData.medic  > characterData.medic) && other.owned) {
 					return 1;
-				} else if (other.characterData.medic < characterData.medic) {
+				} else if ((other.characterData.medic < characterData.medic) && owned) {
 					return -1;
 				} else {
 					if (owned && (!other.owned)) {
@@ -653,7 +653,7 @@ public class HeroCard : MonoBehaviour, IComparable<HeroCard>{
 		int emptySlot = 0;
 
 		for (int i = 0; i < currentParty.party0.Count; i++) {
-			if (currentParty.party0 [i].Contains ("EMPTYSLOT")) {
+			if (string.IsNullOrEmpty (currentParty.party0 [i]) || currentParty.party0 [i].Contains ("EMPTYSLOT")) {
 				emptySlot++;
 			}
 		}
