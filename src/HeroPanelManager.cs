@@ -293,6 +293,10 @@ public class HeroPanelManager : CanvasRoot
 					teamCardList[j].CheckDominationState();
 				}
 			}
+			else
+			{
+				HideDominationLock();
+			}
 		}
 		else
 		{
