@@ -18,6 +18,7 @@ public class HeroStatsManager : MonoBehaviour {
     private Character nextLevelData;
     private Character normalCharacterData;
     private HeroStatus heroStatus;
+    private string defaultPowerHeaderText;
     public List<HeroCard> curList = new List<HeroCard>();
 
     //PREVIEW MODE
@@ -185,6 +186,7 @@ public class HeroStatsManager : MonoBehaviour {
     {
         if (_instance == null) {
             _instance = this;
+            defaultPowerHeaderText = powerHeaderLabel.text;
         } else if (_instance != this) {
             Destroy (this.gameObject);
         }
@@ -449,6 +451,7 @@ public class HeroStatsManager : MonoBehaviour {
             } else {
                 powerLabel.color = Color.white;
                 powerLabel.text = cData.power.ToString();
+                powerHeaderLabel.text = defaultPowerHeaderText;
             powerTweener.enabled = false;
 
             powerLabel.transform.localScale = Vector3.one;
