@@ -35,7 +35,7 @@ public class HiddenStuffNode : MonoBehaviour
 
     private void HandlePlayerAction(PlayerAction action, params string[] param)
     {
-        if (action == PlayerAction.OnHiddenStuffUpdate && SeasonalEventManager.Instance.eventData.eventMode == EventMode.HiddenStuff)
+        if (action == PlayerAction.OnHiddenStuffUpdate && SeasonalEventManager.Instance != null && SeasonalEventManager.Instance.eventData.eventMode == EventMode.HiddenStuff)
         {
             CheckStuff();
         }
