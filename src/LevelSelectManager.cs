@@ -83,7 +83,7 @@ public class LevelSelectManager : MonoBehaviour
         for (int i = 0; i < 10; i++)
         {
             GameObject chapterNode = Instantiate(chapterNodeTemplate, contentRoot.transform);
-            chapterNode.GetComponent<ChapterNode>().InitializeNode(chapterData.chapters[i], i);
+            chapterNode.GetComponent<ChapterNode>().InitializeNode(chapterData.chapters[currentSeasonIndex * 10 + i], currentSeasonIndex * 10 + i);
             chapterNode.name = $"Chapter{i}";
             chapterNode.SetActive(true);
             chapterNode.transform.SetAsFirstSibling();
