@@ -16,7 +16,7 @@ public class LevelUpDeltaRenderer : MonoBehaviour
         {
             if (string.Format("{0:0.00}", _value).EndsWith("00"))
             {
-                valueText.text = string.Format("+{0}", _value);
+                valueText.text = string.Format("+{0:0}", _value);
             }
             else
             {
