@@ -165,6 +165,7 @@ public class LineDotEmitter : MonoBehaviour
             else
             {
                 lineRenderer1.enabled = false;
+                lineRenderer2.enabled = false;
             }
         }
 
