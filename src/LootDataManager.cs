@@ -26,6 +26,7 @@ public class LootDataManager : MonoBehaviour
         if (_instance != this)
         {
             Destroy(this.gameObject);
+            return;
         }
         #endregion
 
@@ -54,7 +55,8 @@ public class LootDataManager : MonoBehaviour
         String saveFile = "LootSaveData";
         dataPath = Path.Combine(Application.persistentDataPath, saveFile);
         System.IO.File.Delete(dataPath);
-        activeLootData.list = new List<LootData>();
+        if (activeLootData != null)
+            activeLootData.list = new List<LootData>();
         InitializeData();
 
         if (Application.isPlaying)
@@ -88,6 +90,7 @@ public class LootDataManager : MonoBehaviour
     {
         if (PlayFabManager.loggedIn)
         {
+            LoadLocalData();
             PlayFabManager.Instance.LoadDataFromPlayFab("LootSaveData", ResolveLoadedData);
         }
         else
