@@ -104,8 +104,14 @@ public class MailboxManager : MonoBehaviour
                 PlayFabClientAPI.GetUserInventory(new GetUserInventoryRequest(),
                 (obj) =>
                 {
-                    inventory = obj.Inventory;
-                    ReportMailboxContent();
+                    if (obj.Inventory.Count > 0)
+                    {
+                        PlayerActionTracker.Instance.ReportAction(PlayerAction.OnMailboxFilled);
+                    }
+                    else
+                    {
+                        PlayerActionTracker.Instance.ReportAction(PlayerAction.OnMailboxEmpty);
+                    }
                 },
                 null);
             }
