@@ -83,7 +83,7 @@ public class MenuEventListener : MonoBehaviour
 
             if (canvasGroup)
             {
-                anim.Play("ShowMenu");
+                anim.Play("HideMenu");
                 canvasGroup.alpha = 0;
                 canvasGroup.interactable = false;
                 canvasGroup.blocksRaycasts = false;
