@@ -27,7 +27,7 @@ public class MenuEventManager : MonoBehaviour
     private void Awake()
     {
         if (_instance == null){_instance = this;};										//Set singleton, inside void Awake() to initialize this script first, before void Start()
-        if (_instance != this){Destroy(this.gameObject);};
+        if (_instance != this){Destroy(this.gameObject); return;};
 
         SceneManager.sceneLoaded += OnSceneLoaded;
     }
@@ -40,13 +40,13 @@ public class MenuEventManager : MonoBehaviour
     public void ShowMenu(string menuID)
     {        
         lastMenu = menuID;
-        EventShowMenu(menuID);
+        EventShowMenu?.Invoke(menuID);
     }
 
     //Adds a menu to the stack whenever this is used
     public void ShowMenuAndStack(string menuID)
     {
-        EventShowMenu(menuID);
+        EventShowMenu?.Invoke(menuID);
         menuStack.Add(menuID);        
     }
 
@@ -76,7 +76,7 @@ public class MenuEventManager : MonoBehaviour
 
         for(int i = 0; i < menuStack.Count; i++)
         {
-            if (!exception.Contains(menuStack[i]))
+            if (Array.IndexOf(exception.Split('|'), menuStack[i]) < 0)
             {
                 Debug.Log("Hiding " + menuStack[i]);
                 HideMenu(menuStack[i]);
@@ -113,7 +113,7 @@ public class MenuEventManager : MonoBehaviour
 
     public void HideCurrentMenu()
     {
-        EventHideMenu(menuStack[menuStack.Count-1]);
+        if (menuStack.Count > 0) HideMenu(menuStack[menuStack.Count-1]);
     }
 
 
