@@ -100,10 +100,12 @@ public class MobBossManager : MonoBehaviour
             PlayFabClientAPI.GetTitleData(request,
                 result =>
                 {
-                    Debug.Log("Checking EventKey Validity: " + result.Data["MobBossEventData"]);
+                    string eventJson;
+                    result.Data.TryGetValue("MobBossEventData", out eventJson);
+                    Debug.Log("Checking EventKey Validity: " + eventJson);
 
                     //If no event data, return to normal game / event is not active
-                    if (result.Data["MobBossEventData"] == null)
+                    if (eventJson == null)
                     {
                         _state = MobBossEventStatus.Inactive;
                         DisableEvent();
@@ -168,7 +170,7 @@ public class MobBossManager : MonoBehaviour
         string appVersion = Application.version;
         string appMajorRevision = appVersion.Substring(0, appVersion.IndexOf("."));
         appVersion = appVersion.Substring(appVersion.IndexOf(".") + 1);
-        string appMinorRevision = appVersion.Substring(0, appVersion.IndexOf("."));
+        string appMinorRevision = appVersion.IndexOf(".") < 0 ? appVersion : appVersion.Substring(0, appVersion.IndexOf("."));
         appVersion = appVersion.Substring(appVersion.IndexOf(".") + 1);
 
         string minMajorRevision;
@@ -177,7 +179,7 @@ public class MobBossManager : MonoBehaviour
         min = minAppVersion;
         minMajorRevision = min.Substring(0, min.IndexOf("."));
         min = min.Substring(min.IndexOf(".") + 1);
-        minMinorRevision = min.Substring(0, min.IndexOf("."));
+        minMinorRevision = min.IndexOf(".") < 0 ? min : min.Substring(0, min.IndexOf("."));
         min = min.Substring(min.IndexOf(".") + 1);
 
         if (int.Parse(appMajorRevision) > int.Parse(minMajorRevision))
@@ -291,9 +293,10 @@ public class MobBossManager : MonoBehaviour
         {
                 //Save Local Official Server Copy
                 globalLeaderboard = result;
-                PlayerActionTracker.Instance.ReportAction(PlayerAction.OnRetrievedMobBossScore, globalLeaderboard.Leaderboard[0].StatValue.ToString());
+                int totalScore = globalLeaderboard.Leaderboard.Count > 0 ? globalLeaderboard.Leaderboard[0].StatValue : 0;
+                PlayerActionTracker.Instance.ReportAction(PlayerAction.OnRetrievedMobBossScore, totalScore.ToString());
 
-            mobScoreCallback(true, globalLeaderboard.Leaderboard[0].StatValue);
+            mobScoreCallback(true, totalScore);
         },
         error =>
         {
