@@ -164,6 +164,7 @@ public class MobBossMenu : MonoBehaviour
         {
             if (success)
             {
+                mobBossScore = mobTotalScore;
                 totalDamageLabel.text = mobTotalScore.ToString("#,#");
                 RefreshPrizeTiers();
             }
