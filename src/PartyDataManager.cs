@@ -22,6 +22,7 @@ public class PartyDataManager : MonoBehaviour
         if (_instance != this)
         {
             Destroy(gameObject);
+            return;
         }
 
         string fileName = "PartySaveData";
@@ -69,6 +70,7 @@ public class PartyDataManager : MonoBehaviour
     {
         if (PlayFabManager.loggedIn)
         {
+            LoadLocalData();
             PlayFabManager.Instance.LoadDataFromPlayFab("PartySaveData", ResolveLoadedData);
             return;
         }
