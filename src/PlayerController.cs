@@ -73,6 +73,11 @@ public class PlayerController : MonoBehaviour
         _energyMultiplier = 1f;
     }
 
+    private void OnDestroy()
+    {
+        PlayerActionTracker.OnPlayerAction -= OnPlayerEvent;
+    }
+
     public void EnableAttack(CombatCharacter _warPod)
     {
         isActiveAndReady = true;
