@@ -35,6 +35,7 @@ public class PlayerDataManager : MonoBehaviour {
 
 		if (_instance != this) {
 			Destroy(gameObject);
+			return;
 		}
 
 		string fileName = "PlayerSaveData";
@@ -135,8 +136,7 @@ public class PlayerDataManager : MonoBehaviour {
 				//Update Cloud Stamina Timer
 				if (cloudData.lastStaminaEvent != string.Empty && cloudData.lastStaminaEvent != null) {
 					double elapsedTime = 0;
-					int staminaGainCount = 0;
-					StaminaManager.Instance.CalculateStaminaGainsFromDateTime(
+					int staminaGainCount = StaminaManager.Instance.CalculateStaminaGainsFromDateTime(
 						TimeTools.ConvertStringToDateTime(cloudData.lastStaminaEvent), 
 						GameSettings.secondsPerStaminaGain, 
 						out elapsedTime
@@ -155,8 +155,7 @@ public class PlayerDataManager : MonoBehaviour {
                         DominationEventManager.Instance.state == DominationStatus.Active) {
 
 						double elapsedSpecialTime = 0;
-						int specialStaminaGainCount = 0;
-						StaminaManager.Instance.CalculateStaminaGainsFromDateTime(
+						int specialStaminaGainCount = StaminaManager.Instance.CalculateStaminaGainsFromDateTime(
 							TimeTools.ConvertStringToDateTime(cloudData.lastSpecialStaminaEvent), 
 							GameSettings.secondsPerSpecialStaminaGain, 
 							out elapsedSpecialTime
@@ -308,10 +307,13 @@ public class PlayerDataManager : MonoBehaviour {
 		if (activePlayerData == null) LoadPlayerData();
 
 		if (activePlayerData.chapterStars.Count <= chapterIndex) {
+			int oldChapterCount = activePlayerData.chapterStars.Count;
 			ResizeList(activePlayerData.chapterStars, chapterIndex + 1);
 			if (showDebugs) Debug.Log("Resized chapter to " + activePlayerData.chapterStars.Count);
-			activePlayerData.chapterStars[chapterIndex] = new ChapterStars();
-			activePlayerData.chapterStars[chapterIndex].levelStarsCount = new List<int>();
+			for (int i = oldChapterCount; i <= chapterIndex; ++i) {
+				activePlayerData.chapterStars[i] = new ChapterStars();
+				activePlayerData.chapterStars[i].levelStarsCount = new List<int>();
+			}
 		}
 
 		if (activePlayerData.chapterStars[chapterIndex].levelStarsCount.Count <= levelIndex) {
