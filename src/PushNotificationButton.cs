@@ -12,7 +12,6 @@ public class PushNotificationButton : ButtonBehaviour
 
 	void OnEnable()
 	{
-		gameObject.SetActive(false);
 		SetupButtonLabel();
 		PushNotificationManager.OnRegistrationEvent += SetupButtonLabel;
 	}
