@@ -140,7 +140,7 @@ public class QuickLootRewardDataManager : MonoBehaviour {
 			}
 
 			rewardList.Add (new Reward (RewardType.COIN, GameSettings.quickLootCoinPerStamina * 2));
-			rewardList.Add (new Reward (tempHeroReward, 1, !CharacterDataManager.Instance.HasCharacter(reward)));
+			rewardList.Add (new Reward (tempHeroReward, 1, !CharacterDataManager.Instance.HasCharacter(tempHeroReward.ToString())));
 			break;
 		case "LOOT":
 			Loot destinedLoot = (Loot)System.Enum.Parse (typeof (Loot), reward);
