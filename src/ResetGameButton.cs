@@ -61,10 +61,7 @@ public class ResetGameButton : ButtonBehaviour
             StopAllCoroutines();
 
             Debug.Log("Data Reset Complete");
-            if (PlayFab.PlayFabClientAPI.IsClientLoggedIn() && Application.internetReachability != NetworkReachability.NotReachable)
-            {
-                PlayFabManager.OnDataSaved -= DataResetComplete;
-            }
+            PlayFabManager.OnDataSaved -= DataResetComplete;
 
             BusyScreen.Instance.Hide();
 
