@@ -89,6 +89,7 @@ public class RicochetShot : CharacterAction
             else if (time < 10f)
             {
                 speedBoost = speedBoost != 1.5f ? Mathf.MoveTowards(speedBoost, 1.5f, Time.deltaTime / 2f) : speedBoost;
+                time += Time.deltaTime;
             }
             else
             {
