@@ -77,10 +77,12 @@ public class SeasonalEventManager : MonoBehaviour {
 		if(isPlayerEligible()){
 			PlayFabClientAPI.GetTitleData(new GetTitleDataRequest { Keys = new List<string>(1) { "SeasonalEventData" } },
 				result =>{
-					Debug.Log("Checking EventKey Validity: " + result.Data["SeasonalEventData"]);
+					string eventJson;
+					result.Data.TryGetValue("SeasonalEventData", out eventJson);
+					Debug.Log("Checking EventKey Validity: " + eventJson);
 
 					//Toggle Event Off
-					if(result.Data["SeasonalEventData"] == null){
+					if(eventJson == null){
 						_state = SeasonalEventStatus.Inactive;
 						
 						DisableEvent();
@@ -99,9 +101,9 @@ public class SeasonalEventManager : MonoBehaviour {
 
 					if(_eventData.eventActive || forceSeasonalEvent){
 						if(isAppOutDated(_eventData.minAppVersion)){
-							_state = SeasonalEventStatus.Outdated;
-
 							DisableEvent();
+
+							_state = SeasonalEventStatus.Outdated;
 						}else{
 							EnableEvent();
 						}
@@ -120,13 +122,13 @@ public class SeasonalEventManager : MonoBehaviour {
 		string appVersion = Application.version;
 		string appVersionMajor = appVersion.Substring(0, appVersion.IndexOf("."));
 		appVersion = appVersion.Substring(appVersion.IndexOf(".") + 1);
-		string appVersionMinor = appVersion.Substring(0, appVersion.IndexOf("."));
+		string appVersionMinor = appVersion.IndexOf(".") >= 0 ? appVersion.Substring(0, appVersion.IndexOf(".")) : appVersion;
 		appVersion = appVersion.Substring(appVersion.IndexOf(".") + 1);
 
 		string minVersion = minAppVersion;
 		string minVersionMajor = minVersion.Substring(0, minVersion.IndexOf("."));
 		minVersion = minVersion.Substring(minVersion.IndexOf(".") + 1);
-		string minVersionMinor = minVersion.Substring(0, minVersion.IndexOf("."));
+		string minVersionMinor = minVersion.IndexOf(".") >= 0 ? minVersion.Substring(0, minVersion.IndexOf(".")) : minVersion;
 		minVersion = minVersion.Substring(minVersion.IndexOf(".") + 1);
 
 		//Compare Major version

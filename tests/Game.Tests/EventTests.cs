@@ -262,7 +262,7 @@ public class EventTests : GameTest, IDisposable
     {
         WithTitleData(data => data["TitleData"]["SeasonalEventData"]["minAppVersion"] = "2.0.0");
         ToMenu();
-        Assert.Equal(SeasonalEventStatus.Inactive, SeasonalEventManager.Instance.state);
+        Assert.Equal(SeasonalEventStatus.Outdated, SeasonalEventManager.Instance.state);
         Assert.NotEqual("MainHub", Find<SeasonalEventDecoHandler>().decoImage.sprite?.name);
         Assert.False(Find<MenuEffect>().effectRoot.activeSelf);
         Assert.False(HiddenStuffManager.Instance.root.activeSelf);
