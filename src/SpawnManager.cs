@@ -105,13 +105,14 @@ public class SpawnManager : MonoBehaviour
             }
             else
             {
-                levelData = Resources.Load<LevelData>(@"LevelData\TestLevel"); ;
+                levelData = Resources.Load<LevelData>("LevelData/TestLevel"); ;
                 GameManager.Instance.SetLevelData(levelData);
                 Debug.LogWarning("No Level Data Loaded. Loading backup from LevelData/TestLevel");
             }
 
-            finalWave = levelData.spawnDatas[levelData.spawnDatas.Count - 1].wave;
         }
+
+        finalWave = levelData.spawnDatas[levelData.spawnDatas.Count - 1].wave;
 
         InitEndlessSettings();
     }
@@ -183,13 +184,13 @@ public class SpawnManager : MonoBehaviour
                 switch (levelData.spawnDatas[i].blockType)
                 {
                     case BlockType.BLOCK:
-                        path = string.Format(@"Blocks\{0}", levelData.spawnDatas[i].spawn.ToString());
+                        path = string.Format("Blocks/{0}", levelData.spawnDatas[i].spawn.ToString());
                         break;
                     case BlockType.SPECIAL:
-                        path = string.Format(@"Blocks\{0}", levelData.spawnDatas[i].spawn.ToString());
+                        path = string.Format("Blocks/{0}", levelData.spawnDatas[i].spawn.ToString());
                         break;
                     case BlockType.ENEMY:
-                        path = string.Format(@"Enemies\{0}", levelData.spawnDatas[i].spawn.ToString());
+                        path = string.Format("Enemies/{0}", levelData.spawnDatas[i].spawn.ToString());
                         break;
                 }
 
@@ -216,6 +217,10 @@ public class SpawnManager : MonoBehaviour
     void CreateSpecialItemPool(SpecialBlockType _specialBlock, int _index)
     {
         SpawnType key = ConvertSpecialTypeToSpawnType(_specialBlock);
+        if (pool.ContainsKey(key))
+        {
+            return;
+        }
         pool.Add(key, new List<Transform>());
         poolIndexer.Add(key, 0);
 
@@ -225,7 +230,7 @@ public class SpawnManager : MonoBehaviour
         newParent.name = key.ToString();
 
         string path = string.Empty;
-        path = string.Format(@"Blocks\{0}", levelData.specialBlockDatas[_index].specialBlock.ToString());
+        path = string.Format("Blocks/{0}", levelData.specialBlockDatas[_index].specialBlock.ToString());
         Debug.Log("Loading " + path);
 
         GameObject temp = Resources.Load(path) as GameObject;
@@ -242,6 +247,11 @@ public class SpawnManager : MonoBehaviour
 
     void InitializeBossQueue()
     {
+        if (bossQueue.Count > 0)
+        {
+            return;
+        }
+
         for (int i = 0; i < bossCount; i++)
         {
             bossQueue.Add(finalWave - i);
@@ -261,7 +271,7 @@ public class SpawnManager : MonoBehaviour
         newParent.transform.SetParent(transform);
         newParent.name = key.ToString();
         string path = string.Empty;
-        path = string.Format(@"Blocks\ShiftyBlock");
+        path = string.Format("Blocks/ShiftyBlock");
         Debug.Log("Loading " + path);
 
         GameObject temp = Resources.Load(path) as GameObject;
@@ -388,11 +398,11 @@ public class SpawnManager : MonoBehaviour
 
                     break;
                 case BlockType.BLOCK:
-                    coordinates.row = Random.Range(0, 8);
+                    coordinates.row = Random.Range(0, 6);
                     coordinates.col = Random.Range(0, 7);
                     break;
                 case BlockType.SPECIAL:
-                    coordinates.row = Random.Range(0, 8);
+                    coordinates.row = Random.Range(0, 6);
                     coordinates.col = Random.Range(0, 7);
                     break;
                 default:
@@ -498,7 +508,7 @@ public class SpawnManager : MonoBehaviour
             if (cellOccupancy[coordinates.row, coordinates.col] != null)
             {
                 isCellAvailable = false;
-                break;
+                continue;
             }
         } while (!isCellAvailable && tries < 20);
 
@@ -649,19 +659,22 @@ public class SpawnManager : MonoBehaviour
 
             InitializeBossQueue();
             int previousWave = currentWave;
+            bool hasOtherWave;
             do
             {
                 if ((levelData.gamePlayType == GamePlayType.DominationEndless) && (CombatManager.Instance.currentDangerLevel % bossEveryXWave == 0) && (CombatManager.Instance.currentDangerLevel != 0))
                 {
                     currentWave = bossQueue[currentBossIndex % bossCount];
                     currentBossIndex++;
+                    hasOtherWave = bossCount > 1;
                 }
                 else
                 {
                     currentWave = Random.Range(1, finalWave - bossCount + 1);
+                    hasOtherWave = finalWave - bossCount > 1;
                 }
             }
-            while (currentWave == previousWave);
+            while (currentWave == previousWave && hasOtherWave);
 
         }
 
@@ -1066,7 +1079,7 @@ public class SpawnManager : MonoBehaviour
 
     void SpawnShiftyBlock()
     {
-        int _amt = Random.Range(2, 3);
+        int _amt = Random.Range(2, 4);
         for (int i = 0; i < _amt; i++)
         {
             GridSize _gridSize = new GridSize(1, 1);
