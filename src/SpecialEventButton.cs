@@ -32,6 +32,7 @@ public class SpecialEventButton : ButtonBehaviour
         {
             //default
             banner.sprite = Resources.Load<Sprite>("SpecialEventsBanner/Story");
+            currentEvent = string.Empty;
         }
 
         //set ui
