@@ -119,8 +119,10 @@ public class SpecialEventManager : MonoBehaviour
             },
             result =>
             {
-                Debug.Log("Checking EventKey Validity: " + result.Data["SpecialEventData"]);
-                if (result.Data["SpecialEventData"] == null)
+                string eventJson;
+                result.Data.TryGetValue("SpecialEventData", out eventJson);
+                Debug.Log("Checking EventKey Validity: " + eventJson);
+                if (eventJson == null)
                 {
                     State = SpecialEventStatus.Inactive;
                     if (SpecialEventAccessManager.Instance)
@@ -155,6 +157,10 @@ public class SpecialEventManager : MonoBehaviour
                     if (isAppOutDated(_eventData.minAppVersion))
                     {
                         State = SpecialEventStatus.Outdated;
+                        if (SpecialEventAccessManager.Instance)
+                        {
+                            SpecialEventAccessManager.Instance.SetEventState();
+                        }
                     }
                     else
                     {
@@ -202,13 +208,13 @@ public class SpecialEventManager : MonoBehaviour
         string curVersion = Application.version;
         string curNumber1 = curVersion.Substring(0, curVersion.IndexOf("."));
         curVersion = curVersion.Substring(curVersion.IndexOf(".") + 1);
-        string curNumber2 = curVersion.Substring(0, curVersion.IndexOf("."));
+        string curNumber2 = curVersion.IndexOf(".") < 0 ? curVersion : curVersion.Substring(0, curVersion.IndexOf("."));
         curVersion = curVersion.Substring(curVersion.IndexOf(".") + 1);
 
         string minVersion = minAppVersion;
         string minNumber1 = minVersion.Substring(0, minVersion.IndexOf("."));
         minVersion = minVersion.Substring(minVersion.IndexOf(".") + 1);
-        string minNumber2 = minVersion.Substring(0, minVersion.IndexOf("."));
+        string minNumber2 = minVersion.IndexOf(".") < 0 ? minVersion : minVersion.Substring(0, minVersion.IndexOf("."));
         minVersion = minVersion.Substring(minVersion.IndexOf(".") + 1);
 
         if(int.Parse(curNumber1) > int.Parse(minNumber1))
