@@ -57,9 +57,10 @@ public class TechDataManager : MonoBehaviour
         {
             _instance = this;
         }
-        else if (_instance == this)
+        else if (_instance != this)
         {
             Destroy(this.gameObject);
+            return;
         }
 
         //Set the data path
@@ -69,7 +70,7 @@ public class TechDataManager : MonoBehaviour
         //Initialize the data if it doesnt exist
         InitializeData();
 
-        // When logged in, this returns before reading the local file, and the result arrives later
+        // When logged in, this reads the local file first, and the cloud result arrives later
         // through ResolveLoadedData.
         LoadTechData();
     }
@@ -111,8 +112,8 @@ public class TechDataManager : MonoBehaviour
 
         File.WriteAllText(dataPath, saveString);
 
-        // activeTechData is replaced by the saved object itself.
-        activeTechData = newData;
+        // activeTechData is replaced by a copy of the saved object.
+        activeTechData = JsonUtility.FromJson<TechSaveData>(JsonUtility.ToJson(newData));
 
         // The upload is skipped when no PlayFabManager instance exists; the local write has
         // already happened.
@@ -121,12 +122,13 @@ public class TechDataManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Entry point for loading: PlayFab when logged in, otherwise the local file.
+    /// Entry point for loading: the local file, then PlayFab as well when logged in.
     /// </summary>
     public void LoadTechData()
     {
         if (PlayFabManager.loggedIn)
         {
+            LoadLocalData();
             PlayFabManager.Instance.LoadDataFromPlayFab("TechSaveData", ResolveLoadedData);
             return;
         }
