@@ -27,7 +27,7 @@ public class ArtifactPanelManager : MonoBehaviour
 		{
 			_instance = this;
 		}
-		else if (_instance == this)
+		else if (_instance != this)
 		{
 			Destroy(this.gameObject);
 		}
