@@ -244,6 +244,16 @@ public class EventTests : GameTest, IDisposable
         Assert.Empty(All<SpecialEventEpisodeNode>());
     }
 
+    [Fact]
+    public void EventsLeftOutOfTheTitleDataStayOffWithoutAnError()
+    {
+        WithTitleData(data => { foreach (string key in new[] { "SpecialEventData", "DominationData", "SeasonalEventData", "MobBossEventData" }) ((JObject)data["TitleData"]).Remove(key); });
+        ToMenu();
+        Assert.Equal(SpecialEventStatus.Inactive, SpecialEventManager.Instance.State);
+        Assert.Equal(SeasonalEventStatus.Inactive, SeasonalEventManager.Instance.state);
+        Assert.DoesNotContain(Debug.messages, m => m.StartsWith("Exception"));
+    }
+
     // ---- J56 seasonal event
 
     [Fact]
