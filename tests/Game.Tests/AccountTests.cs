@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>J2-J9: guest play, sign-ins, background login and cloud resolve, saving, server clock and config, settings, reset.</summary>
+/// <summary>Guest play, sign-ins, background login and cloud resolve, saving, server clock and config, settings, reset.</summary>
 public class AccountTests : GameTest
 {
     static T Live<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
@@ -60,7 +60,7 @@ public class AccountTests : GameTest
     // ---- The jobs
 
     [Fact]
-    public void J2_PlayAsGuestLaunchesTheTutorialLevel()
+    public void PlayAsGuestLaunchesTheTutorialLevel()
     {
         ToPreloader();
         Live<Preloader>().PlayAsGuest();
@@ -71,7 +71,7 @@ public class AccountTests : GameTest
     }
 
     [Fact]
-    public void J3_GameServiceSignInLogsIntoPlayFabAndRestarts()
+    public void GameServiceSignInLogsIntoPlayFabAndRestarts()
     {
         ToPreloader();
         Live<Preloader>().LaunchWithGameService();
@@ -83,7 +83,7 @@ public class AccountTests : GameTest
     }
 
     [Fact]
-    public void J4_KTPlaySignInLogsIntoPlayFabAndRestarts()
+    public void KTPlaySignInLogsIntoPlayFabAndRestarts()
     {
         ToPreloader();
         string deviceAccount = PlayFabManager.Instance.playerID;
@@ -95,7 +95,7 @@ public class AccountTests : GameTest
     }
 
     [Fact]
-    public void J5_BackgroundLoginResolvesTheSevenStores()
+    public void BackgroundLoginResolvesTheSevenStores()
     {
         ToPreloader();
         Assert.True(PlayFabManager.loggedIn);
@@ -104,7 +104,7 @@ public class AccountTests : GameTest
     }
 
     [Fact]
-    public void J6_ProgressIsSavedLocallyAndToTheCloudAndReadBack()
+    public void ProgressIsSavedLocallyAndToTheCloudAndReadBack()
     {
         ToPreloader();
         Player.SavePlayerGold(1234, true);
@@ -116,7 +116,7 @@ public class AccountTests : GameTest
     }
 
     [Fact]
-    public void J7_ServerClockTicksAndGameConfigIsReadOnEnteringTheMenu()
+    public void ServerClockTicksAndGameConfigIsReadOnEnteringTheMenu()
     {
         ToPreloader();
         DateTime start = ServerTime.Instance.now;
@@ -130,7 +130,7 @@ public class AccountTests : GameTest
     }
 
     [Fact]
-    public void J8_SettingsToggleMusicSoundPowerSaveAndLanguage()
+    public void SettingsToggleMusicSoundPowerSaveAndLanguage()
     {
         ToMenu();
         SettingsManager settings = Live<SettingsManager>();
@@ -153,7 +153,7 @@ public class AccountTests : GameTest
     }
 
     [Fact]
-    public void J8_NicknameOfASignedInPlayerIsUpdatedOnKTPlayAndPlayFab()
+    public void NicknameOfASignedInPlayerIsUpdatedOnKTPlayAndPlayFab()
     {
         ToMenu(() => { Live<Preloader>().LaunchKTPlay(); Wait(0.2f); });
         NicknameManager nickname = Live<NicknameManager>();
@@ -180,7 +180,7 @@ public class AccountTests : GameTest
     }
 
     [Fact]
-    public void J9_ResetGameErasesAllDataAndRestarts()
+    public void ResetGameErasesAllDataAndRestarts()
     {
         ToMenu(() => Player.SavePlayerGold(4321, true));
         Live<ResetGameButton>().OnClickResetGame();
@@ -192,7 +192,7 @@ public class AccountTests : GameTest
     }
 
     [Fact]
-    public void J9_DemoResetStartsTheStoryOver()
+    public void DemoResetStartsTheStoryOver()
     {
         ToMenu(() => Player.SavePlayerProgress(6, false));
         Live<DemoResetButton>().ResetDemo();

@@ -54,7 +54,7 @@ public class BattleTests : GameTest, IDisposable
     // ---- one test a job ----
 
     [Fact]
-    public void J19_BattleStartsWithTeamHealthPoolWavesAndGrid()
+    public void BattleStartsWithTeamHealthPoolWavesAndGrid()
     {
         StartBattle();
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
@@ -69,7 +69,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J20_TouchDragReleaseFiresAShotThatHitsAndEndsTheTurn()
+    public void TouchDragReleaseFiresAShotThatHitsAndEndsTheTurn()
     {
         Boot();
         Wait(1f);
@@ -94,7 +94,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J25_ClearingBothWavesWinsStarsProgressAndVictoryMenu()
+    public void ClearingBothWavesWinsStarsProgressAndVictoryMenu()
     {
         StartBattle();
         int gold = PlayerDataManager.Instance.GetPlayerGold();
@@ -125,7 +125,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J26_EmptyHealthPoolOffersReviveForCrystalsThenTheDefeatPage()
+    public void EmptyHealthPoolOffersReviveForCrystalsThenTheDefeatPage()
     {
         LoseTheTeam();
         int crystals = PlayerDataManager.Instance.GetPlayerCrystal();
@@ -167,7 +167,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J17_EpisodeNodeOpensSetupAndDeploySpendsStaminaIntoTheBattle()
+    public void EpisodeNodeOpensSetupAndDeploySpendsStaminaIntoTheBattle()
     {
         WinFirstLevelAndGoToMenu();
         UnityEngine.Object.FindObjectOfType<ChapterNode>().OnSelectChapter();
@@ -220,7 +220,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J18_QuickLootOfAStarredLevelSavesRewardsAndStartsTheCooldown()
+    public void QuickLootOfAStarredLevelSavesRewardsAndStartsTheCooldown()
     {
         GoToMenu();
         PlayerDataManager.Instance.SaveStars(3, 0, 0);
@@ -240,7 +240,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J21_TappingAnEnemyTargetsItAndVaporizeEndsLingeringShots()
+    public void TappingAnEnemyTargetsItAndVaporizeEndsLingeringShots()
     {
         StartBattle();
         TileCharacter boss = (TileCharacter)SpawnManager.Instance.enemyList[0];
@@ -256,7 +256,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J22_AFullSuperFiresTheHerosSuperAtTheEnemy()
+    public void AFullSuperFiresTheHerosSuperAtTheEnemy()
     {
         StartBattle();
         CombatCharacter pod = PlayerController.Instance.warPod;
@@ -273,7 +273,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J22_EachSuperOfTheHeroDataFiresAtTheEnemy()
+    public void EachSuperOfTheHeroDataFiresAtTheEnemy()
     {
         string[] team = { "Hurg", "Scorch", "VirtuOS" };
         BattleFromMenu(1, 0, () =>
@@ -312,7 +312,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J23_EnemyTurnsHitTheHealthPoolAndEverySecondIsASuper()
+    public void EnemyTurnsHitTheHealthPoolAndEverySecondIsASuper()
     {
         StartBattle(progress: 1);
         for (int turn = 0; turn < 2; turn++) { WaitForTurn(); Shoot(); }
@@ -339,7 +339,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J27_PauseInspectAHeroAndQuitTheBattle()
+    public void PauseInspectAHeroAndQuitTheBattle()
     {
         BattleFromMenu(1, 0);
         CombatPauseMenu.Instance.TogglePauseMenu();
@@ -368,7 +368,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J24_SpecialBlocksBoomHealAndChargeWhenBroken()
+    public void SpecialBlocksBoomHealAndChargeWhenBroken()
     {
         BattleFromMenu(1, 1);
         CombatCharacter boss = SpawnManager.Instance.enemyList[0];
@@ -439,7 +439,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J29_DominationEndlessRunScoresAndShowsTheResults()
+    public void DominationEndlessRunScoresAndShowsTheResults()
     {
         PlayEndlessRunToTheEnd(() =>
         {
@@ -452,7 +452,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J29_MobBossRunSubmitsItsScore()
+    public void MobBossRunSubmitsItsScore()
     {
         PlayEndlessRunToTheEnd(() =>
         {
@@ -465,7 +465,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J28_EventSetupBansARedTeamFromANoRedDomination()
+    public void EventSetupBansARedTeamFromANoRedDomination()
     {
         Newtonsoft.Json.Linq.JObject data = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(TitleData()));
         data["TitleData"]["DominationData"] = data["TitleData"]["DominationData"].ToString().Replace("\"dominationRule\": 0", "\"dominationRule\": 1");
@@ -538,7 +538,7 @@ public class BattleTests : GameTest, IDisposable
         }
     }
 
-    // ---- special blocks, status effects and Sparky's super (J22, J24) ----
+    // ---- special blocks, status effects and Sparky's super ----
 
     [Fact]
     public void BeamBlockBreaksTheOtherTilesOfItsRow()
@@ -638,7 +638,7 @@ public class BattleTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J22_SparkysExtraShotFiresAFanOfShotsThenPassesTheTurn()
+    public void SparkysExtraShotFiresAFanOfShotsThenPassesTheTurn()
     {
         StartBattle(progress: 2);
         CombatCharacter sparky = BattleTeamManager.Instance.warPods.Find(p => p.combatData.super == Google2u.SuperDB.rowIds.ExtraShot);

@@ -71,7 +71,7 @@ public class EventTests : GameTest, IDisposable
         return ((UnityEngine.UI.Text)c.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(c)).text;
     }
 
-    // ---- J53 mailbox
+    // ---- mailbox
 
     [Fact]
     public void MailboxClaimsAnItemAndOpensAContainer()
@@ -123,7 +123,7 @@ public class EventTests : GameTest, IDisposable
         Assert.Equal(new[] { "MailLoot", "Prize01" }, inventory);
     }
 
-    // ---- J54 news bulletin
+    // ---- news bulletin
 
     [Fact]
     public void NewsPagesThroughPacketsWithOkSkipAndInfo()
@@ -178,7 +178,7 @@ public class EventTests : GameTest, IDisposable
         Assert.False(Shown("BulletinMenu"));
     }
 
-    // ---- J55 special event
+    // ---- special event
 
     [Fact]
     public void SpecialEventShowsItsLevelsAndItsShopSells()
@@ -254,7 +254,7 @@ public class EventTests : GameTest, IDisposable
         Assert.DoesNotContain(Debug.messages, m => m.StartsWith("Exception"));
     }
 
-    // ---- J56 seasonal event
+    // ---- seasonal event
 
     [Fact]
     public void SeasonalEventDecoratesTheHub()
@@ -278,7 +278,7 @@ public class EventTests : GameTest, IDisposable
         Assert.False(HiddenStuffManager.Instance.root.activeSelf);
     }
 
-    // ---- J57 mob boss event
+    // ---- mob boss event
 
     [Fact]
     public void MobBossMenuShowsTheTotalAndPlays()
@@ -321,7 +321,7 @@ public class EventTests : GameTest, IDisposable
         Assert.Equal(new[] { false, true, true }, MobBossMenu.Instance.prizeTiers.Select(t => t.claimButton.gameObject.activeSelf));
     }
 
-    // ---- J58 domination event
+    // ---- domination event
 
     [Fact]
     public void DominationShowsTheLeaderboardAndSetsUpTheEndlessLevel()
@@ -353,7 +353,7 @@ public class EventTests : GameTest, IDisposable
         Assert.False(Find<DominationButton>().button.interactable);
     }
 
-    // ---- J59 dominance shop
+    // ---- dominance shop
 
     /// <summary>Into a domination endless battle from the leaderboard's play button, with coins for the shop.</summary>
     DominanceShop ToDominationBattle(int coins)
@@ -448,7 +448,7 @@ public class EventTests : GameTest, IDisposable
         }
     }
 
-    // ---- J60 enigmatron
+    // ---- enigmatron
 
     [Fact]
     public void EnigmatronRollsACardForCoins()
@@ -523,7 +523,7 @@ public class EventTests : GameTest, IDisposable
 
     static int Count(Dictionary<string, int> draws, string suffix) { return draws.Where(p => p.Key.EndsWith(suffix)).Sum(p => p.Value); }
 
-    // ---- J61 card odds
+    // ---- card odds
 
     [Fact]
     public void CardOddsListEachCardWithinItsRarity()

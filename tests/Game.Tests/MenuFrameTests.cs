@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J10-J16: menus and back key, prompts, story and dialog, ads, analytics and push, social links, hidden stuff;
+/// <summary>Menus and back key, prompts, story and dialog, ads, analytics and push, social links, hidden stuff;
 /// played on the title data of AccountTitleData.json (beside this file).</summary>
 public class MenuFrameTests : GameTest, IDisposable
 {
@@ -48,7 +48,7 @@ public class MenuFrameTests : GameTest, IDisposable
     // ---- The jobs
 
     [Fact]
-    public void J10_MenuButtonsStackMenusAndTheBackKeyAsksToQuitAndSaves()
+    public void MenuButtonsStackMenusAndTheBackKeyAsksToQuitAndSaves()
     {
         ToMenu();
         MenuEventListener settings = GameObject.Find("SettingsMenu").GetComponent<MenuEventListener>();
@@ -69,7 +69,7 @@ public class MenuFrameTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J11_PromptAnswersReachTheirCallbacksAndTheAdPromptPaysCoins()
+    public void PromptAnswersReachTheirCallbacksAndTheAdPromptPaysCoins()
     {
         ToMenu();
         Click(Prompts.yesButton);   // the ads' consent
@@ -93,7 +93,7 @@ public class MenuFrameTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J12_StoryPagesThroughToTheFirstLevel()
+    public void StoryPagesThroughToTheFirstLevel()
     {
         Boot();
         Wait(1.2f);
@@ -121,7 +121,7 @@ public class MenuFrameTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J12_MenuDialogRunsItsScriptWithCommandsAndTutorialSteps()
+    public void MenuDialogRunsItsScriptWithCommandsAndTutorialSteps()
     {
         ToMenu(() => { Player.SavePlayerProgress(4, false); GameManager.language = (int)Language.Korean; });
         DialogMenu dialog = DialogMenu.Instance;
@@ -145,7 +145,7 @@ public class MenuFrameTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J13_AdsAskForConsentAndThePeriodicAdPaysCoins()
+    public void AdsAskForConsentAndThePeriodicAdPaysCoins()
     {
         ToMenu();
         Assert.Equal(PopUpColor.TEAL, Prompts.promptData.popUpColor);
@@ -164,7 +164,7 @@ public class MenuFrameTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J14_AnalyticsReportsDailyAndPushRegistersWithAToken()
+    public void AnalyticsReportsDailyAndPushRegistersWithAToken()
     {
         ToMenu();
         Assert.InRange((DateTime.Now - Player.GetLastDailyAnalyticsEvent()).TotalMinutes, 0, 1);
@@ -173,7 +173,7 @@ public class MenuFrameTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J15_CommunityTopicAndFacebookVisitReward()
+    public void CommunityTopicAndFacebookVisitReward()
     {
         ToMenu();
         KTPlayAndroid.shownViews.Clear();
@@ -195,7 +195,7 @@ public class MenuFrameTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void J16_HiddenStuffIsFoundOneLootEachWithABonusOncePerSet()
+    public void HiddenStuffIsFoundOneLootEachWithABonusOncePerSet()
     {
         ToMenu();
         Wait(1f);

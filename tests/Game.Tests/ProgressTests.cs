@@ -40,7 +40,6 @@ public class ProgressTests : GameTest
         return Saved<EntityDataList>("CharacterSaveData").pList.First(e => e.name == hero);
     }
 
-    // J30
     [Fact]
     public void HeroCollectionSortsBySkillAndPreviewsStats()
     {
@@ -73,7 +72,6 @@ public class ProgressTests : GameTest
         Assert.Equal(panel.heroCardList[3].characterData.GetEntityDisplayName(EntityType.PUFF).ToUpper(), stats.nameLabel.text);
     }
 
-    // J31
     [Fact]
     public void TeamTakesAHeroInByDragAndOneOutByTap()
     {
@@ -95,7 +93,6 @@ public class ProgressTests : GameTest
         Assert.Equal("Cluck", Saved<PartyData>("PartySaveData").party0[2]);
     }
 
-    // J32
     [Fact]
     public void UnlockAHeroFromCards()
     {
@@ -105,7 +102,6 @@ public class ProgressTests : GameTest
         Assert.True(CharacterDataManager.Instance.IsUnlocked("Hurg"));
     }
 
-    // J33
     [Fact]
     public void LevelUpSpendsGoldAndCards()
     {
@@ -117,7 +113,6 @@ public class ProgressTests : GameTest
         Assert.Equal(1000 - 100, PlayerDataManager.Instance.GetPlayerGold());
     }
 
-    // J34
     [Fact]
     public void RankUpSpendsLootAndPassesTheLevelCap()
     {
@@ -140,7 +135,6 @@ public class ProgressTests : GameTest
         Assert.Equal(1, Card("Buddy").characterData.GetRank());
     }
 
-    // J35
     [Fact]
     public void SurplusCardsBecomeMedals()
     {
@@ -152,7 +146,6 @@ public class ProgressTests : GameTest
         Assert.Equal(5, SavedHero("Buddy").quantity);
     }
 
-    // J36
     [Fact]
     public void PlayerLevelsUpWhenTheRewardsAreClosedAndGetsItsReward()
     {
@@ -184,7 +177,6 @@ public class ProgressTests : GameTest
         Assert.Contains(PlayerAction.OnUnlockMission, actions);
     }
 
-    // J37
     [Fact]
     public void StaminaRegeneratesIsSpentAndRefilledWithCrystals()
     {
@@ -208,7 +200,6 @@ public class ProgressTests : GameTest
         Assert.Equal(100 - (GameSettings.maxStamina - 7) * GameSettings.staminaRefillCrystalCost, PlayerDataManager.Instance.GetPlayerCrystal());
     }
 
-    // J38
     [Fact]
     public void ChapterMapUnlocksByStarsAndPaysTheFullStarsReward()
     {
@@ -272,7 +263,6 @@ public class ProgressTests : GameTest
         foreach (string hero in new[] { "Cluck", "Hurg", "Scorch" }) SetHero(hero, 1, 0);
     }
 
-    // J39
     [Fact]
     public void MissionSendsThreeHeroesAbortsSpeedsUpAndCollects()
     {
@@ -299,7 +289,6 @@ public class ProgressTests : GameTest
         Assert.True(LootDataManager.Instance.GetLootQuantity(Loot.StickyStuff) > 0);
     }
 
-    // J40
     [Fact]
     public void ArtifactsUnlockUpgradeAndEquip()
     {
@@ -341,7 +330,6 @@ public class ProgressTests : GameTest
         return GameObject.Find(string.Format("{0}TechBlock ({1})", line, tier)).GetComponent<TechBlock>();
     }
 
-    // J41
     [Fact]
     public void TechsAreResearchedAndSelected()
     {
@@ -373,7 +361,6 @@ public class ProgressTests : GameTest
         Assert.StartsWith("Each maxed tech adds +" + GameSettings.techBonusPerMaxLevel * 100f + "% bonus.", GenericPromptManager.Instance.bodyText.text);
     }
 
-    // J42
     [Fact]
     public void LootPanelShowsTheLootOnItsTab()
     {

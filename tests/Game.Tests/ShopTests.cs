@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J43-J52: shop, real-money items, special offer, daily cards, daily and timed rewards, reward menu, tasks, fortune wheel.</summary>
+/// <summary>Shop, real-money items, special offer, daily cards, daily and timed rewards, reward menu, tasks, fortune wheel.</summary>
 public class ShopTests : GameTest
 {
     // ---- Getting there
@@ -34,7 +34,7 @@ public class ShopTests : GameTest
     // ---- The jobs
 
     [Fact]
-    public void J43_CoinPackBoughtWithCrystalsThroughThePurchaseMenu()
+    public void CoinPackBoughtWithCrystalsThroughThePurchaseMenu()
     {
         EnterMenu();
         int gold = Player.GetPlayerGold(), crystals = Player.GetPlayerCrystal();
@@ -50,7 +50,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J43_BulkCounterBuysSeveralDailyCardsAtTheirRisingCosts()
+    public void BulkCounterBuysSeveralDailyCardsAtTheirRisingCosts()
     {
         EnterMenu(DrawnDailyHeroes);
         Purchasable card = Find<Purchasable>("DailyHeroCard0");
@@ -69,7 +69,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J44_FreeChestClaimedOnceItsTimeHasCome()
+    public void FreeChestClaimedOnceItsTimeHasCome()
     {
         EnterMenu(() => Player.SaveFreeChestEvent(Rarity.RARE, DateTime.Now.AddHours(-25)));
         int crystals = Player.GetPlayerCrystal(), cards = HeroCards();
@@ -83,7 +83,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J45_StoreItemsGrantNothingWhileUnpaid()
+    public void StoreItemsGrantNothingWhileUnpaid()
     {
         // The welcome dialog begins the starter pack (its trigger listens a second after the start).
         EnterMenu(() => { Player.SavePlayerProgress(4, false); Player.ResetTrigger(); Wait(1f); });
@@ -102,7 +102,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J46_SpecialOfferShownFromGameConfig()
+    public void SpecialOfferShownFromGameConfig()
     {
         EnterMenu(() => Player.SavePlayerProgress(5, false));
         Wait(1f);
@@ -123,7 +123,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J47_DailyCardShopRefreshesByAdThenByCrystals()
+    public void DailyCardShopRefreshesByAdThenByCrystals()
     {
         EnterMenu();
         DailyCardsManager shop = Find<DailyCardsManager>("DailyHeroShop");
@@ -143,7 +143,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J48_DailyLoginRewardClaimedOnceADay()
+    public void DailyLoginRewardClaimedOnceADay()
     {
         EnterMenu();
         DailyRewardsManager daily = UnityEngine.Object.FindObjectOfType<DailyRewardsManager>();
@@ -161,7 +161,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J49_ThreeHourGiftGrantsARewardThenWaits()
+    public void ThreeHourGiftGrantsARewardThenWaits()
     {
         EnterMenu(() => Player.SavePeriodicRewardEvent(DateTime.Now.AddHours(-4)));
         Wait(0.5f);
@@ -178,7 +178,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J50_RewardMenuRevealsDoublesByAdAndCloses()
+    public void RewardMenuRevealsDoublesByAdAndCloses()
     {
         EnterMenu();
         RewardManager menu = RewardManager.Instance;
@@ -208,7 +208,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J51_DailyTaskProgressesFromPlayAndIsClaimed()
+    public void DailyTaskProgressesFromPlayAndIsClaimed()
     {
         EnterMenu(() => DailyTaskManager.Instance.SaveDailyTaskEvent(DateTime.Now));
         int kill = DailyTaskManager.Instance.taskList.IndexOf(DailyTask.KillEnemies);
@@ -231,7 +231,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J52_FortuneWheelSpinsRewardsAndSpinsAgainByAd()
+    public void FortuneWheelSpinsRewardsAndSpinsAgainByAd()
     {
         EnterMenu();
         ResourcesManager.Instance.LoadResource("FortuneWheel");
