@@ -146,6 +146,11 @@ public class DialogMenu : MonoBehaviour
 	{
 	}
 
+	void OnDestroy()
+	{
+		PlayerActionTracker.OnPlayerAction -= CheckPlayerAction;
+	}
+
 	[ContextMenu("Test Start")]
 	void TestStart()
 	{
