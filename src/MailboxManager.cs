@@ -104,14 +104,7 @@ public class MailboxManager : MonoBehaviour
                 PlayFabClientAPI.GetUserInventory(new GetUserInventoryRequest(),
                 (obj) =>
                 {
-                    if (obj.Inventory.Count > 0)
-                    {
-                        PlayerActionTracker.Instance.ReportAction(PlayerAction.OnMailboxFilled);
-                    }
-                    else
-                    {
-                        PlayerActionTracker.Instance.ReportAction(PlayerAction.OnMailboxEmpty);
-                    }
+                    ReportMailboxContent(obj.Inventory);
                 },
                 null);
             }
@@ -151,7 +144,7 @@ public class MailboxManager : MonoBehaviour
             (obj) =>
             {
                 inventory = obj.Inventory;
-                ReportMailboxContent();
+                ReportMailboxContent(inventory);
                 RenderMailbox();
             }, 
             (obj) => 
@@ -230,7 +223,7 @@ public class MailboxManager : MonoBehaviour
             emptyLabel.SetActive(true);
         }
 
-        ReportMailboxContent();
+        ReportMailboxContent(inventory);
     }
 
     private void ClearItemInstanceList()
@@ -252,14 +245,14 @@ public class MailboxManager : MonoBehaviour
 
     public void CloseMailbox()
     {
-        ReportMailboxContent();
+        ReportMailboxContent(inventory);
         MenuEventManager.Instance.HideMenu("MailboxMenu");
     }
 
-    void ReportMailboxContent()
+    void ReportMailboxContent(List<ItemInstance> items)
     {
-        Debug.Log("Reporting mailbox content: " + inventory.Count);
-        if (inventory.Count > 0)
+        Debug.Log("Reporting mailbox content: " + items.Count);
+        if (items.Count > 0)
         {
             PlayerActionTracker.Instance.ReportAction(PlayerAction.OnMailboxFilled);            
         }
