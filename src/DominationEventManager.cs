@@ -161,7 +161,7 @@ public class DominationEventManager : MonoBehaviour
                 }
                 else
                 {
-                    _eventData = JsonUtility.FromJson<DominationData>(result.Data["DominationData"]);
+                    _eventData = JsonUtility.FromJson<DominationData>(dominationJson);
 
                     //Event Switch for Testing
                     bool forceEventOn = false;

@@ -113,7 +113,7 @@ public class MobBossManager : MonoBehaviour
                     }
                     else
                     {
-                        eventData = JsonUtility.FromJson<MobBossData>(result.Data["MobBossEventData"]);
+                        eventData = JsonUtility.FromJson<MobBossData>(eventJson);
                         bool forceOn = false;
                         if (GameSettings.forceEventOn && GameSettings.mobBossEnabled)
                         {

@@ -89,7 +89,7 @@ public class SeasonalEventManager : MonoBehaviour {
 						return;
 					}
 
-					_eventData = JsonUtility.FromJson<SeasonalEventData>(result.Data["SeasonalEventData"]);
+					_eventData = JsonUtility.FromJson<SeasonalEventData>(eventJson);
 
 					bool forceSeasonalEvent = false;
 

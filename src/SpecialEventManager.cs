@@ -131,7 +131,7 @@ public class SpecialEventManager : MonoBehaviour
                     }
                     return;
                 }
-                _eventData = JsonUtility.FromJson<SpecialEventData>(result.Data["SpecialEventData"]);
+                _eventData = JsonUtility.FromJson<SpecialEventData>(eventJson);
                 bool forceEditorEvent = false;
 
                 Debug.Log(String.Format("Overriding Special Event. ForceEditor: {0}. FeaturetteEnabled: {1}", GameSettings.forceEventOn, GameSettings.featuretteEnabled));
