@@ -150,8 +150,6 @@ public class DailyTaskManager : MonoBehaviour
     {
         yield return delay;
 
-        lastEvent = GetLastDailyTaskEvent();
-
         while (true)
         {
             //Calculate the time difference
