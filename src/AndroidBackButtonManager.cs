@@ -1,7 +1,7 @@
 /*
  * Watches for Escape, the Android back key, every frame. Enabled handlers push themselves onto
  * handlerList, and the most recently added one is invoked. Destroyed handlers are dropped and the
- * pause flag resets on every scene load. With no handler, Menu returns to panel 2, then offers to quit; Game toggles
+ * pause flag resets on every scene load unless an inhibitor is enabled. With no handler, Menu returns to panel 2, then offers to quit; Game toggles
  * the pause menu; other scenes play an error sound. Quitting goes through an exit prompt, then a
  * save notice, then a save before Application.Quit.
  */
@@ -46,11 +46,11 @@ public class AndroidBackButtonManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Drops destroyed handlers and any inhibitor pause whenever a scene loads.
+    /// Drops destroyed handlers whenever a scene loads, and the inhibitor pause unless an inhibitor is still enabled.
     /// </summary>
     void OnSceneLoaded(Scene arg0, LoadSceneMode arg1)
     {
-        UnpauseBackButton();
+        pausedByInhibitor = FindObjectOfType<AndroidBackButtonInhibitor>();
         handlerList.RemoveAll(h => h == null);
     }
 

@@ -56,9 +56,9 @@ public class BeamBlockAction : CharacterAction
 
         for (int i = 0; i < neighbours.Count; i++) 
         {
-            UnityEngine.Debug.Log(neighbours[i].name + " BOOM");
             if (neighbours[i])
             {
+                UnityEngine.Debug.Log(neighbours[i].name + " BOOM");
                 base.ApplyHit(neighbours[i].transform, default(UnityEngine.Vector3), hitSound);
             }
         }

@@ -178,7 +178,7 @@ public class CombatCharacter : CombatObject
 
                 if (hitsReceived > 10 && hitData.scalableDamage)
                 {
-                    netHitValue = Mathf.FloorToInt(netHitValue * (1f / (10 - hitsReceived)));
+                    netHitValue = Mathf.FloorToInt(netHitValue * (1f / (hitsReceived - 10)));
                     if (netHitValue > -1) netHitValue = -1;
                 }
 

@@ -944,9 +944,9 @@ public class DialogMenu : MonoBehaviour
 			string op1 = sequenceLines[curEventIndex].Substring(sequenceLines[curEventIndex].IndexOf("->") + 2);
 			op1 = op1.Substring(0, op1.IndexOf(';'));
 
+			ShowOneOption();
 			GetSequence(op1);
 			PlaySequence();
-			ShowOneOption();
 			return;
 		}
 

@@ -477,7 +477,7 @@ public class EndGameManager : MonoBehaviour
     public void ShowDefeatPage()
     {
         Debug.Log("Defeated");
-        if (DialogMenu.Instance.dialogState == DialogState.Inactive)
+        if (DialogMenu.Instance.dialogState != DialogState.Inactive)
         {
             DialogMenu.Instance.CancelDialog();
         }
@@ -554,7 +554,7 @@ public class EndGameManager : MonoBehaviour
         _endGameMenuActive = true;
         PlayerActionTracker.Instance.ReportAction(PlayerAction.OnFinishEndlessMode, CombatManager.Instance.score.ToString());
         Debug.Log("Endless Results");
-        if (DialogMenu.Instance.dialogState == DialogState.Inactive)
+        if (DialogMenu.Instance.dialogState != DialogState.Inactive)
         {
             DialogMenu.Instance.CancelDialog();
         }
@@ -631,7 +631,7 @@ public class EndGameManager : MonoBehaviour
         _endGameMenuActive = true;
         PlayerActionTracker.Instance.ReportAction(PlayerAction.OnFinishEndlessMode, CombatManager.Instance.score.ToString());
         Debug.Log("MobBoss Results");
-        if (DialogMenu.Instance.dialogState == DialogState.Inactive)
+        if (DialogMenu.Instance.dialogState != DialogState.Inactive)
         {
             DialogMenu.Instance.CancelDialog();
         }

@@ -22,13 +22,11 @@ public class PushNotificationButton : ButtonBehaviour
 
 	void SetupButtonLabel()
 	{
-		// Unregistered matches neither branch, so the label keeps whatever text it had, such as
-		// the busy text.
 		if(PushNotificationManager.state == PushNotificationState.Registered)
 		{
 			label.text = "[✔]";
 		}
-		else if(PushNotificationManager.state == PushNotificationState.Unknown)
+		else if(PushNotificationManager.state == PushNotificationState.Unknown || PushNotificationManager.state == PushNotificationState.Unregistered)
 		{
 			label.text = "[✖]";
 		}

@@ -30,7 +30,9 @@ public class TileCharacter : CombatCharacter {
     public virtual void OnDisable() {
         CombatManager.OnEndTurn -= ClearDamageScaling;
         CombatManager.OnEndTurn -= CountTurns;
-        HookToHorcrux();
+        if (hookToHorcrux && HorcruxManager.Instance.beneficiary == center) {
+            HorcruxManager.Instance.SetBeneficiary(null);
+        }
         DisableGlows();
     }
     public override void InitializeStats(Character _warPodData = null, int level = 0) {

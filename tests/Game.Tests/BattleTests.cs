@@ -141,8 +141,12 @@ public class BattleTests : GameTest, IDisposable
             Wait(0.25f);
         }
         Wait(1.5f);
+        // A dialog still running when the page shows is closed.
+        DialogMenu.Instance.StartDialog("<styles>\nstyle:C,speaker:Chloe;\n</styles>\n=== Entry ===\n-C:Hold on.\n!~End;\n=== End ===\n", DialogLayout.Bottom, DialogInteractionMode.Clear, true);
+        Wait(0.2f);
         GenericPromptManager.Instance.RespondNo();
         Assert.Equal(1f, Menu("DefeatMenu").canvasGroup.alpha);
+        Assert.Equal(DialogState.Inactive, DialogMenu.Instance.dialogState);
         int stamina = PlayerDataManager.Instance.GetPlayerStamina();
         EndGameManager.Instance.RetryLevel();
         Assert.Equal(stamina - 5, PlayerDataManager.Instance.GetPlayerStamina());
@@ -502,6 +506,15 @@ public class BattleTests : GameTest, IDisposable
         boss.SetStatusEffect(StatusEffect.DEFENSE_UP, true);
         boss.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 5, colorType = ColorType.Blue });
         Assert.Equal(boss.GetMaxHP() - 15, boss.combatData.hp);
+        // Past the tenth shot (scalable) in a turn, the n-th deals 1/(n - 10) of its damage: the 11th all 4, the 12th 2.
+        int[] hp = new int[13];
+        for (int shot = 1; shot <= 12; shot++)
+        {
+            hp[shot] = boss.combatData.hp;
+            boss.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 8, colorType = ColorType.Blue, scalableDamage = true });
+        }
+        Assert.Equal(4, hp[11] - hp[12]);
+        Assert.Equal(2, hp[12] - boss.combatData.hp);
         // A pod's damage goes to the shared pool, less the pod's defence, and charges its super.
         CombatCharacter pod = BattleTeamManager.Instance.warPods[0];
         int health = HealthMeterManager.Instance.GetCurrentHealth();
@@ -590,6 +603,10 @@ public class BattleTests : GameTest, IDisposable
         Assert.False(HorcruxManager.Instance.HasHorcruxes);
         shotty.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 5 });
         Assert.Equal(shotty.GetMaxHP() - 6, shotty.combatData.hp);
+        // The hooked enemy gone, the horcruxes have no one to aim at.
+        Break(shotty);
+        Wait(1f);
+        Assert.True(HorcruxManager.Instance.beneficiary == null);
     }
 
     [Fact]

@@ -142,6 +142,14 @@ public class MenuFrameTests : GameTest, IDisposable
         Assert.Equal(DialogState.Inactive, dialog.dialogState);
         Assert.False(TutorialManager.ShowTutorial());
         Assert.True(Player.GetMainTriggerProgress(5));
+
+        // An answer that leads to a section opening with a question shows that question's two answers.
+        dialog.StartDialog("<styles>\nstyle:C,speaker:Chloe;\n</styles>\n=== Entry ===\n&=Yes&&No;\n->Ask;\n->Ask;\n=== End ===\n=== Ask ===\n&=Red&&Blue;\n!~End;\n!~End;\n=== End ===\n",
+            DialogLayout.Threaded, DialogInteractionMode.Panel, true);
+        Wait(0.2f);
+        dialog.FirstResponse();
+        Assert.True(dialog.doubleOption.activeSelf);
+        Assert.Equal("Blue", dialog.secondResponseLabel.text);
     }
 
     [Fact]
@@ -170,6 +178,9 @@ public class MenuFrameTests : GameTest, IDisposable
         Assert.InRange((DateTime.Now - Player.GetLastDailyAnalyticsEvent()).TotalMinutes, 0, 1);
         Assert.NotEmpty(AndroidPushNotificationsManager.Instance.pushToken);
         Assert.Equal(PushNotificationState.Registered, PushNotificationManager.state);
+        Live<PushNotificationButton>().TogglePushNotifications();
+        Assert.Equal(PushNotificationState.Unregistered, PushNotificationManager.state);
+        Assert.Equal("[✖]", Live<PushNotificationButton>().label.text);
     }
 
     [Fact]
@@ -232,6 +243,14 @@ public class MenuFrameTests : GameTest, IDisposable
         PressBack();
         Assert.Equal(2, ScrollSwipeManager.Instance.GetCurrentPanel());
         Assert.Equal("event:/UI/Back", AudioManager.Instance.playedSFX.Last());
+
+        // An inhibitor still enabled when a scene loads keeps the key from going back.
+        UnityEngine.Object.DontDestroyOnLoad(new GameObject("Inhibitor", typeof(AndroidBackButtonInhibitor)));
+        SceneManager.LoadScene("Menu");
+        Wait(0.5f);
+        ScrollSwipeManager.Instance.FocusPanel(0);
+        PressBack();
+        Assert.Equal(0, ScrollSwipeManager.Instance.GetCurrentPanel());
     }
 
     [Fact]
