@@ -507,14 +507,14 @@ public class BattleTests : GameTest, IDisposable
         boss.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 5, colorType = ColorType.Blue });
         Assert.Equal(boss.GetMaxHP() - 15, boss.combatData.hp);
         // Past the tenth shot (scalable) in a turn, the n-th deals 1/(n - 10) of its damage: the 11th all 4, the 12th 2.
-        int[] hp = new int[13];
-        for (int shot = 1; shot <= 12; shot++)
-        {
-            hp[shot] = boss.combatData.hp;
-            boss.TakeHit(new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 8, colorType = ColorType.Blue, scalableDamage = true });
-        }
-        Assert.Equal(4, hp[11] - hp[12]);
-        Assert.Equal(2, hp[12] - boss.combatData.hp);
+        HitData shot = new HitData { actionIntent = ActionIntent.DAMAGE, hitValue = 8, colorType = ColorType.Blue, scalableDamage = true };
+        for (int i = 0; i < 10; i++) boss.TakeHit(shot);
+        int hp = boss.combatData.hp;
+        boss.TakeHit(shot);
+        Assert.Equal(4, hp - boss.combatData.hp);
+        hp = boss.combatData.hp;
+        boss.TakeHit(shot);
+        Assert.Equal(2, hp - boss.combatData.hp);
         // A pod's damage goes to the shared pool, less the pod's defence, and charges its super.
         CombatCharacter pod = BattleTeamManager.Instance.warPods[0];
         int health = HealthMeterManager.Instance.GetCurrentHealth();
